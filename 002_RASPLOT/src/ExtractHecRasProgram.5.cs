@@ -1,0 +1,469 @@
+using ADODB;
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace RASPLOT
+{
+    public static partial class ExtractHecRasProgram
+    {
+        /// <summary>
+        /// Four passes over one Jet connection: copy chord elevations onto culvert rows in
+        /// [master], find each culvert's neighbouring sections, compute final inlet and outlet
+        /// levels per profile, then write them into [waterelevation]. Returns false after reporting
+        /// any exception; writes already sent by earlier UpdateBatch calls stay in the database.
+        /// </summary>
+        public static bool PostDataProcess_Culvert(string dbPath)
+        {
+            string connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbPath;
+            object value = Missing.Value;
+            Connection connection = new ConnectionClass();
+
+            try
+            {
+                connection.Open(connectionString, "", "", 0);
+                string str = "";
+                Recordset recordset1 = new Recordset();
+                Recordset recordset2 = new Recordset();
+                Recordset recordset3 = new Recordset();
+                string str2, str3, str4, str5;
+                float num1;
+                float highchordup;
+                float lowchordup;
+                float highchorddn;
+                float lowchorddn;
+                // Seeds the "previous section" value; -9999 only survives if the very first row in
+                // ID order is a culvert, which the num3 > 1 guard skips.
+                float secno1 = (float)-9999;
+                // Holds the previous row's struc so pass two can detect the edges of a run of
+                // culvert rows.
+                string str6 = "";
+                str = "Select * From [master] Where struc Like 'Culvert%'";
+                recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+
+                if (!recordset2.EOF && !recordset2.BOF)
+                {
+                    recordset2.MoveFirst();
+                    while (!recordset2.EOF)
+                    {
+                        str2 = (string)recordset2.Fields["river"].Value;
+                        str3 = (string)recordset2.Fields["reach"].Value;
+                        num1 = (float)recordset2.Fields["rs"].Value;
+                        str4 = (string)recordset2.Fields["struc"].Value;
+                        // Chords reset per master row so a culvert with no matching bank rows gets
+                        // zeros rather than the previous culvert's values.
+                        highchordup = 0.0f;
+                        lowchordup = 0.0f;
+                        highchorddn = 0.0f;
+                        lowchorddn = 0.0f;
+                        // Quotes are doubled so river or reach names containing an apostrophe stay
+                        // inside the SQL literal. The rs value is formatted with the current
+                        // culture, so the match depends on float.ToString giving the same text the
+                        // database compares.
+                        str = "Select * From bank Where [river] = '" + str2.Replace("'", "''") + "' And reach = '" + str3.Replace("'", "''") + "' And [rs] = " + num1.ToString() + " And struc Like 'Culvert%'";
+                        recordset1.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                        if (!recordset1.EOF && !recordset1.BOF)
+                        {
+                            recordset1.MoveFirst();
+                            while (!recordset1.EOF)
+                            {
+                                str5 = (string)recordset1.Fields["struc"].Value;
+                                // The bank rows for one culvert are told apart only by the "-UP"
+                                // or "-DN" marker in struc; rows with neither are ignored, and if
+                                // several carry the same marker the last non-null value wins.
+                                if (str5.IndexOf("-UP") >= 0)
+                                {
+                                    if (!Convert.IsDBNull(recordset1.Fields["highchordelevation"].Value))
+                                    {
+                                        highchordup = (float)recordset1.Fields["highchordelevation"].Value;
+                                    }
+
+                                    if (!Convert.IsDBNull(recordset1.Fields["lowchordelevation"].Value))
+                                    {
+                                        lowchordup = (float)recordset1.Fields["lowchordelevation"].Value;
+                                    }
+                                }
+                                else if (str5.IndexOf("-DN") >= 0)
+                                {
+                                    if (!Convert.IsDBNull(recordset1.Fields["highchordelevation"].Value))
+                                    {
+                                        highchorddn = (float)recordset1.Fields["highchordelevation"].Value;
+                                    }
+
+                                    if (!Convert.IsDBNull(recordset1.Fields["lowchordelevation"].Value))
+                                    {
+                                        lowchorddn = (float)recordset1.Fields["lowchordelevation"].Value;
+                                    }
+                                }
+
+                                recordset1.MoveNext();
+                            }
+                        }
+
+                        recordset1.Close();
+                        recordset2.Fields["highchordup"].Value = highchordup;
+                        recordset2.Fields["lowchordup"].Value = lowchordup;
+                        recordset2.Fields["highchorddn"].Value = highchorddn;
+                        recordset2.Fields["lowchorddn"].Value = lowchorddn;
+                        // Batch-optimistic locking holds edits until UpdateBatch, so each row is
+                        // flushed before moving on.
+                        recordset2.UpdateBatch(AffectEnum.adAffectAll);
+                        recordset2.MoveNext();
+                    }
+                }
+
+                recordset2.Close();
+                // num3 counts master rows in pass two; num4 is the profile index used into the
+                // per-profile arrays.
+                int num3, num4;
+                List<secnoClass> secnoClassList = new List<secnoClass>();
+                secnoClass secnoClass;
+                secnoClass = new secnoClass();
+                num3 = 0;
+                // ID order is relied on to list sections along the reach, so the row before a
+                // culvert run is the upstream neighbour and the row after it the downstream one.
+                str = "Select * From [master] Order By [ID]";
+                recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                if (!recordset2.EOF && !recordset2.BOF)
+                {
+                    recordset2.MoveFirst();
+                    while (!recordset2.EOF)
+                    {
+                        ++num3;
+                        str2 = (string)recordset2.Fields["river"].Value;
+                        str3 = (string)recordset2.Fields["reach"].Value;
+                        num1 = (float)recordset2.Fields["rs"].Value;
+                        if (!Convert.IsDBNull((object)recordset2.Fields["struc"].Value))
+                        {
+                            str4 = (string)recordset2.Fields["struc"].Value;
+                        }
+                        else
+                        {
+                            str4 = "";
+                        }
+
+                        // Skips the first row, whose "previous" values are only the seeds.
+                        if (num3 > 1)
+                        {
+                            // Entering a culvert run: the previous section (secno1) is recorded as
+                            // secno3 and the culvert's own rs as secno. The same culvert appears
+                            // once per profile, so only the first row of the run starts an entry.
+                            if (str4.IndexOf("Culvert") >= 0 & str6 == "")
+                            {
+                                secnoClass = new secnoClass();
+                                secnoClass.secno3 = secno1;
+                                secnoClass.secnoRiver = str2;
+                                secnoClass.secnoReach = str3;
+                                secnoClass.secno = num1;
+                            }
+
+                            // Leaving a culvert run: the current, non-culvert section becomes
+                            // secno2 and the entry is completed. An entry is only added when a run
+                            // is followed by a non-culvert row, so a culvert at the end of the
+                            // table is never processed. Two runs back to back with no plain row
+                            // between them are read as one.
+                            if (str6.IndexOf("Culvert") >= 0 & str4 == "")
+                            {
+                                secnoClass.secno2 = num1;
+                                secnoClassList.Add(secnoClass);
+                            }
+                        }
+
+                        secno1 = num1;
+                        str6 = str4;
+                        recordset2.MoveNext();
+                    }
+                }
+
+                recordset2.Close();
+                // Indexed by profno starting at 1, so length nProfiles + 1 leaves slot 0 unused. A
+                // profno above nProfiles would throw IndexOutOfRange. The arrays are reused across
+                // culverts without clearing, so a section with fewer profiles leaves the previous
+                // culvert's levels in the remaining slots.
+                float[] numArray1 = new float[nProfiles + 1];
+                float[] numArray2 = new float[nProfiles + 1];
+                float num5, num6;
+                string str7;
+                foreach (secnoClass secnoClass1 in secnoClassList)
+                {
+                    // numArray1 takes secno2's water levels in profile order. Filling by position
+                    // assumes profno runs 1, 2, 3... with no gaps.
+                    str = "Select * From [master] Where [river] = '" + secnoClass1.secnoRiver.Replace("'", "''") + "' And [reach] = '" + secnoClass1.secnoReach.Replace("'", "''") + "' And [rs] = " + secnoClass1.secno2.ToString() + " Order By [profno]";
+                    recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                    if (!recordset2.EOF && !recordset2.BOF)
+                    {
+                        num4 = 0;
+                        recordset2.MoveFirst();
+                        while (!recordset2.EOF)
+                        {
+                            ++num4;
+                            numArray1[num4] = (float)recordset2.Fields["wselev"].Value;
+                            recordset2.MoveNext();
+                        }
+                    }
+
+                    recordset2.Close();
+                    // numArray2 takes secno3's water levels, filled the same way.
+                    str = "Select * From [master] Where [river] = '" + secnoClass1.secnoRiver.Replace("'", "''") + "' And [reach] = '" + secnoClass1.secnoReach.Replace("'", "''") + "' And [rs] = " + secnoClass1.secno3.ToString() + " Order By [profno]";
+                    recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                    if (!recordset2.EOF && !recordset2.BOF)
+                    {
+                        num4 = 0;
+                        recordset2.MoveFirst();
+                        while (!recordset2.EOF)
+                        {
+                            ++num4;
+                            numArray2[num4] = (float)recordset2.Fields["wselev"].Value;
+                            recordset2.MoveNext();
+                        }
+                    }
+
+                    recordset2.Close();
+                    num5 = 0.0f;
+                    num6 = 0.0f;
+                    str = "Select * From [master] Where [river] = '" + secnoClass1.secnoRiver.Replace("'", "''") + "' And [reach] = '" + secnoClass1.secnoReach.Replace("'", "''") + "' And [rs] = " + secnoClass1.secno.ToString() + " Order By [profno]";
+                    recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                    if (!recordset2.EOF && !recordset2.BOF)
+                    {
+                        num4 = 0;
+                        recordset2.MoveFirst();
+                        while (!recordset2.EOF)
+                        {
+                            // Unlike the two fills above, this lookup uses the stored profno, so
+                            // the culvert's rows do not need to be contiguous.
+                            num4 = Convert.ToInt32(recordset2.Fields["profno"].Value);
+                            // Defaults before the flow-type branches: outlet (num6) from secno2's
+                            // level, inlet (num5) from secno3's.
+                            num6 = (float)(numArray1[num4]);
+                            num5 = (float)(numArray2[num4]);
+                            if (!Convert.IsDBNull((object)recordset2.Fields["culvertflowtype"].Value))
+                            {
+                                // Pressure flow: the inlet uses secno3's level. The outlet is
+                                // culvwsout when that is below the downstream low chord; otherwise
+                                // it is the higher of secno2's level and culvwsout.
+                                if ((string)recordset2.Fields["culvertflowtype"].Value == "Pressure Flow")
+                                {
+                                    num5 = (float)(numArray2[num4]);
+                                    if ((double)(float)recordset2.Fields["culvwsout"].Value < (double)(float)recordset2.Fields["lowchorddn"].Value)
+                                    {
+                                        num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                    }
+                                    else if ((double)numArray1[num4] > (double)(float)recordset2.Fields["culvwsout"].Value)
+                                    {
+                                        num6 = numArray1[num4];
+                                    }
+                                    else
+                                    {
+                                        num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                    }
+                                }
+                                else
+                                {
+                                    // Weir flow: the inlet is secno3's level. When the downstream
+                                    // high chord is lower, the outlet is shifted down by the chord
+                                    // difference. For example, a level of 105 with high chords 104
+                                    // up and 103 down gives 105 - 104 + 103 = 104. The result is
+                                    // then capped at secno3's level.
+                                    if ((string)recordset2.Fields["culvertflowtype"].Value == "Weir Flow")
+                                    {
+                                        if ((double)(float)recordset2.Fields["highchorddn"].Value >= (double)(float)recordset2.Fields["highchordup"].Value)
+                                        {
+                                            num5 = (float)(numArray2[num4]);
+                                            num6 = (float)(numArray2[num4]);
+                                        }
+                                        else
+                                        {
+                                            num6 = numArray2[num4] - (float)recordset2.Fields["highchordup"].Value;
+                                            num5 = (float)(numArray2[num4]);
+                                            num6 = num6 + (float)recordset2.Fields["highchorddn"].Value;
+                                        }
+
+                                        if (num6 > (double)numArray2[num4])
+                                        {
+                                            num6 = numArray2[num4];
+                                        }
+                                    }
+                                    else
+                                    {
+                                        // Low flow: the outlet is culvwsout when that reaches the
+                                        // downstream low chord; otherwise it is the lower of
+                                        // secno2's level and culvwsout. The inlet is culvwsin.
+                                        if ((string)recordset2.Fields["culvertflowtype"].Value == "Low Flow")
+                                        {
+                                            if ((float)recordset2.Fields["culvwsout"].Value >= (float)recordset2.Fields["lowchorddn"].Value)
+                                            {
+                                                num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                            }
+                                            else if ((double)numArray1[num4] < (float)recordset2.Fields["culvwsout"].Value)
+                                            {
+                                                num6 = numArray1[num4];
+                                            }
+                                            else
+                                            {
+                                                num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                            }
+
+                                            num5 = (float)recordset2.Fields["culvwsin"].Value;
+                                        }
+                                        else if ((double)numArray2[num4] >= (float)recordset2.Fields["highchordup"].Value)
+                                        {
+                                            if ((float)recordset2.Fields["highchorddn"].Value >= (float)recordset2.Fields["highchordup"].Value)
+                                            {
+                                                num5 = (float)(numArray2[num4]);
+                                                num6 = (float)(numArray2[num4]);
+                                            }
+                                            else
+                                            {
+                                                num6 = numArray2[num4] - (float)recordset2.Fields["highchordup"].Value;
+                                                num5 = (float)(numArray2[num4]);
+                                                num6 += (float)recordset2.Fields["highchorddn"].Value;
+                                            }
+                                        }
+                                        else if ((double)numArray2[num4] >= (float)recordset2.Fields["lowchordup"].Value)
+                                        {
+                                            num6 = (float)recordset2.Fields["wselev"].Value;
+                                            if ((float)recordset2.Fields["lowchorddn"].Value > (double)numArray1[num4])
+                                            {
+                                                num6 = (float)recordset2.Fields["lowchorddn"].Value;
+                                            }
+                                            else
+                                            {
+                                                num6 = numArray1[num4];
+                                            }
+                                        }
+                                        else
+                                        {
+                                            num5 = (float)recordset2.Fields["wselev"].Value;
+                                            if ((float)recordset2.Fields["lowchorddn"].Value > (double)numArray1[num4])
+                                            {
+                                                num6 = (float)(numArray2[num4]) - (float)recordset2.Fields["culvinvelup"].Value + (float)recordset2.Fields["culvinveldn"].Value;
+                                            }
+                                            else
+                                            {
+                                                num6 = numArray1[num4];
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                // A null flow type is written back as "Pressure Flow" and handled
+                                // with the same rule as pressure flow above.
+                                recordset2.Fields["culvertflowtype"].Value = "Pressure Flow";
+                                num5 = (float)(numArray2[num4]);
+                                if ((double)(float)recordset2.Fields["culvwsout"].Value < (double)(float)recordset2.Fields["lowchorddn"].Value)
+                                {
+                                    num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                }
+                                else if ((double)numArray1[num4] > (double)(float)recordset2.Fields["culvwsout"].Value)
+                                {
+                                    num6 = numArray1[num4];
+                                }
+                                else
+                                {
+                                    num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                }
+                            }
+
+                            recordset2.Fields["finalculvwsin"].Value = num5;
+                            recordset2.Fields["finalculvwsout"].Value = num6;
+                            recordset2.UpdateBatch(AffectEnum.adAffectAll);
+                            recordset2.MoveNext();
+                        }
+                    }
+                    recordset2.Close();
+
+                }
+                // num3 is reused here to count consecutive culvert rows and is reset on every
+                // non-culvert row.
+                num3 = 0;
+                str = "Select * From [master] Order By [ID]";
+                recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                if (!recordset2.EOF && !recordset2.BOF)
+                {
+                    recordset2.MoveFirst();
+                    while (!recordset2.EOF)
+                    {
+                        str2 = (string)recordset2.Fields["river"].Value;
+                        str3 = (string)recordset2.Fields["reach"].Value;
+                        num1 = (float)recordset2.Fields["rs"].Value;
+                        if (!Convert.IsDBNull((object)recordset2.Fields["struc"].Value))
+                        {
+                            str4 = (string)recordset2.Fields["struc"].Value;
+                        }
+                        else
+                        {
+                            str4 = "";
+                        }
+
+                        if (str4.IndexOf("Culvert") >= 0)
+                        {
+                            ++num3;
+                            // The names cross over: num6 now holds the inlet value and num5 the
+                            // outlet, matching the -UP and -DN writes below.
+                            num6 = (float)recordset2.Fields["finalculvwsin"].Value;
+                            num5 = (float)recordset2.Fields["finalculvwsout"].Value;
+                            // Selects the column for this profile, such as "prof3", in the
+                            // [waterelevation] table.
+                            str7 = "prof" + Convert.ToInt32(recordset2.Fields["profno"].Value).ToString();
+                            // At most nProfiles * 2 rows of one culvert run are written; rows
+                            // beyond that in the same run are skipped.
+                            if (num3 <= nProfiles * 2)
+                            {
+                                str = "Select * From [waterelevation] Where [river] = '" + str2.Replace("'", "''") + "' And [reach] = '" + str3.Replace("'", "''") + "' And [rs] = " + num1.ToString() + " And [struc] Like 'Culvert%'";
+                                recordset3.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                                if (!recordset3.EOF && !recordset3.BOF)
+                                {
+                                    recordset3.MoveFirst();
+                                    while (!recordset3.EOF)
+                                    {
+                                        // The -DN record receives the outlet level and the -UP
+                                        // record the inlet level; rows with neither marker are
+                                        // flushed unchanged.
+                                        if (((string)recordset3.Fields["struc"].Value).IndexOf("-DN") >= 0)
+                                        {
+                                            recordset3.Fields[str7].Value = num5;
+                                        }
+                                        else if (((string)recordset3.Fields["struc"].Value).IndexOf("-UP") >= 0)
+                                        {
+                                            recordset3.Fields[str7].Value = num6;
+                                        }
+
+                                        recordset3.UpdateBatch(AffectEnum.adAffectAll);
+                                        recordset3.MoveNext();
+                                    }
+                                }
+                                recordset3.Close();
+                            }
+                        }
+                        else
+                        {
+                            num3 = 0;
+                        }
+
+                        recordset2.MoveNext();
+                    }
+                }
+
+                recordset2.Close();
+                connection.Close();
+                connection = (Connection)null;
+                recordset1 = (Recordset)null;
+                recordset2 = (Recordset)null;
+                recordset3 = (Recordset)null;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                // Recordsets left open by the failing step are not closed here; only the reference
+                // to the connection is dropped.
+                connection = (Connection)null;
+                Program.ShowErrorMessage(ex, "postDataProcess_culvert");
+                return false;
+            }
+
+        }
+
+    }
+}
