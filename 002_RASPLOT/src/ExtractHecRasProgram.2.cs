@@ -293,11 +293,10 @@ namespace RASPLOT
 
                         if (strLine.Substring(0, 13) == "Rch Text X Y=")
                         {
-                            // The text position is "x,y". The x part is cut one character before
-                            // the comma.
+                            // The text position is "x,y".
                             temp = strLine.Substring(13, strLine.Length - 13);
                             int indexXY = temp.IndexOf(",");
-                            double textX = Convert.ToDouble(temp.Substring(0, indexXY - 1));
+                            double textX = Convert.ToDouble(temp.Substring(0, indexXY));
                             double textY = Convert.ToDouble(temp.Substring(indexXY + 1, temp.Length - (indexXY + 1)));
                             prevPoint2 = new Point2();
                             // Each pair of consecutive reach points becomes one [connection] row,
@@ -841,8 +840,8 @@ namespace RASPLOT
                                 }
 
                                 // Fields that contain a space are split on spaces. Fields without
-                                // one are cut at a fixed column, 8 characters for a full field and
-                                // 7 for a short last one.
+                                // one are cut at column 8: the station is the first 8 characters,
+                                // the elevation the 8 (or 7 in a short last field) after them.
                                 arr = temp.Trim().Split(' ');
 
                                 string strStation;
@@ -855,12 +854,12 @@ namespace RASPLOT
                                 }
                                 else if (temp.Length == 16)
                                 {
-                                    strStation = temp.Substring(1, 8).Trim();
+                                    strStation = temp.Substring(0, 8).Trim();
                                     strElevation = temp.Substring(8, 8).Trim();
                                 }
                                 else
                                 {
-                                    strStation = temp.Substring(1, 7).Trim();
+                                    strStation = temp.Substring(0, 8).Trim();
                                     strElevation = temp.Substring(8, 7).Trim();
                                 }
 

@@ -11,10 +11,8 @@ using System.Reflection;
 using System.Globalization;
 namespace RASPLOT
 {
-	public static class ExtractHecRasProgram
+	public static partial class ExtractHecRasProgram
 	{
-        public static int nProfiles;
-        public static List<nodeNamkeClass> nodeNameList;
 
         /// <summary>
         /// Straight-line interpolation between (X1,Y1) and (X2,Y2); for example X1=0, X2=10,
@@ -318,9 +316,9 @@ namespace RASPLOT
                     }
                 }
                 // Minimum is 1 and Value starts at 1, so the bar begins one step ahead of the
-                // nodes already done.
+                // nodes already done. Maximum stays at least 1 for a model without profiles.
                 progressBar.Minimum = 1;
-                progressBar.Maximum = maxNode;
+                progressBar.Maximum = Math.Max(maxNode, 1);
                 progressBar.Step = 1;
                 progressBar.Value = 1;
                 if (numProfiles > 0)
@@ -539,7 +537,7 @@ namespace RASPLOT
                     outputPar.Clear();
                     outputPar = null;
                     //Release RAS object
-                    while (Marshal.ReleaseComObject(RASObject) > 0) { }
+                    if (Marshal.IsComObject(RASObject)) while (Marshal.ReleaseComObject(RASObject) > 0) { }
                     RASObject = null;
                     //-----------------------------------
                     for (int i = 1; i <= dataGridView.Rows.Count; i++)
@@ -673,7 +671,7 @@ namespace RASPLOT
                     outputPar.Clear();
                     outputPar = null;
                     //Release RAS object
-                    while (Marshal.ReleaseComObject(RASObject) > 0) { }
+                    if (Marshal.IsComObject(RASObject)) while (Marshal.ReleaseComObject(RASObject) > 0) { }
                     conn.Close();
                     RASObject = null;
                     rs = null;

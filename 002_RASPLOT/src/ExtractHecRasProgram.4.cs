@@ -9,11 +9,6 @@ namespace RASPLOT
 {
     public static partial class ExtractHecRasProgram
     {
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         public static bool PostDataProcess_CreateWorkingTable(string dbPath)
         {
             string sql = "";

@@ -675,7 +675,7 @@ namespace RASPLOT
                             if (!Convert.IsDBNull(master_rs.Fields["culvinvelup"].Value))
                                 BottomLi = (float)master_rs.Fields["culvinvelup"].Value;
                             if (!Convert.IsDBNull(master_rs.Fields["culvinveldn"].Value))
-                                BottomLi = (float)master_rs.Fields["culvinveldn"].Value;
+                                BottomLiMin = (float)master_rs.Fields["culvinveldn"].Value;
                             if (!Convert.IsDBNull(culvertRs.Fields["rise"].Value))
                                 height = (float)culvertRs.Fields["rise"].Value;
                             if (!Convert.IsDBNull(culvertRs.Fields["span"].Value))
@@ -764,7 +764,7 @@ namespace RASPLOT
                                     case "Ellipse":
                                         sumArea = numRows * (float)(3.1416 * height * topWidth) / 4;
                                         break;
-                                    case "Semi Circle":
+                                    case "Semi-Circle":
                                         sumArea = numRows * (float)(3.1416 * System.Math.Pow(height, 2)) / 2;
                                         break;
                                     case "Arch":

@@ -8,10 +8,8 @@ using System.Collections.Generic;
 
 namespace RASPLOT
 {
-    public static class ExtractHecRasProgram
+    public static partial class ExtractHecRasProgram
     {
-
-        public static int roundingDecimal { get; set; }
 
         public static int curUnit = 1;
 
@@ -69,6 +67,12 @@ namespace RASPLOT
             {
                 rslt = false;
                 Program.ShowErrorMessage(e, "HasFolderWritePermission");
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // No access-control lists here (Mono on Linux): the folder passes when a file can be made in it.
+                string probe = Path.Combine(destDir, Path.GetRandomFileName());
+                try { File.Create(probe).Close(); File.Delete(probe); rslt = true; } catch (Exception) { rslt = false; }
             }
             catch (Exception ue)
             {
@@ -430,7 +434,7 @@ namespace RASPLOT
                     outputObjs = null;
                     // ReleaseComObject is repeated until the reference count is zero, so the
                     // controller lets go of the project before the project file is replaced below.
-                    do
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(hecHandle)) do
                     {
                     } while (System.Runtime.InteropServices.Marshal.ReleaseComObject(hecHandle) > 0);
 
@@ -503,7 +507,7 @@ namespace RASPLOT
                 {
                     outputObjs.Clear();
                     outputObjs = null;
-                    do
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(hecHandle)) do
                     {
                     } while (System.Runtime.InteropServices.Marshal.ReleaseComObject(hecHandle) > 0);
 

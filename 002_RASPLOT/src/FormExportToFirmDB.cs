@@ -304,6 +304,7 @@ namespace RASPLOT
                         case "NGVD29":
                             strHz = "NGVD29";
                             break;
+                        case "TIDAL":
                         case "LOCAL TIDAL DATUM":
                             strHz = "TIDAL";
                             break;
@@ -394,7 +395,7 @@ namespace RASPLOT
                                 case "0.2%-annual-chance":                                
                                     strDomainCode = "0_2pct";                                
                                     break;
-                                case "1%-annual-chance-future-conditions":                                
+                                case "1%-annual-chance-future-condition":                                
                                     strDomainCode = "01pctfut";                                
                                     break;
                                 default:                                
@@ -473,6 +474,7 @@ namespace RASPLOT
                                 if(!Convert.IsDBNull(rsinfo1.Fields["struc"].Value))
                                 {
                                     strStructType = (string)rsinfo1.Fields["struc"].Value;
+                                    strStructUpDown = "";
                                     // The "-UP" check runs after "-DN", so a name holding both
                                     // ends up "UP". The suffix is removed before the type is
                                     // mapped. For example, "BRIDGE-UP" gives face "UP" and the
@@ -1001,7 +1003,7 @@ namespace RASPLOT
                             rspanel8.Fields["start_stn"].Value = rsinfo1.Fields["startingStation"].Value;
                             rspanel8.Fields["end_stn"].Value = rsinfo1.Fields["endingStation"].Value;
                             rspanel8.Fields["start_elev"].Value = rsinfo1.Fields["startingElevation"].Value;
-                            rspanel8.Fields["end_elev"].Value = rsinfo1.Fields["endingStation"].Value;
+                            rspanel8.Fields["end_elev"].Value = rsinfo1.Fields["endingElevation"].Value;
                             rspanel8.Fields["origin_x"].Value = rsinfo1.Fields["orginX"].Value;
                             rspanel8.Fields["origin_y"].Value = rsinfo1.Fields["orginY"].Value;
                             rspanel8.Fields["h_scale"].Value = rsinfo1.Fields["hscale"].Value;

@@ -696,7 +696,7 @@ namespace RASPLOT
 					// Rows are keyed by noteNumber. If the grid repeats a number, the last such
 					// row's text is what remains in the table.
 					cmdText = "Update noteText Set noteText = '" + EscapeSql(noteText) + "' Where noteNumber = '" + EscapeSql(noteNumber) + "'";
-					connection.Execute(cmdText, out var _, 0);
+Console.WriteLine("DBGSQL " + cmdText);					connection.Execute(cmdText, out var _, 0);
 				}
 				for (int j = 0; j < dataGridViewNoteField.RowCount; j++)
 				{

@@ -232,16 +232,16 @@ namespace RASPLOT
         {
             // Fills the distance and elevation of the selected row from the clicked point, rounded
             // to 2 decimals. It does this only when exactly one row is selected, and it writes to
-            // the current row. Errors are ignored, so a failed pick leaves the cells unchanged.
+            // that row. Errors are ignored, so a failed pick leaves the cells unchanged.
             try
             {
                 if (dataGridView1.SelectedRows.Count == 1)
                 {
-                    dataGridView1.CurrentRow.Cells[0].Value = Math.Round(vdScrollableControl1.BaseControl.ActiveDocument.ActiveLayOut.OverAllActiveAction.MouseLocation.x, 2);
+                    dataGridView1.SelectedRows[0].Cells[0].Value = Math.Round(vdScrollableControl1.BaseControl.ActiveDocument.ActiveLayOut.OverAllActiveAction.MouseLocation.x, 2);
                     // Converts the drawing y back to an elevation by undoing the yRatio applied
                     // when plotting. With yRatio 50, a click at y = 5000 gives elevation 100. x is
                     // already a station and needs no conversion.
-                    dataGridView1.CurrentRow.Cells[1].Value = Math.Round((vdScrollableControl1.BaseControl.ActiveDocument.ActiveLayOut.OverAllActiveAction.MouseLocation.y) / yRatio, 2);
+                    dataGridView1.SelectedRows[0].Cells[1].Value = Math.Round((vdScrollableControl1.BaseControl.ActiveDocument.ActiveLayOut.OverAllActiveAction.MouseLocation.y) / yRatio, 2);
                 }
             }
             catch { }

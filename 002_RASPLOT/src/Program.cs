@@ -186,6 +186,7 @@ namespace RASPLOT
 				da.UpdateCommand = cb.GetUpdateCommand();
 
 				bindingSource1.DataSource = dTable;
+				dataGridView1.AutoGenerateColumns = true;
 				dataGridView1.DataSource = bindingSource1;
 
 				dataGridView1.AutoGenerateColumns = true;
@@ -916,7 +917,7 @@ namespace RASPLOT
                         // Single value; any failure is swallowed and nothing is highlighted. The
                         // section is matched by exact equality of distance. The first section with
                         // that distance wins, and rows left out of the plot get no highlight.
-                        float xVal = (float)dataGridView1.CurrentRow.Cells[5].Value;
+                        float xVal = (float)dataGridView1.Rows[dataGridView1.SelectedCells[0].RowIndex].Cells[5].Value;
                         vdPolyline polyLine = new vdPolyline();
                         
 						vdSelection grips;

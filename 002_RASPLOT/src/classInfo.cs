@@ -167,4 +167,74 @@ namespace RASPLOT
         public string Color { get; set; }   //출력 시 레이어의 색상
         public string Linetype { get; set; }    //출력 시 레이어의 선 스타일
     }
+
+    // One profile grid row whose frequency is in frequencyList
+    public class ProfileNameClass
+    {
+        public string profileName { get; set; }
+        public int profileNo { get; set; }          // grid row, 0-based
+        public string frequency { get; set; }       // frequency key
+        public string layerName { get; set; }
+        public string layerColor { get; set; }      // ACI colour index as text
+        public string layerLineType { get; set; }
+        public string backwaterElev { get; set; }   // number as text, or ""
+        public string backwaterText { get; set; }
+    }
+
+    // One print panel from the drawing title
+    public class panelPrintInfoClass
+    {
+        public int panelNum { get; set; }           // position in the title, 1-based
+        public double x1 { get; set; }
+        public double y1 { get; set; }
+        public double x2 { get; set; }
+        public double y2 { get; set; }
+    }
+
+    // One variable's upstream/downstream value at a node and profile
+    public class ParClass
+    {
+        public string varName { get; set; }
+        public float valUp { get; set; }
+        public float valDn { get; set; }
+    }
+
+    // One node/profile result set (Val: ArrayList of ParClass)
+    public class OutputClass
+    {
+        public string RS { get; set; }              // river;reach;station;nodeType;profile
+        public System.Collections.ArrayList Val { get; set; }
+    }
+
+    // Reach polyline point (Reach XY=)
+    public class Point2
+    {
+        public float x { get; set; }
+        public float y { get; set; }
+    }
+
+    // Station point with high/low values
+    public class Point3
+    {
+        public float x { get; set; }                // station
+        public float hi { get; set; }               // elevation or high chord
+        public float lo { get; set; }               // low chord or point number
+    }
+
+    // Lateral weir point from the LATERALWEIR table
+    public class lateralWeirClass
+    {
+        public string river { get; set; }
+        public string reach { get; set; }
+        public float rs { get; set; }
+        public int status { get; set; }
+        public int type { get; set; }
+        public float station { get; set; }
+        public float elevation { get; set; }
+    }
+
+    // Named like the cached report component of report\fdt_ngvd.rpt; only constructed
+    public class Cachedfdt_ngvd : System.ComponentModel.Component
+    {
+    }
 }
