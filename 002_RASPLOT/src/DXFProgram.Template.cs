@@ -178,16 +178,17 @@ namespace RASPLOT
             dxf_pair(sw, "  8", "0");
 
             // ROCK lies along the stream bed from its insertion point: a row of short slanted
-            // strokes below the bed line, in the colour of the insert.
+            // strokes below the bed line, in the colour of the insert. The block figures name
+            // their own layers, not layer 0, which the editor's figures start on.
             dxf_blockStart(sw, "ROCK");
             for (int i = 0; i < 5; i++)
-                dxf_blockLine(sw, "0", "0", i * 0.1, 0, i * 0.1 + 0.05, -0.08);
+                dxf_blockLine(sw, "ROCK", "0", i * 0.1, 0, i * 0.1 + 0.05, -0.08);
             dxf_pair(sw, "  0", "ENDBLK");
             dxf_pair(sw, "  8", "0");
 
             // BAR is the short horizontal mark at each end of a bridge deck line.
             dxf_blockStart(sw, "BAR");
-            dxf_blockLine(sw, "0", "0", -0.05, 0, 0.05, 0);
+            dxf_blockLine(sw, "BRIDGE", "0", -0.05, 0, 0.05, 0);
             dxf_pair(sw, "  0", "ENDBLK");
             dxf_pair(sw, "  8", "0");
 

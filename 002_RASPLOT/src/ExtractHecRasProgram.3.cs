@@ -677,6 +677,7 @@ namespace RASPLOT
                     rs = null;
                     conn = null;
                     Program.ShowMessage("Cannot find any profile...");
+                    return false;
                 }
 
                 return true;

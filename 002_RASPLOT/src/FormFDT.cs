@@ -334,6 +334,9 @@ namespace RASPLOT
 					}
 				}
 				recordset.Close();
+				// Mono may begin editing a grid's first cell, with an empty editor, while the rows are
+				// added; ending that edit would write "" over the cell, so each grid's edit is cancelled.
+				dataGridViewNoteText.CancelEdit();
 				cmdText = "Select * From noteField";
 				string fieldName = "";
 				recordset.Open(cmdText, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
@@ -359,6 +362,7 @@ namespace RASPLOT
 					}
 				}
 				recordset.Close();
+				dataGridViewNoteField.CancelEdit();
 				// -9999 marks "no backwater elevation". The first profile with a non-empty
 				// backwaterElev and frequency exactly "1%-annual-chance" wins. UpdateDatabase
 				// repeats this search, and both must pick the same profile or the grid and the
@@ -516,6 +520,7 @@ namespace RASPLOT
 					}
 				}
 				recordset.Close();
+				dataGridViewFloodway.CancelEdit();
 				connection.Close();
 				// The key and computed value columns are locked and tinted. Only the note columns
 				// at even indexes 2 to 18, and the note-text and note-number columns, stay
@@ -696,7 +701,7 @@ namespace RASPLOT
 					// Rows are keyed by noteNumber. If the grid repeats a number, the last such
 					// row's text is what remains in the table.
 					cmdText = "Update noteText Set noteText = '" + EscapeSql(noteText) + "' Where noteNumber = '" + EscapeSql(noteNumber) + "'";
-Console.WriteLine("DBGSQL " + cmdText);					connection.Execute(cmdText, out var _, 0);
+					connection.Execute(cmdText, out var _, 0);
 				}
 				for (int j = 0; j < dataGridViewNoteField.RowCount; j++)
 				{

@@ -2032,7 +2032,8 @@ namespace RASPLOT
 							Program.streamList = new List<Program.streamClass>();
 							Form frmConnect = new FormConnection();
 							frmConnect.ShowDialog();
-							if (Program.streamList.Count == 0)
+							// Asked again until a stream is chosen or the user gives up.
+							while (Program.streamList.Count == 0)
 							{
 								if (MessageBox.Show("There is no stream selected. Are you sure you want to exit?", "RASPLOT", MessageBoxButtons.YesNo) == DialogResult.Yes)
 								{
@@ -2043,7 +2044,6 @@ namespace RASPLOT
 									frmConnect.ShowDialog();
 								}
 							}
-							else
 							{
 								if (UpdateDatabaseByStream(currentWorkingFile))
 								{
@@ -2079,7 +2079,8 @@ namespace RASPLOT
 							Program.streamList = new List<Program.streamClass>();
 							Form frmConnect = new FormConnection();
 							frmConnect.ShowDialog();
-							if (Program.streamList.Count == 0)
+							// Asked again until a stream is chosen or the user gives up.
+							while (Program.streamList.Count == 0)
 							{
 								if (MessageBox.Show("There is no stream selected. Are you sure you want to exit?", "RASPLOT", MessageBoxButtons.YesNo) == DialogResult.Yes)
 								{
@@ -2090,7 +2091,6 @@ namespace RASPLOT
 									frmConnect.ShowDialog();
 								}
 							}
-							else
 							{
 								if (UpdateDatabaseByStream(currentWorkingFile))
 								{

@@ -2487,7 +2487,6 @@ namespace RASPLOT
 
         private void dataGridView1_RowHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            this.dataGridView1.CurrentCell = this.dataGridView1.Rows[e.RowIndex].Cells[0];
             this.highlightPanel();
         }
     }
