@@ -72,7 +72,17 @@ namespace VectorDraw.Actions
 			return true;
 		}
 
-		public void Pan() { }
+		/// <summary>Moves the view so that the first picked point comes to the second.</summary>
+		public void Pan()
+		{
+			var ctl = mDoc.Control;
+			if (ctl == null)
+				return;
+			gPoint p1 = ctl.GetPoint(null);
+			gPoint p2 = p1 == null ? null : ctl.GetPoint(p1);
+			if (p2 != null)
+				ctl.PanBy(p1.x - p2.x, p1.y - p2.y);
+		}
 		public void LayerControl() { }
 		public void RegenAll() { mDoc.Redraw(true); }
 		public void UCS(string mode, object a, object b) { }

@@ -87,6 +87,11 @@ namespace VectorDraw.Professional.Control
 			SetView(mCx, mCy, mScale * factor);
 		}
 
+		internal void PanBy(double dx, double dy)
+		{
+			SetView(mCx + dx, mCy + dy, mScale);
+		}
+
 		internal void ZoomPrevious()
 		{
 			if (mPrevious != null)
@@ -197,6 +202,10 @@ namespace VectorDraw.Professional.Control
 		/// null when Esc cancels.</summary>
 		private List<gPoint> Pick(gPoint from, int max, bool window)
 		{
+			// A context menu item that starts a pick still holds the mouse: taking and releasing it
+			// here lets the first click reach the view.
+			Capture = true;
+			Capture = false;
 			mPicked = new List<gPoint>();
 			mRubberFrom = from;
 			mWindowPick = window;

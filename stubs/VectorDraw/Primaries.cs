@@ -226,10 +226,14 @@ namespace VectorDraw.Professional.vdPrimaries
 			PenWidth = Document.ActivePenWidth;
 		}
 
+		/// <summary>Called by the program after it changes a figure: the drawing is modified and redrawn.</summary>
 		public void Invalidate()
 		{
 			if (Document != null)
+			{
+				Document.IsModified = true;
 				Document.Redraw(false);
+			}
 		}
 
 		public void Update()

@@ -344,6 +344,35 @@ namespace RASPLOT.Tests
 		}
 
 		[Fact]
+		public void PanelInfo_PlotMenuZoomsOutAndShowsTheFullExtent()
+		{
+			MakeDatabase();
+			Assert.True(ExtractHecRasProgram.ComputePanels(dbPath, false, -9999f, -9999f, 0f));
+			using (FormPanelInfo form = new FormPanelInfo(dbPath))
+			{
+				form.Show();
+				Application.DoEvents();
+				vdScrollableControl.vdScrollableControl plot = Find<vdScrollableControl.vdScrollableControl>(form);
+				Label coordinate = Find<Label>(form, "labelCoordinate");
+				Func<double> distanceAtLeft = () =>
+				{
+					MouseOnView(plot.BaseControl, "OnMouseMove", 10, plot.BaseControl.Height / 2);
+					return double.Parse(coordinate.Text.Split(new[] { " , " }, StringSplitOptions.None)[0]);
+				};
+				Func<string, ToolStripItem> item = text => plot.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == text);
+				double opened = distanceAtLeft();
+				// The left edge of the opened view is at the first frame (distance 0).
+				Assert.InRange(opened, -700, 700);
+				item("Zoom Out").PerformClick();
+				double zoomedOut = distanceAtLeft();
+				Assert.True(zoomedOut < opened - 500);
+				item("Full Extent").PerformClick();
+				Assert.InRange(distanceAtLeft(), zoomedOut + 500, opened + 100);
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void PanelInfo_RefreshSavesTheHeaderAndRecomputesPanelsOverTheChosenStations()
 		{
 			MakeDatabase();
@@ -409,6 +438,74 @@ namespace RASPLOT.Tests
 			object[] header = Rows("Select [Starting], [Ending] From [workheader]")[0];
 			Assert.Equal(2600.0, Convert.ToDouble(header[0]), 2);
 			Assert.Equal(9000.0, Convert.ToDouble(header[1]), 2);
+		}
+
+		[Fact]
+		public void EditProfileTable_ZoomInTakesItsWindowFromTwoClicksOnThePlot()
+		{
+			MakeDatabase();
+			using (FormProfileTable form = new FormProfileTable(dbPath))
+			{
+				form.Show();
+				Application.DoEvents();
+				vdScrollableControl.vdScrollableControl plot = Find<vdScrollableControl.vdScrollableControl>(form);
+				vdBaseControl view = plot.BaseControl;
+				Func<int, double> worldX = x =>
+				{
+					MouseOnView(view, "OnMouseDown", x, view.Height / 2);
+					return view.ActiveDocument.ActiveLayOut.OverAllActiveAction.MouseLocation.x;
+				};
+				double before = worldX(view.Width / 2) - worldX(10);
+				// The two corners are clicked while the command waits for them.
+				ClickWhileMenuCommandWaits(plot, "Zoom In", new[] { view.Width / 4, view.Height / 4 }, new[] { view.Width / 2, view.Height / 2 });
+				double after = worldX(view.Width / 2) - worldX(10);
+				Assert.True(after < before / 1.5);
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void EditProfileTable_PanMovesTheViewFromTheFirstClickToTheSecond()
+		{
+			MakeDatabase();
+			using (FormProfileTable form = new FormProfileTable(dbPath))
+			{
+				form.Show();
+				Application.DoEvents();
+				vdScrollableControl.vdScrollableControl plot = Find<vdScrollableControl.vdScrollableControl>(form);
+				vdBaseControl view = plot.BaseControl;
+				Func<double> worldXAtCenter = () =>
+				{
+					MouseOnView(view, "OnMouseDown", view.Width / 2, view.Height / 2);
+					return view.ActiveDocument.ActiveLayOut.OverAllActiveAction.MouseLocation.x;
+				};
+				double before = worldXAtCenter();
+				// From the centre 100 pixels to the right: the drawing follows the mouse.
+				ClickWhileMenuCommandWaits(plot, "Pan", new[] { view.Width / 2, view.Height / 2 }, new[] { view.Width / 2 + 100, view.Height / 2 });
+				Assert.True(worldXAtCenter() < before - 1);
+				form.Close();
+			}
+		}
+
+		/// <summary>Runs the plot menu's command and clicks the points on the view while it waits for them.</summary>
+		static void ClickWhileMenuCommandWaits(vdScrollableControl.vdScrollableControl plot, string command, params int[][] points)
+		{
+			Queue<int[]> clicks = new Queue<int[]>(points);
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 50;
+				timer.Tick += (o, e) =>
+				{
+					if (clicks.Count > 0)
+					{
+						int[] c = clicks.Dequeue();
+						MouseOnView(plot.BaseControl, "OnMouseDown", c[0], c[1]);
+					}
+				};
+				timer.Start();
+				plot.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == command).PerformClick();
+			}
+			Assert.Empty(clicks);
 		}
 
 		[Fact]
