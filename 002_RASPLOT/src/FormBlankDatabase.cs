@@ -112,7 +112,6 @@ namespace RASPLOT
 			this.label2.Text = "Number of profiles:";
 			this.numericUpDownProfiles.Location = new System.Drawing.Point(130, 66);
 			this.numericUpDownProfiles.Minimum = new decimal(1);
-			this.numericUpDownProfiles.Maximum = new decimal(10);
 			this.numericUpDownProfiles.Value = new decimal(1);
 			this.numericUpDownProfiles.Name = "numericUpDownProfiles";
 			this.numericUpDownProfiles.Size = new System.Drawing.Size(60, 20);
