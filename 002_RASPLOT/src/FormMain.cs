@@ -377,6 +377,7 @@ namespace RASPLOT
 			comboBoxFloodwayPlanFile.Items.Clear();
 			comboBoxFloodwayProfiles.Items.Clear();
 
+			curDbPath = "";
 			curProjectFile = "";
 			curPlanFile = "";
 			curGeomFile = "";
@@ -910,8 +911,14 @@ namespace RASPLOT
 				textBoxFlowTitle.Text = flowTitle;
 				textBoxDescr.Text = descr;
 				textBoxUnit.Text = unit;
-				comboBoxFloodwayPlanFile.Text = floodwayPlanFile;
-				comboBoxFloodwayProfiles.Text = floodwayProfile;
+				if (floodwayPlanFile != "")
+				{
+					comboBoxFloodwayPlanFile.SelectedIndex = comboBoxFloodwayPlanFile.Items.Add(floodwayPlanFile);
+				}
+				if (floodwayProfile != "")
+				{
+					comboBoxFloodwayProfiles.SelectedIndex = comboBoxFloodwayProfiles.Items.Add(floodwayProfile);
+				}
 
 				string name = "";
 				string freq = "";
@@ -1584,6 +1591,10 @@ namespace RASPLOT
 				}
 				else
 				{
+					if (hecrasPath == "" && System.IO.File.Exists(key.GetValue("HECRAS").ToString()))
+					{
+						hecrasPath = key.GetValue("HECRAS").ToString();
+					}
 					if (key.GetValue("File1").ToString() != "" && key.GetValue("File1").ToString() != "no")
 					{
 						if (System.IO.File.Exists(key.GetValue("File1").ToString()))

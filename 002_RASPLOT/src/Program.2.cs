@@ -869,7 +869,16 @@ namespace RASPLOT
             {
                 foreach (Process clsProcess in Process.GetProcesses())
                 {
-                    if (clsProcess.ProcessName == name)
+                    string processName;
+                    try
+                    {
+                        processName = clsProcess.ProcessName;
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        continue; // the process has exited since the list was taken
+                    }
+                    if (processName == name)
                     {
                         if (clsProcess.MainModule.FileVersionInfo.FileVersion == "4.01")
                         {

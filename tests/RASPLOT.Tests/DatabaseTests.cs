@@ -146,6 +146,8 @@ INSERT INTO [backwater] VALUES ('1',99.5,'BACKWATER'),('2',100.5,'');
 		public void RecentFileItemOpensTheDatabaseAndEditProfileSavesIt()
 		{
 			string path = ConvertedDatabase();
+			// The floodway plan and profile as Extract Data leaves them.
+			Run(path, "INSERT INTO hecrasInfo (project, planFile, floodwayPlanFile, floodwayProfile) VALUES ('creek.prj', 'creek.P02', 'creek.P02', 'FW')");
 			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\VB and VBA Program Settings\\" + FormMain.regName + "\\" + FormMain.regSectName1, false);
 			using (FormMain form = new FormMain())
 			{
@@ -162,6 +164,8 @@ INSERT INTO [backwater] VALUES ('1',99.5,'BACKWATER'),('2',100.5,'');
 				Assert.Equal("99.5", grid[2, 0].Value);
 				Assert.True(Field<ToolStripSplitButton>(form, "toolStripSplitButtonEditProfile").Enabled);
 				Assert.True(Field<ToolStripButton>(form, "toolStripButtonCreateDXF").Enabled);
+				Assert.Equal("creek.P02", Field<ComboBox>(form, "comboBoxFloodwayPlanFile").Text);
+				Assert.Equal("FW", Field<ComboBox>(form, "comboBoxFloodwayProfiles").Text);
 
 				// The Edit Profile button face writes hecrasInfo and profiles into <project>.mdb,
 				// here the open database itself.
@@ -177,6 +181,7 @@ INSERT INTO [backwater] VALUES ('1',99.5,'BACKWATER'),('2',100.5,'');
 				form.Close();
 			}
 			Assert.Equal("101.25", Rows(path, "SELECT backwaterElev FROM profiles ORDER BY ID")[1][0]);
+			Assert.Equal(new object[] { "creek.P02", "FW" }, Rows(path, "SELECT floodwayPlanFile, floodwayProfile FROM hecrasInfo")[0]);
 			// and the frequency list goes to the registry.
 			Assert.Contains("|WS100|", Program.getRegistryValue("Software\\VB and VBA Program Settings\\" + FormMain.regName + "\\" + FormMain.regSectName1, "FREQUENCY"));
 		}

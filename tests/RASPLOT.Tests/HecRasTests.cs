@@ -103,6 +103,21 @@ namespace RASPLOT.Tests
 			Assert.Equal(ras, key.GetValue("HECRAS"));
 		}
 
+		[Fact]
+		public void SetupHecRas_PathIsReadBackAtStart()
+		{
+			string ras = Path.Combine(Directory.CreateDirectory(folder).FullName, "ras.exe");
+			File.WriteAllText(ras, "");
+			using (FormMain first = new FormMain())
+				first.Show(); // the first start makes the program's registry key
+			Program.SaveRegistryValue("Software\\VB and VBA Program Settings\\" + FormMain.regName + "\\" + FormMain.regSectName1, "HECRAS", ras);
+			using (FormMain main = new FormMain())
+			{
+				main.Show();
+				Assert.Equal(ras, Program.programSettingsData.hecrasPath);
+			}
+		}
+
 		// ---- Extract Data ----------------------------------------------------------------
 
 		[Fact]
