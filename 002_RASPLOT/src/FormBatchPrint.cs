@@ -55,6 +55,7 @@ namespace RASPLOT
             this.labelStatus = new Label();
 
             this.label1.Name = "label1";
+            this.label1.AutoSize = true;
             this.label1.Text = "Panels to save as PDF:";
             this.label1.SetBounds(12, 9, 200, 13);
 
@@ -63,10 +64,12 @@ namespace RASPLOT
             this.checkedListBoxPanels.SetBounds(12, 27, 300, 184);
 
             this.labelFile.Name = "labelFile";
+            this.labelFile.AutoSize = true;
             this.labelFile.AutoEllipsis = true;
             this.labelFile.SetBounds(12, 218, 300, 13);
 
             this.labelStatus.Name = "labelStatus";
+            this.labelStatus.AutoSize = true;
             this.labelStatus.SetBounds(12, 242, 140, 13);
 
             this.buttonPrint.Name = "buttonPrint";

@@ -69,6 +69,7 @@ namespace RASPLOT
             this.buttonDown.Click += new EventHandler(this.buttonDown_Click);
 
             this.labelOutput.Name = "labelOutput";
+            this.labelOutput.AutoSize = true;
             this.labelOutput.Text = "Merged PDF file:";
             this.labelOutput.SetBounds(12, 236, 100, 13);
 
@@ -81,6 +82,7 @@ namespace RASPLOT
             this.buttonBrowse.Click += new EventHandler(this.buttonBrowse_Click);
 
             this.labelStatus.Name = "labelStatus";
+            this.labelStatus.AutoSize = true;
             this.labelStatus.SetBounds(12, 290, 280, 13);
 
             this.buttonMerge.Name = "buttonMerge";

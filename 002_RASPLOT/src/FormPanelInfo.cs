@@ -2489,5 +2489,17 @@ namespace RASPLOT
         {
             this.highlightPanel();
         }
+
+        // Mono's DataGridView raises no RowHeaderMouseClick and leaves the current cell where it
+        // was, so there a click on a row header comes here.
+        private void dataGridView1_MouseClick(object sender, MouseEventArgs e)
+        {
+            DataGridView.HitTestInfo hit = dataGridView1.HitTest(e.X, e.Y);
+            if (Type.GetType("Mono.Runtime") != null && hit.Type == DataGridViewHitTestType.RowHeader)
+            {
+                dataGridView1.CurrentCell = dataGridView1[0, hit.RowIndex];
+                this.highlightPanel();
+            }
+        }
     }
 }

@@ -25,7 +25,7 @@ namespace TheCodeKing.ActiveButtons.Controls
 	{
 		public ActiveButton()
 		{
-			Size = new Size(24, 20);
+			Size = new Size(24, 24);
 			Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			TabStop = false;
 		}

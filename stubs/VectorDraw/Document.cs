@@ -368,7 +368,7 @@ namespace VectorDraw.Professional.Utilities
 		/// <summary>The path without its extension (folder kept).</summary>
 		public static string GetFileNameWithoutExtension(string path)
 		{
-			string dir = System.IO.Path.GetDirectoryName(path);
+			string dir = path == "" ? "" : System.IO.Path.GetDirectoryName(path);
 			string name = System.IO.Path.GetFileNameWithoutExtension(path);
 			return string.IsNullOrEmpty(dir) ? name : System.IO.Path.Combine(dir, name);
 		}
