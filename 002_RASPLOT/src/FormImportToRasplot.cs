@@ -7,9 +7,9 @@ using ADODB;
 namespace RASPLOT
 {
 	/// <summary>
-	/// Builds a new RASPLOT database from a FIRM (Appendix-L) database: working, profiles,
-	/// landmark, panel and workheader are filled from the L_ tables by the inverse of
-	/// FormExportToFirm.ExportDatabase's column mapping.
+	/// Builds a new RASPLOT database from one stream of a FIRM (Appendix-L) database: working,
+	/// profiles, landmark, panel and workheader are filled from that stream's rows of the L_
+	/// tables by the inverse of FormExportToFirm.ExportDatabase's column mapping.
 	/// </summary>
 	public class FormImportToRasplot : Form
 	{
@@ -55,6 +55,10 @@ namespace RASPLOT
 
 		private Button buttonImport;
 
+		private Label label3;
+
+		private ComboBox comboBoxStream;
+
 		public FormImportToRasplot()
 		{
 			InitializeComponent();
@@ -63,6 +67,7 @@ namespace RASPLOT
 		private void buttonFirm_Click(object sender, EventArgs e)
 		{
 			textBoxFirm.Text = "";
+			comboBoxStream.Items.Clear();
 			OpenFileDialog dlg = new OpenFileDialog();
 			dlg.AutoUpgradeEnabled = false;
 			dlg.Filter = "Appendix-L Database (*.mdb) | *.mdb";
@@ -72,11 +77,42 @@ namespace RASPLOT
 				if (Program.CheckDatabase(dlg.FileName, "APPENDEXL"))
 				{
 					textBoxFirm.Text = dlg.FileName;
+					ListStreams(dlg.FileName);
 				}
 				else
 				{
 					Program.ShowMessage("The database selected does not use the correct Appendix L FIRM database schema.\nPlease refer to the RASPLOT User Guide for more information.");
 				}
+			}
+		}
+
+		/// <summary>
+		/// Lists the stream names (wtr_nm) of L_XS in the stream box; a single stream is chosen
+		/// at once.
+		/// </summary>
+		private void ListStreams(string firmPath)
+		{
+			try
+			{
+				Connection connectionF = new ConnectionClass();
+				Recordset recordsetF = new RecordsetClass();
+				connectionF.Open("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + firmPath, "", "", 0);
+				recordsetF.Open("Select Distinct wtr_nm From L_XS Order By wtr_nm", connectionF, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+				while (!recordsetF.EOF)
+				{
+					comboBoxStream.Items.Add(Convert.ToString(recordsetF.Fields["wtr_nm"].Value));
+					recordsetF.MoveNext();
+				}
+				recordsetF.Close();
+				connectionF.Close();
+				if (comboBoxStream.Items.Count == 1)
+				{
+					comboBoxStream.SelectedIndex = 0;
+				}
+			}
+			catch (Exception ex)
+			{
+				Program.ShowErrorMessage(ex, "listStreams");
 			}
 		}
 
@@ -92,9 +128,9 @@ namespace RASPLOT
 
 		private void buttonImport_Click(object sender, EventArgs e)
 		{
-			if (textBoxFirm.Text != "" && textBoxRasplot.Text != "")
+			if (textBoxFirm.Text != "" && textBoxRasplot.Text != "" && comboBoxStream.Text != "")
 			{
-				if (ImportDatabase(textBoxFirm.Text, textBoxRasplot.Text))
+				if (ImportDatabase(textBoxFirm.Text, textBoxRasplot.Text, comboBoxStream.Text))
 				{
 					Program.ShowMessage("Finished.");
 				}
@@ -216,18 +252,38 @@ namespace RASPLOT
 		}
 
 		/// <summary>
-		/// Creates dbPath as a blank RASPLOT database with one Prof column per event type of
-		/// L_XS_Elev (in order of first appearance), then fills profiles, working, landmark, panel
-		/// and workheader from the FIRM database at firmPath. Rows are read in objectid order.
-		/// Returns false after showing the error if any step fails.
+		/// Creates dbPath as a blank RASPLOT database with one Prof column per event type of the
+		/// stream's L_XS_Elev rows (in order of first appearance), then fills profiles, working,
+		/// landmark, panel and workheader from the rows of streamName in the FIRM database at
+		/// firmPath. Rows are read in objectid order. Returns false after showing the error if any
+		/// step fails.
 		/// </summary>
-		private bool ImportDatabase(string firmPath, string dbPath)
+		private bool ImportDatabase(string firmPath, string dbPath, string streamName)
 		{
 			try
 			{
 				Connection connectionF = new ConnectionClass();
 				Recordset recordsetF = new RecordsetClass();
 				connectionF.Open("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + firmPath, "", "", 0);
+				// The stream's cross sections: L_XS_Elev and L_Stn_Start rows are theirs through
+				// xs_ln_id and start_id.
+				List<string> xsList = new List<string>();
+				string startId = "";
+				string unit = "";
+				string verticalDatum = "";
+				recordsetF.Open("Select * From L_XS Order By objectid", connectionF, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+				while (!recordsetF.EOF)
+				{
+					if (Convert.ToString(recordsetF.Fields["wtr_nm"].Value) == streamName)
+					{
+						xsList.Add(Convert.ToString(recordsetF.Fields["xs_ln_id"].Value));
+						startId = Convert.ToString(recordsetF.Fields["start_id"].Value);
+						unit = GetUnitFromCode(Convert.ToString(recordsetF.Fields["len_unit"].Value));
+						verticalDatum = Convert.ToString(recordsetF.Fields["v_datum"].Value);
+					}
+					recordsetF.MoveNext();
+				}
+				recordsetF.Close();
 				List<elevClass> elevList = new List<elevClass>();
 				List<string> eventList = new List<string>();
 				recordsetF.Open("Select * From L_XS_Elev Order By objectid", connectionF, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
@@ -240,10 +296,13 @@ namespace RASPLOT
 						elev.xsLnId = Convert.ToString(recordsetF.Fields["xs_ln_id"].Value);
 						elev.eventType = Convert.ToString(recordsetF.Fields["event_typ"].Value);
 						elev.wsel = recordsetF.Fields["wsel"].Value;
-						elevList.Add(elev);
-						if (!eventList.Contains(elev.eventType))
+						if (xsList.Contains(elev.xsLnId))
 						{
-							eventList.Add(elev.eventType);
+							elevList.Add(elev);
+							if (!eventList.Contains(elev.eventType))
+							{
+								eventList.Add(elev.eventType);
+							}
 						}
 						recordsetF.MoveNext();
 					}
@@ -256,7 +315,10 @@ namespace RASPLOT
 					recordsetF.MoveFirst();
 					while (!recordsetF.EOF)
 					{
-						backwaterList[Convert.ToString(recordsetF.Fields["event_typ"].Value)] = Convert.ToString(recordsetF.Fields["bkwtr_wsel"].Value);
+						if (Convert.ToString(recordsetF.Fields["wtr_nm"].Value) == streamName)
+						{
+							backwaterList[Convert.ToString(recordsetF.Fields["event_typ"].Value)] = Convert.ToString(recordsetF.Fields["bkwtr_wsel"].Value);
+						}
 						recordsetF.MoveNext();
 					}
 				}
@@ -273,7 +335,10 @@ namespace RASPLOT
 						structure.face = Convert.ToString(recordsetF.Fields["struc_face"].Value);
 						structure.loChord = recordsetF.Fields["lo_chrd_el"].Value;
 						structure.hiChord = recordsetF.Fields["hi_chrd_el"].Value;
-						structList[Convert.ToString(recordsetF.Fields["xs_ln_id"].Value)] = structure;
+						if (Convert.ToString(recordsetF.Fields["wtr_nm"].Value) == streamName)
+						{
+							structList[Convert.ToString(recordsetF.Fields["xs_ln_id"].Value)] = structure;
+						}
 						recordsetF.MoveNext();
 					}
 				}
@@ -300,20 +365,19 @@ namespace RASPLOT
 				recordset.Close();
 				// One working row per L_XS row. The station goes to both rs and cumdist; the
 				// structure of the same cross section gives struc ("Bridge-UP") and the chords.
-				string streamName = "";
-				string unit = "";
-				string verticalDatum = "";
 				recordset.Open("Select * From [working]", connection, CursorTypeEnum.adOpenKeyset, LockTypeEnum.adLockOptimistic, 0);
 				recordsetF.Open("Select * From L_XS Order By objectid", connectionF, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
 				if (!recordsetF.BOF && !recordsetF.EOF)
 				{
 					recordsetF.MoveFirst();
-					streamName = Convert.ToString(recordsetF.Fields["wtr_nm"].Value);
-					unit = GetUnitFromCode(Convert.ToString(recordsetF.Fields["len_unit"].Value));
-					verticalDatum = Convert.ToString(recordsetF.Fields["v_datum"].Value);
 					while (!recordsetF.EOF)
 					{
 						string xsLnId = Convert.ToString(recordsetF.Fields["xs_ln_id"].Value);
+						if (!xsList.Contains(xsLnId))
+						{
+							recordsetF.MoveNext();
+							continue;
+						}
 						recordset.AddNew(Type.Missing, Type.Missing);
 						recordset.Fields["river"].Value = recordsetF.Fields["wtr_nm"].Value;
 						recordset.Fields["rs"].Value = recordsetF.Fields["stream_stn"].Value;
@@ -353,6 +417,11 @@ namespace RASPLOT
 					recordsetF.MoveFirst();
 					while (!recordsetF.EOF)
 					{
+						if (Convert.ToString(recordsetF.Fields["wtr_nm"].Value) != streamName)
+						{
+							recordsetF.MoveNext();
+							continue;
+						}
 						recordset.AddNew(Type.Missing, Type.Missing);
 						recordset.Fields["CumulativeDistance"].Value = recordsetF.Fields["stream_stn"].Value;
 						recordset.Fields["Elevation"].Value = recordsetF.Fields["elev"].Value;
@@ -373,6 +442,11 @@ namespace RASPLOT
 					recordsetF.MoveFirst();
 					while (!recordsetF.EOF)
 					{
+						if (Convert.ToString(recordsetF.Fields["wtr_nm"].Value) != streamName)
+						{
+							recordsetF.MoveNext();
+							continue;
+						}
 						recordset.AddNew(Type.Missing, Type.Missing);
 						recordset.Fields["panel"].Value = recordsetF.Fields["panel_no"].Value;
 						recordset.Fields["StartingStation"].Value = recordsetF.Fields["start_stn"].Value;
@@ -389,13 +463,16 @@ namespace RASPLOT
 				}
 				recordsetF.Close();
 				recordset.Close();
-				// The stream distance label is the first L_Stn_Start description.
+				// The stream distance label is the description of the stream's L_Stn_Start row.
 				string streamLabel = "";
 				recordsetF.Open("Select * From L_Stn_Start Order By objectid", connectionF, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
-				if (!recordsetF.BOF && !recordsetF.EOF)
+				while (!recordsetF.EOF)
 				{
-					recordsetF.MoveFirst();
-					streamLabel = Convert.ToString(recordsetF.Fields["start_desc"].Value);
+					if (startId != "" && Convert.ToString(recordsetF.Fields["start_id"].Value) == startId)
+					{
+						streamLabel = Convert.ToString(recordsetF.Fields["start_desc"].Value);
+					}
+					recordsetF.MoveNext();
 				}
 				recordsetF.Close();
 				recordset.Open("Select * From [workheader]", connection, CursorTypeEnum.adOpenKeyset, LockTypeEnum.adLockOptimistic, 0);
@@ -435,6 +512,8 @@ namespace RASPLOT
 			this.textBoxRasplot = new System.Windows.Forms.TextBox();
 			this.buttonRasplot = new System.Windows.Forms.Button();
 			this.buttonImport = new System.Windows.Forms.Button();
+			this.label3 = new System.Windows.Forms.Label();
+			this.comboBoxStream = new System.Windows.Forms.ComboBox();
 			this.SuspendLayout();
 			this.label1.AutoSize = true;
 			this.label1.Location = new System.Drawing.Point(8, 14);
@@ -470,17 +549,29 @@ namespace RASPLOT
 			this.buttonRasplot.Text = "Browse";
 			this.buttonRasplot.UseVisualStyleBackColor = true;
 			this.buttonRasplot.Click += new System.EventHandler(buttonRasplot_Click);
-			this.buttonImport.Location = new System.Drawing.Point(275, 75);
+			this.label3.AutoSize = true;
+			this.label3.Location = new System.Drawing.Point(8, 74);
+			this.label3.Name = "label3";
+			this.label3.Size = new System.Drawing.Size(43, 13);
+			this.label3.Text = "Stream:";
+			this.comboBoxStream.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBoxStream.Location = new System.Drawing.Point(140, 71);
+			this.comboBoxStream.Name = "comboBoxStream";
+			this.comboBoxStream.Size = new System.Drawing.Size(420, 21);
+			this.comboBoxStream.TabIndex = 4;
+			this.buttonImport.Location = new System.Drawing.Point(275, 105);
 			this.buttonImport.Name = "buttonImport";
 			this.buttonImport.Size = new System.Drawing.Size(80, 23);
-			this.buttonImport.TabIndex = 4;
+			this.buttonImport.TabIndex = 5;
 			this.buttonImport.Text = "Import";
 			this.buttonImport.UseVisualStyleBackColor = true;
 			this.buttonImport.Click += new System.EventHandler(buttonImport_Click);
 			base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
 			base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			base.ClientSize = new System.Drawing.Size(634, 110);
+			base.ClientSize = new System.Drawing.Size(634, 140);
 			base.Controls.Add(this.buttonImport);
+			base.Controls.Add(this.comboBoxStream);
+			base.Controls.Add(this.label3);
 			base.Controls.Add(this.buttonRasplot);
 			base.Controls.Add(this.textBoxRasplot);
 			base.Controls.Add(this.label2);

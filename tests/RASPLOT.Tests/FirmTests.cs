@@ -185,11 +185,26 @@ namespace RASPLOT.Tests
 		[Fact]
 		public void ImportBuildsARasplotDatabaseFromTheFirmDatabase()
 		{
-			string firm = Export(MakeRasplotDatabase("a.mdb", "Test Creek"));
+			// Two streams in one FIRM database: Mill Brook first, with a third profile, its own
+			// backwater and its own distance label, then Test Creek.
+			string mill = MakeRasplotDatabase("b.mdb", "Mill Brook");
+			Exec(mill, "ALTER TABLE working ADD Prof3 REAL");
+			Exec(mill, "UPDATE working SET Prof3 = Prof2 + 1");
+			Exec(mill, "INSERT INTO profiles (profileName, frequency, backwaterElev, backwaterText) VALUES ('PF 3', '0.2%-annual-chance', '', '')");
+			Exec(mill, "UPDATE profiles SET backwaterElev = '105' WHERE profileName = 'PF 2'");
+			Exec(mill, "UPDATE workheader SET StreamDistanceLabel = 'Miles above dam'");
+			string firm = Export(mill, MakeRasplotDatabase("a.mdb", "Test Creek"));
 			string db = Path.Combine(dir, "imported.mdb");
 			using (FormImportToRasplot form = new FormImportToRasplot())
 			{
-				Assert.True((bool)Call(form, "ImportDatabase", firm, db));
+				Call(form, "ListStreams", firm);
+				ComboBox streams = (ComboBox)Get(form, "comboBoxStream");
+				string[] names = new string[streams.Items.Count];
+				streams.Items.CopyTo(names, 0);
+				Assert.Equal(new[] { "Mill Brook", "Test Creek" }, names);
+				Assert.Equal("", streams.Text);
+				streams.SelectedItem = "Test Creek";
+				Assert.True((bool)Call(form, "ImportDatabase", firm, db, streams.Text));
 			}
 			Assert.True(Program.CheckDatabase(db, "RASPLOT"));
 
@@ -212,6 +227,7 @@ namespace RASPLOT.Tests
 			Assert.Equal(106, D(working[1]["highchord"]), 3);
 			Assert.Null(working[0]["struc"]);
 			Assert.Equal(99.0, D(working[0]["Prof1"]), 3);
+			Assert.False(working[0].ContainsKey("Prof3"));
 			// The export wrote the backwater elevation over the computed 100.5.
 			Assert.Equal(101.0, D(working[0]["Prof2"]), 3);
 			Assert.Equal(102.0, D(working[1]["Prof2"]), 3);
@@ -392,7 +408,7 @@ namespace RASPLOT.Tests
 			string back = Path.Combine(dir, "back.mdb");
 			using (FormImportToRasplot form = new FormImportToRasplot())
 			{
-				Assert.True((bool)Call(form, "ImportDatabase", firm, back));
+				Assert.True((bool)Call(form, "ImportDatabase", firm, back, "Creek"));
 			}
 			Assert.Equal(frequencies, Rows(back, "SELECT frequency FROM profiles ORDER BY ID").ConvertAll(r => (string)r["frequency"]).ToArray());
 			Assert.Equal("METERS", Rows(back, "SELECT Unit FROM workheader")[0]["Unit"]);
