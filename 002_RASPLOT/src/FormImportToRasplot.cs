@@ -252,6 +252,14 @@ namespace RASPLOT
 		}
 
 		/// <summary>
+		/// Whether the current row of an L_ table that has a wtr_nm column is of streamName.
+		/// </summary>
+		private static bool IsOfStream(Recordset recordsetF, string streamName)
+		{
+			return Convert.ToString(recordsetF.Fields["wtr_nm"].Value) == streamName;
+		}
+
+		/// <summary>
 		/// Creates dbPath as a blank RASPLOT database with one Prof column per event type of the
 		/// stream's L_XS_Elev rows (in order of first appearance), then fills profiles, working,
 		/// landmark, panel and workheader from the rows of streamName in the FIRM database at
@@ -274,7 +282,7 @@ namespace RASPLOT
 				recordsetF.Open("Select * From L_XS Order By objectid", connectionF, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
 				while (!recordsetF.EOF)
 				{
-					if (Convert.ToString(recordsetF.Fields["wtr_nm"].Value) == streamName)
+					if (IsOfStream(recordsetF, streamName))
 					{
 						xsList.Add(Convert.ToString(recordsetF.Fields["xs_ln_id"].Value));
 						startId = Convert.ToString(recordsetF.Fields["start_id"].Value);
@@ -315,7 +323,7 @@ namespace RASPLOT
 					recordsetF.MoveFirst();
 					while (!recordsetF.EOF)
 					{
-						if (Convert.ToString(recordsetF.Fields["wtr_nm"].Value) == streamName)
+						if (IsOfStream(recordsetF, streamName))
 						{
 							backwaterList[Convert.ToString(recordsetF.Fields["event_typ"].Value)] = Convert.ToString(recordsetF.Fields["bkwtr_wsel"].Value);
 						}
@@ -335,7 +343,7 @@ namespace RASPLOT
 						structure.face = Convert.ToString(recordsetF.Fields["struc_face"].Value);
 						structure.loChord = recordsetF.Fields["lo_chrd_el"].Value;
 						structure.hiChord = recordsetF.Fields["hi_chrd_el"].Value;
-						if (Convert.ToString(recordsetF.Fields["wtr_nm"].Value) == streamName)
+						if (IsOfStream(recordsetF, streamName))
 						{
 							structList[Convert.ToString(recordsetF.Fields["xs_ln_id"].Value)] = structure;
 						}
@@ -417,7 +425,7 @@ namespace RASPLOT
 					recordsetF.MoveFirst();
 					while (!recordsetF.EOF)
 					{
-						if (Convert.ToString(recordsetF.Fields["wtr_nm"].Value) != streamName)
+						if (!IsOfStream(recordsetF, streamName))
 						{
 							recordsetF.MoveNext();
 							continue;
@@ -442,7 +450,7 @@ namespace RASPLOT
 					recordsetF.MoveFirst();
 					while (!recordsetF.EOF)
 					{
-						if (Convert.ToString(recordsetF.Fields["wtr_nm"].Value) != streamName)
+						if (!IsOfStream(recordsetF, streamName))
 						{
 							recordsetF.MoveNext();
 							continue;
