@@ -49,6 +49,7 @@ namespace vdLayersComboBox
                 if (isFormVisible())
                 {
                     mHideTimer.Interval = mInterval;
+                    mHideTimer.Tick -= new System.EventHandler(this.mHideTimer_Tick);
                     mHideTimer.Tick += new System.EventHandler(this.mHideTimer_Tick);
                     mHideTimer.Enabled = true;
                 }
@@ -200,7 +201,7 @@ namespace vdLayersComboBox
             vdLayer lay = this.MainlistBox.Items[e.Index] as vdLayer;
 
             Brush TextBrush = Brushes.Black;
-            Pen TextPen = new System.Drawing.Pen(TextBrush);
+            Pen TextPen = System.Drawing.Pens.Black;
             Color txtColor = System.Drawing.Color.Black;
 
 
@@ -208,7 +209,7 @@ namespace vdLayersComboBox
             {
                 e.Graphics.FillRectangle(mSelectedColor, new System.Drawing.Rectangle(e.Bounds.Location.X + 46, e.Bounds.Location.Y, e.Bounds.Width, e.Bounds.Height));
                 TextBrush = Brushes.White;
-                TextPen = new System.Drawing.Pen(TextBrush);
+                TextPen = System.Drawing.Pens.White;
             }
             else
             {
@@ -232,18 +233,20 @@ namespace vdLayersComboBox
             Brush brushColor = new System.Drawing.SolidBrush(lay.PenColor.AsSystemColor());
             Rectangle ColorrectSize = new System.Drawing.Rectangle(e.Bounds.Left + 30, e.Bounds.Top + 2, 10, 10);
             e.Graphics.FillRectangle(brushColor, ColorrectSize);
-            e.Graphics.DrawRectangle(new System.Drawing.Pen(Brushes.Black), ColorrectSize);
+            brushColor.Dispose();
+            e.Graphics.DrawRectangle(System.Drawing.Pens.Black, ColorrectSize);
 
             Rectangle rectSize = new System.Drawing.Rectangle(e.Bounds.Left + 46, e.Bounds.Top, e.Bounds.Width - 46, e.Bounds.Height);
             string layername = lay.Name;
             float layersize = rectSize.Width;
             float letterwidth = e.Graphics.MeasureString(layername, mFont).Width;
 
-            if (letterwidth > layersize)
+            if (letterwidth > layersize && layername.Length > mLayersCombo.mNumberofChars - 4)
             {
                 // mNumberofChars is computed by the combo from its own width. A name that does not
                 // fit keeps its first mNumberofChars-8 characters, then "...", then its last 4.
-                // For example, with 20 it becomes 12 characters + "..." + 4 characters.
+                // For example, with 20 it becomes 12 characters + "..." + 4 characters. A name too
+                // short for that (wide characters) is drawn whole, clipped to the area.
                 if (mLayersCombo.mNumberofChars > 10)
                     layername = layername.Substring(0, mLayersCombo.mNumberofChars - 8) + "..." + layername.Substring(layername.Length - 4, 4);
                 else
@@ -257,11 +260,14 @@ namespace vdLayersComboBox
         }
 
         /// <summary>
-        /// Remembered so a click on a frozen layer can restore the earlier selection.
+        /// Remembered so a click on a frozen layer can restore the earlier selection. A frozen row
+        /// is not remembered, as the mouse selects it before the click is seen.
         /// </summary>
         private void MainlistBox_SelectedValueChanged(object sender, System.EventArgs e)
         {
-            mPreviousSelected = this.MainlistBox.SelectedIndex;
+            vdLayer lay = this.MainlistBox.SelectedItem as vdLayer;
+            if (lay == null || !lay.Frozen)
+                mPreviousSelected = this.MainlistBox.SelectedIndex;
         }
 
         internal bool isFormVisible()
@@ -272,11 +278,12 @@ namespace vdLayersComboBox
 
         /// <summary>
         /// Showing is deferred through a timer, so the combo's own dropdown handling ends before
-        /// the popup takes focus. Each call adds another Tick handler.
+        /// the popup takes focus. The Tick handler is attached once, however often it is called.
         /// </summary>
         internal void ShowPopupForm()
         {
             mShowTimer.Interval = mInterval;
+            mShowTimer.Tick -= new System.EventHandler(this.mTimer_Tick);
             mShowTimer.Tick += new System.EventHandler(this.mTimer_Tick);
             mShowTimer.Enabled = true;
         }
@@ -286,6 +293,7 @@ namespace vdLayersComboBox
             if (isFormVisible())
             {
                 mHideTimer.Interval = mInterval;
+                mHideTimer.Tick -= new System.EventHandler(this.mHideTimer_Tick);
                 mHideTimer.Tick += new System.EventHandler(this.mHideTimer_Tick);
                 mHideTimer.Enabled = true;
             }

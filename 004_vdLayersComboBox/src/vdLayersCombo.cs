@@ -80,6 +80,7 @@ namespace vdLayersComboBox
              
             doc.OnAfterAddItem -= new vdDocument.AfterAddItemEventHandler(doc_OnAfterAddItem);
             doc.OnAfterModifyObject -= new vdDocument.AfterModifyObjectEventHandler(doc_OnAfterModifyObject);
+            doc.ActionLayoutActivated -= new vdDocument.ActionLayoutActivatedEventHandler(doc_ActionLayoutActivated);
             doc.GripSelectionModified -= new vdDocument.GripSelectionModifiedEventHandler(doc_GripSelectionModified);
             this.MaincomboBox.DropDown -= new EventHandler(MaincomboBox_DropDown);
 
@@ -103,8 +104,6 @@ namespace vdLayersComboBox
             FillActiveLayer();
             doc.OnAfterAddItem += new vdDocument.AfterAddItemEventHandler(doc_OnAfterAddItem);
             doc.OnAfterModifyObject += new vdDocument.AfterModifyObjectEventHandler(doc_OnAfterModifyObject);
-            // This handler is never detached in OnUnitialize, so it stays attached to a document
-            // after it is replaced.
             doc.ActionLayoutActivated += new vdDocument.ActionLayoutActivatedEventHandler(doc_ActionLayoutActivated);
             doc.GripSelectionModified += new vdDocument.GripSelectionModifiedEventHandler(doc_GripSelectionModified);
             this.MaincomboBox.DropDown += new EventHandler(MaincomboBox_DropDown);
@@ -266,6 +265,7 @@ namespace vdLayersComboBox
             if (propertyname == "Lock" || propertyname == "Frozen" || propertyname == "PenColor")
             {
                 FillActiveLayer();
+                MaincomboBox.Invalidate();
                 return;
             }
 
@@ -290,7 +290,7 @@ namespace vdLayersComboBox
             if (lay == null) return;
 
             Brush TextBrush = Brushes.Black;
-            Pen TextPen = new System.Drawing.Pen(TextBrush);
+            Pen TextPen = System.Drawing.Pens.Black;
             Color txtColor = System.Drawing.Color.Black;
                           
             e.Graphics.FillRectangle(Brushes.White, new System.Drawing.Rectangle(e.Bounds.Location.X, e.Bounds.Location.Y, e.Bounds.Width, e.Bounds.Height));
@@ -311,6 +311,7 @@ namespace vdLayersComboBox
             Brush brushColor = new System.Drawing.SolidBrush(lay.PenColor.AsSystemColor());
             Rectangle ColorrectSize = new System.Drawing.Rectangle(e.Bounds.Left + 30, e.Bounds.Top + 2, 10, 10);
             e.Graphics.FillRectangle(brushColor, ColorrectSize);
+            brushColor.Dispose();
             e.Graphics.DrawRectangle(TextPen, ColorrectSize);
 
             Rectangle rectSize = new System.Drawing.Rectangle(e.Bounds.Left + 46, e.Bounds.Top, e.Bounds.Width - 46, e.Bounds.Height);
@@ -319,7 +320,8 @@ namespace vdLayersComboBox
             float layersize = rectSize.Width;
             float letterwidth = e.Graphics.MeasureString(layername , mFont).Width;
 
-            if (letterwidth > layersize)
+            // A name too short to be cut as below (wide characters) is drawn whole, clipped to the area.
+            if (letterwidth > layersize && layername.Length > mNumberofChars - 4)
             {
                 if (mNumberofChars > 10)
                     layername = layername.Substring(0, mNumberofChars - 8) + "..." + layername.Substring( layername.Length - 4, 4);

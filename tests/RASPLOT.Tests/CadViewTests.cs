@@ -581,5 +581,33 @@ namespace RASPLOT.Tests
 				form.Close();
 			}
 		}
+
+		/// <summary>
+		/// A name of wide characters, wider than the combo yet too short to be cut, is drawn whole;
+		/// a document the combo is moved off keeps none of its handlers.
+		/// </summary>
+		[Fact]
+		public void LayersCombo_DrawsAShortWideNameAndLeavesAReplacedDocument()
+		{
+			string dxf = Path.Combine(dir, "empty.dxf");
+			File.WriteAllText(dxf, "0\nEOF\n");
+			using (LayersForm form = new LayersForm(dxf))
+			{
+				form.Show();
+				Application.DoEvents();
+				vdLayersCombo combo = Find<vdLayersCombo>(form);
+				ComboBox shown = Find<ComboBox>(combo);
+				vdDocument first = combo.LayersDocument;
+				// A per mille sign is nearly twice as wide as the "A" the combo counts with.
+				first.ActiveLayer.Name = new string('\u2030', 17);
+				using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(shown.Width, shown.Height))
+				using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp))
+					typeof(ComboBox).GetMethod("OnDrawItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shown,
+						new object[] { new DrawItemEventArgs(g, shown.Font, new System.Drawing.Rectangle(0, 0, shown.Width, shown.Height), 0, DrawItemState.None) });
+				combo.LayersDocument = new vdDocument();
+				Assert.Null(typeof(vdDocument).GetField("ActionLayoutActivated", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(first));
+				form.Close();
+			}
+		}
 	}
 }
