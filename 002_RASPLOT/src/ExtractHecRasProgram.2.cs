@@ -48,6 +48,7 @@ namespace RASPLOT
             ADODB.Recordset rsJunction = new ADODB.Recordset();
             ADODB.Recordset rsLateralWeir = new ADODB.Recordset();
             ADODB.Recordset rsConnection = new ADODB.Recordset();
+            System.IO.StreamReader oFile = null;
 
             // Any exception, from a short line, a bad number or a missing column, ends the whole
             // import in the catch below. Nothing is skipped line by line, except the Junct Up Dn
@@ -163,7 +164,7 @@ namespace RASPLOT
                 // and the second pass parses the file.
                 geomFile = CleanString(geomFile);
                 string strLine;
-                System.IO.StreamReader oFile = new System.IO.StreamReader(geomFile);
+                oFile = new System.IO.StreamReader(geomFile);
 
                 while ((strLine = oFile.ReadLine()) != null)
                 {
@@ -829,7 +830,7 @@ namespace RASPLOT
 
                                 if (arrayPair2 > prev_countGroundElevationData) break;
 
-                                if (arrayPair < 65)
+                                if (arrayPair < 64)
                                     temp = strLine.Substring(arrayPair, 16);
                                 else
                                     temp = strLine.Substring(arrayPair, strLine.Length - arrayPair);
@@ -1419,7 +1420,7 @@ namespace RASPLOT
                                 Convert.ToSingle(arr[8]);
                             if (arr[9].Trim() != "")
                                 streamElevation = Convert.ToSingle(arr[9]);
-                            if (arr[11].Trim() != "")
+                            if (arr[10].Trim() != "")
                                 culvertInvertElev = Convert.ToSingle(arr[10]);
                             if (arr[13].Trim() != "")
                                 Convert.ToSingle(arr[13]);
@@ -2146,9 +2147,11 @@ namespace RASPLOT
             }
             catch (Exception ex)
             {
-                // The error path only drops references. Rows already sent by UpdateBatch stay in
-                // the database.
-                myConnection.Close(); rsRoad = null;
+                // The error path closes the file and the connection (if it was opened) and drops
+                // references. Rows already sent by UpdateBatch stay in the database.
+                if (oFile != null) oFile.Close();
+                try { myConnection.Close(); } catch (Exception) { }
+                rsRoad = null;
                 rs = null;
                 rsCulvert = null;
                 rsRoadDeck = null;

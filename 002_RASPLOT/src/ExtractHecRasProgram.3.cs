@@ -51,6 +51,7 @@ namespace RASPLOT
             object RA;
             ADODB.Connection conn = new ADODB.ConnectionClass();
             ADODB.Recordset rs = new ADODB.RecordsetClass();
+            HECRASController RASObject = null;
             try
             {
                 conn.Open(strConn, "", "", 0);
@@ -268,7 +269,7 @@ namespace RASPLOT
                 }
                 rs.Close();
                 //---------------------------------
-                HECRASController RASObject = new HECRASControllerClass();
+                RASObject = new HECRASControllerClass();
                 RASObject.Project_Open(hecRasFile);
                 int numProfiles = 0;
                 Array profileName = null;
@@ -506,12 +507,12 @@ namespace RASPLOT
                             valueAtDnNode = pr1.valDn;
                             
                             strvalues = strvalues + "," + varName;
-                            // float.ToString() follows the current culture, so under a
-                            // comma-decimal culture these numbers would not form valid SQL values.
-                            strvalues2 = strvalues2 + "," + valueAtUpNode.ToString();
+                            // Written with the invariant culture, so the SQL values keep a '.'
+                            // decimal point under a comma-decimal culture too.
+                            strvalues2 = strvalues2 + "," + valueAtUpNode.ToString(CultureInfo.InvariantCulture);
                             // strvalues3 is built for plain nodes too but is only inserted for
                             // structures, so its content there does not matter.
-                            strvalues3 = strvalues3 + "," + valueAtDnNode.ToString();
+                            strvalues3 = strvalues3 + "," + valueAtDnNode.ToString(CultureInfo.InvariantCulture);
 
                         }
                         if (nodeType == "")
@@ -581,20 +582,20 @@ namespace RASPLOT
                                     {
                                     strsql = "Update [waterelevation] Set [Prof" + (i + 1).ToString()
                                         + "] = "
-                                        + Convert.ToString(rsOutput.Fields["ws_elev"].Value)
+                                        + Convert.ToString(rsOutput.Fields["ws_elev"].Value, CultureInfo.InvariantCulture)
                                         + " Where [river] = '" + StrQuoteReplace(Convert.ToString(rsOutput.Fields["river"].Value))
                                         + "' And [reach] = '" + StrQuoteReplace(Convert.ToString(rsOutput.Fields["reach"].Value))
-                                        + "' And [rs] = " + Convert.ToString(rsOutput.Fields["rs"].Value)
+                                        + "' And [rs] = " + Convert.ToString(rsOutput.Fields["rs"].Value, CultureInfo.InvariantCulture)
                                         + " And [struc] is Null";
                                 }
                                 else
                                 {
                                     strsql = "Update [waterelevation] Set [Prof" + (i + 1).ToString()
                                        + "] = "
-                                       + Convert.ToString(rsOutput.Fields["ws_elev"].Value)
+                                       + Convert.ToString(rsOutput.Fields["ws_elev"].Value, CultureInfo.InvariantCulture)
                                        + " Where [river] = '" + StrQuoteReplace(Convert.ToString(rsOutput.Fields["river"].Value))
                                        + "' And [reach] = '" + StrQuoteReplace(Convert.ToString(rsOutput.Fields["reach"].Value))
-                                       + "' And [rs] = " + Convert.ToString(rsOutput.Fields["rs"].Value)
+                                       + "' And [rs] = " + Convert.ToString(rsOutput.Fields["rs"].Value, CultureInfo.InvariantCulture)
                                        + " And [struc] = '" + StrQuoteReplace(Convert.ToString(rsOutput.Fields["struc"].Value))
                                        + "'";
                                 }
@@ -620,7 +621,7 @@ namespace RASPLOT
                                 + StrQuoteReplace(Convert.ToString(rsOutput.Fields["culvertshape"].Value))
                                 + "' Where [river] = '" + StrQuoteReplace(Convert.ToString(rsOutput.Fields["river"].Value))
                                 + "' And [reach] = '" + StrQuoteReplace(Convert.ToString(rsOutput.Fields["reach"].Value))
-                                + "' And [rs] = " + Convert.ToString(rsOutput.Fields["rs"].Value)
+                                + "' And [rs] = " + Convert.ToString(rsOutput.Fields["rs"].Value, CultureInfo.InvariantCulture)
                                 + " And [struc] = '" + StrQuoteReplace(Convert.ToString(rsOutput.Fields["struc"].Value))
                                 + "'";
                             conn.Execute(strsql, out RA, 0);
@@ -656,7 +657,7 @@ namespace RASPLOT
                         foreach (nodeNamkeClass a in nodeNameList)
                         {
                             strsql = "Update [master] Set [nodename] = '" + StrQuoteReplace(a.nodeName ?? "")
-                            + "' Where [river] = '" + StrQuoteReplace(a.river ?? "") + "' And [reach] = '" + StrQuoteReplace(a.reach ?? "") + "' And [rs] = " + a.station;
+                            + "' Where [river] = '" + StrQuoteReplace(a.river ?? "") + "' And [reach] = '" + StrQuoteReplace(a.reach ?? "") + "' And [rs] = " + a.station.ToString(CultureInfo.InvariantCulture);
                             conn.Execute(strsql, out RA, 0);
                         }
                     }
@@ -684,9 +685,10 @@ namespace RASPLOT
             }
             catch (Exception exc)
             {
-                // Closes the connection on any failure; the COM controller is not released on this
-                // path.
-                conn.Close();
+                // Closes the connection (if it was opened) and releases the COM controller on any
+                // failure.
+                if (RASObject != null && Marshal.IsComObject(RASObject)) while (Marshal.ReleaseComObject(RASObject) > 0) { }
+                try { conn.Close(); } catch (Exception) { }
                 rs = null;
                 conn = null;
                 Program.ShowErrorMessage(exc, "readHecRasOutput");

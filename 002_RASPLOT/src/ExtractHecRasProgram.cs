@@ -122,7 +122,8 @@ namespace RASPLOT
             }
             catch (Exception e)
             {
-                // The connection is not closed here; only the reference is dropped.
+                // The connection is closed (if it was opened) and the reference dropped.
+                try { conn2.Close(); } catch (Exception) { }
                 conn2 = null;
                 Program.ShowErrorMessage(e, "setprofiles");
                 return false;

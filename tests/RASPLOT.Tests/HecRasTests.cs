@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -150,6 +151,32 @@ namespace RASPLOT.Tests
 		}
 
 		[Fact]
+		public void ExtractData_WritesOutputLevelsUnderDecimalCommaCulture()
+		{
+			string prj = CopyProject("creek");
+			OpenProject(prj);
+			string working = PrepareExtract(Path.Combine(folder, "creek.mdb"));
+			Assert.True(ExtractHecRasProgram.ReadGeometryFile(Get<TextBox>("textBoxGeometryPath").Text, working, Get<ProgressBar>("progressBar1")));
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				using (MessageBoxCatcher messages = new MessageBoxCatcher())
+				{
+					Assert.True(ExtractHecRasProgram.ReadHecRasOutput(working, Get<TextBox>("textBoxInputFile").Text, Get<ProgressBar>("progressBar1"), Get<DataGridView>("dataGridViewProfile")));
+					Assert.Equal("", messages.Text);
+				}
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
+			object[] xs900 = Query(working, "Select prof1, prof2 From waterelevation Where rs = 900")[0];
+			Assert.Equal(101.2f, Convert.ToSingle(xs900[0]), 3);
+			Assert.Equal(103.4f, Convert.ToSingle(xs900[1]), 3);
+		}
+
+		[Fact]
 		public void ExtractData_ReadsGeometryAndCulvertAsWritten()
 		{
 			string prj = CopyProject("creek");
@@ -166,6 +193,28 @@ namespace RASPLOT.Tests
 				Assert.Equal(100.6f, Convert.ToSingle(row[0]), 3);
 				Assert.Equal(100.4f, Convert.ToSingle(row[1]), 3);
 			}
+		}
+
+		[Fact]
+		public void ExtractData_ReadsShortLastGroundPairAndMultipleBarrelCulvert()
+		{
+			string prj = CopyProject("creek");
+			string geometry = Path.ChangeExtension(prj, "G01");
+			// XSA's first ground line ends in a pair shorter than 16 characters; a multiple barrel
+			// culvert has a blank downstream invert (field 10) and two points (field 11).
+			File.WriteAllText(geometry, File.ReadAllText(geometry)
+				.Replace("      40   100.0\r\n", "      40   100\r\n")
+				.Replace("Culvert Bottom n=0.013\r\n", "Culvert Bottom n=0.013\r\nMultiple Barrel Culv=2,3,4,30,0.013,0.5,1,8,1,97.6,,2,,0,20\r\n"
+					+ "      10    97.6      30    97.6\r\nCulvert Bottom n=0.013\r\n"));
+			OpenProject(prj);
+			string working = PrepareExtract(Path.Combine(folder, "creek.mdb"));
+			using (MessageBoxCatcher messages = new MessageBoxCatcher())
+			{
+				Assert.True(ExtractHecRasProgram.ReadGeometryFile(geometry, working, Get<ProgressBar>("progressBar1")));
+				Assert.Equal("", messages.Text);
+			}
+			Assert.Single(Query(working, "Select * From GR Where rs = 1000 And station = 40 And elevation = 100"));
+			Assert.Single(Query(working, "Select * From CULVERT Where struc = 'Culvert-Dn' And streamelevation = -9999"));
 		}
 
 		[Fact]
