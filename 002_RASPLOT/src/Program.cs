@@ -536,6 +536,7 @@ namespace RASPLOT
 				ij = 0;
 
 				vdDocument doc = vdScrollableControl1.BaseControl.ActiveDocument;
+				doc.ActionLayout.Entities.RemoveAll();
 				doc.GlobalRenderProperties.GripColor = Color.Yellow;
 
 				for (int j = 0; j < n; j++) {
@@ -812,8 +813,8 @@ namespace RASPLOT
 					// place. ij counts the entities added in this call: n profile polylines first,
 					// then one section line per entry, so entId is n + j. With three profiles the
 					// first section gets 3. This matches the position in ActionLayout.Entities
-					// only when the layout held nothing before this call, and the bed and
-					// structures must stay after these lines.
+					// because the layout is emptied above, and the bed and structures must stay
+					// after these lines.
 					xsList[j] = new xsClass { entId = (int)ij - 1, xVal= xs1.xVal, yVal= xs1.yVal, minChEl= xs1.minChEl };
 				}
 
@@ -1477,7 +1478,8 @@ namespace RASPLOT
         /// Returns the letter code after mLetter, or an empty string if none is found in 26 passes.
         /// The first pass checks A to Z with no prefix. Each later pass checks the 26 codes after
         /// the prefix that AToZ stored in mPreFix during the pass before. C gives D, AB gives AC,
-        /// BA gives BB. The match is case-sensitive, so callers pass upper case.
+        /// BA gives BB, Z gives AA and AZ gives BA. The match is case-sensitive, so callers pass
+        /// upper case.
         /// </summary>
         public string getletter(string mLetter)
         {
@@ -1497,7 +1499,8 @@ namespace RASPLOT
 
         /// <summary>
         /// Scans prefix + A to prefix + Z for mLetter and, on a match, returns prefix plus the next
-        /// character. While at the first candidate it also sets mPreFix for the next pass. After
+        /// character, or after Z the next pass's prefix plus A. While at the first candidate it
+        /// also sets mPreFix for the next pass. After
         /// the empty prefix it becomes A; after a one-letter prefix it becomes the following
         /// letter, so A becomes B.
         /// </summary>
@@ -1511,7 +1514,7 @@ namespace RASPLOT
                     String curChar = prefix + Convert.ToChar(((int)'A') + i);
                     if (curChar == mLetter)
                     {
-                        retVal = prefix + Convert.ToChar(((int)'A') + (i + 1));
+                        retVal = i < 25 ? prefix + Convert.ToChar(((int)'A') + (i + 1)) : mPreFix + "A";
                         break;
                     }
                     else if (i == 0)

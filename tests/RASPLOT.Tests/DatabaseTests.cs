@@ -207,6 +207,33 @@ INSERT INTO [backwater] VALUES ('1',99.5,'BACKWATER'),('2',100.5,'');
 		}
 
 		[Fact]
+		public void ProfileTableReloadDrawsThePlotAnew()
+		{
+			using (FormProfileTable form = new FormProfileTable(ConvertedDatabase()))
+			{
+				form.Show();
+				Pump();
+				var entities = Field<vdScrollableControl.vdScrollableControl>(form, "vdScrollableControl1").BaseControl.ActiveDocument.ActionLayout.Entities;
+				int count = entities.Count;
+				// The reload that Fix Drawdowns and Recalculate Cumulative Distance run after saving.
+				Assert.True((bool)typeof(FormProfileTable).GetMethod("openDatabase", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { Field<string>(form, "curDbPath") }));
+				Assert.Equal(count, entities.Count);
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void ReletteringGoesOnFromZToAA()
+		{
+			using (FormProfileTable form = new FormProfileTable(""))
+			{
+				Assert.Equal("D", form.getletter("C"));
+				Assert.Equal("AA", form.getletter("Z"));
+				Assert.Equal("BA", form.getletter("AZ"));
+			}
+		}
+
+		[Fact]
 		public void LandmarkTableRowsLoadAndAreSavedOnClose()
 		{
 			string path = ConvertedDatabase();
