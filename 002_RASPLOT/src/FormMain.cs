@@ -22,7 +22,6 @@ namespace RASPLOT
 		public const string regName = "RASPLOT2013";
 		public const string regSectName1 = "RASPLOT";
 		public const string regSectName2 = "DXF EDITOR";
-		private bool comboBoxStatus;// used as the combobox trigger status
 
 		private string curDbPath = "";
 		private string curProjectFile = "";
@@ -468,6 +467,7 @@ namespace RASPLOT
 				}
 				if (isInValid)
 				{
+					Program.frequencyList.Clear();
 					rtnValue = Program.frequencyDefault;
 					Program.SaveRegistryValue("Software\\VB and VBA Program Settings\\" + regName + "\\" + regSectName1, "FREQUENCY", rtnValue);
 					string[] temp2 = rtnValue.Split(';');
@@ -989,6 +989,8 @@ namespace RASPLOT
 				textBoxUnit.Text = "";
 				comboBoxFloodwayPlanFile.Items.Clear();
 				comboBoxFloodwayProfiles.Items.Clear();
+				// Closing the connection also closes its recordsets; one that is not open throws.
+				try { cnn.Close(); } catch { }
 				rs = null;
 				cnn = null;
 				Program.ShowErrorMessage(e, "populateDataControls");
@@ -2502,7 +2504,7 @@ namespace RASPLOT
 					rs.Fields["project"].Value = textBoxHecRasProject.Text;
 					rs.Fields["title"].Value = textBoxProjectTitle.Text;
 					rs.Fields["version"].Value = textBoxHecRasVersion.Text;
-					rs.Fields["planFile"].Value = comboBoxFloodwayPlanFile.Text;
+					rs.Fields["planFile"].Value = textBoxPlanPath.Text;
 					rs.Fields["planTitle"].Value = textBoxPlanTitle.Text;
 					rs.Fields["geometryFile"].Value = textBoxGeometryPath.Text;
 					rs.Fields["geometryTitle"].Value = textBoxGeometryTitle.Text;
@@ -2680,6 +2682,8 @@ namespace RASPLOT
 				ComboBox comboBox = e.Control as ComboBox;
 				if (comboBox != null)
 				{
+					// The grid reuses its editing combo box, so the handler is added only once.
+					comboBox.SelectedIndexChanged -= new EventHandler(comboBox_SelectedIndexChanged);
 					comboBox.SelectedIndexChanged += new EventHandler(comboBox_SelectedIndexChanged);
 				}
 			}
@@ -2690,15 +2694,6 @@ namespace RASPLOT
 		}
 		private void comboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (comboBoxStatus == true)
-			{
-				comboBoxStatus = false;
-			}
-			else
-			{
-				comboBoxStatus = true;
-			}
-			if (comboBoxStatus == false)
 			{
 				int iSelected = ((ComboBox)sender).SelectedIndex;
 				int iRowSelected = dataGridViewProfile.CurrentCell.RowIndex;
@@ -2798,7 +2793,7 @@ namespace RASPLOT
 				hecrasInfoData.project = textBoxInputFile.Text;
 				hecrasInfoData.title = textBoxProjectTitle.Text;
 				hecrasInfoData.version = textBoxHecRasVersion.Text;
-				hecrasInfoData.planFile = comboBoxFloodwayPlanFile.Text;
+				hecrasInfoData.planFile = textBoxPlanPath.Text;
 				hecrasInfoData.planTitle = textBoxPlanTitle.Text;
 				hecrasInfoData.geometryFile = textBoxGeometryPath.Text;
 				hecrasInfoData.geometryTitle = textBoxGeometryTitle.Text;

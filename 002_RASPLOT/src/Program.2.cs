@@ -229,8 +229,10 @@ namespace RASPLOT
                 string keyName = "HKEY_CURRENT_USER" + "\\" + subKey;
 
                 // A missing key returns false without writing anything.
-                if (Registry.CurrentUser.OpenSubKey(subKey) == null)
+                RegistryKey key = Registry.CurrentUser.OpenSubKey(subKey);
+                if (key == null)
                     return false;
+                key.Close();
 
                 Registry.SetValue(keyName,
                                     fieldName,
@@ -261,7 +263,9 @@ namespace RASPLOT
                     return "";
 
                 // Non-string registry values come back in their Convert.ToString form.
-                return Convert.ToString(Key.GetValue(fieldName));
+                string value = Convert.ToString(Key.GetValue(fieldName));
+                Key.Close();
+                return value;
             }
             catch (Exception ex)
             {
@@ -574,6 +578,8 @@ namespace RASPLOT
                 recordsetOld.Close();
                 if (numDefinedProfile <= 0)
                 {
+                    connectionNew.Close();
+                    connectionOld.Close();
                     ShowMessage("Cannot find any Profile field.");
                     return false;
                 }
@@ -827,6 +833,9 @@ namespace RASPLOT
             }
             catch (Exception ex)
             {
+                // Closing a connection also closes its recordsets; one that is not open throws.
+                try { connectionNew.Close(); } catch { }
+                try { connectionOld.Close(); } catch { }
                 ShowErrorMessage(ex, "convertOldRasplotDatabase");
                 return false;
             }
