@@ -36,6 +36,9 @@ namespace RASPLOT
 
 		private string curDbPath;
 
+		// Set when PopulateData has filled the form, so a close after a failed load saves nothing.
+		private bool dataLoaded;
+
 		private IContainer components;
 
 		private GroupBox groupBoxNotes;
@@ -174,8 +177,8 @@ namespace RASPLOT
 			mComboBoxColumn.Items.Add("Combined coastal and riverine effects from [Enter riverine and coastal flooding source names]");
 			mComboBoxColumn.Items.Add("*Controlled by coastal flooding -- see Flood Insurance Rate Map for regulatory base flood elevation");
 			mComboBoxColumn.Items.Add("*Data not available");
-			// Closing here still raises FormClosed, which runs UpdateDatabase against whatever the
-			// grids hold.
+			// Closing here still raises FormClosed, which saves nothing because the load did not
+			// finish.
 			if (!PopulateData(curDbPath))
 			{
 				Close();
@@ -452,8 +455,9 @@ namespace RASPLOT
 						// already-rounded display strings, not taken from elev_diff. For example,
 						// with-floodway 101.5 minus regulatory 100.9 gives 0.6. The rounded
 						// regulatory and the new increase are written back through UpdateBatch, so
-						// merely opening the form changes the floodway table.
-						if (!Convert.IsDBNull(recordset.Fields["increase"].Value))
+						// merely opening the form changes the floodway table. Without both
+						// elevations the increase stays empty.
+						if (!Convert.IsDBNull(recordset.Fields["increase"].Value) && withFloodway != "" && regulatory != "")
 						{
 							recordset.Fields["regulatory"].Value = regulatory;
 							recordset.Fields["increase"].Value = Math.Round(Convert.ToSingle(withFloodway) - Convert.ToSingle(regulatory), 1);
@@ -500,8 +504,9 @@ namespace RASPLOT
 						// backwater elevation when it is at or below it. With backwater 12.5 and
 						// regulatory 11.8, the grid shows 12.5. The -9999 sentinel skips the
 						// clamp. The clamp happens after the increase was computed above, so the
-						// increase still uses the unclamped regulatory value.
-						if (backwaterElev != -9999f && Convert.ToSingle(regulatory) <= backwaterElev)
+						// increase still uses the unclamped regulatory value. An empty regulatory
+						// stays empty.
+						if (backwaterElev != -9999f && regulatory != "" && Convert.ToSingle(regulatory) <= backwaterElev)
 						{
 							regulatory = Convert.ToString(backwaterElev);
 						}
@@ -548,6 +553,7 @@ namespace RASPLOT
 				dataGridViewFloodway.Columns[15].DefaultCellStyle.BackColor = System.Drawing.Color.LightYellow;
 				dataGridViewFloodway.Columns[17].ReadOnly = true;
 				dataGridViewFloodway.Columns[17].DefaultCellStyle.BackColor = System.Drawing.Color.LightYellow;
+				dataLoaded = true;
 				return true;
 			}
 			catch (Exception ex)
@@ -754,6 +760,16 @@ namespace RASPLOT
 				// is always saved blank.
 				cmdText = "Update workheader Set stateName = '" + EscapeSql(stateName) + "', countyName = '" + EscapeSql(countyName) + "', communityName = '" + EscapeSql(communityName) + "', streamName = '" + EscapeSql(streamName) + "', tableName = '" + EscapeSql(tableName) + "', tableTitle = '" + EscapeSql(tableTitle) + "'";
 				connection.Execute(cmdText, out var _, 0);
+				// A database with fewer notes or note fields than the page has places for leaves the
+				// missing places empty.
+				while (noteTexts.Count < 4)
+				{
+					noteTexts.Add(new noteTextClass { noteNumber = "", noteText = "" });
+				}
+				while (noteFields.Count < 9)
+				{
+					noteFields.Add(new noteFieldClass { fieldName = "", noteNumber = "" });
+				}
 				// page holds exactly one row, pageNum 1. It is deleted and re-added on every save.
 				cmdText = "Delete * From page";
 				connection.Execute(cmdText, out var _, 0);
@@ -762,7 +778,7 @@ namespace RASPLOT
 				recordset.AddNew();
 				recordset.Fields["pageNum"].Value = 1;
 				// noteTexts[0] to [3] map to note1 to note4 by grid position, not by their
-				// noteNumber. The note-text grid needs at least four rows. A note is written only
+				// noteNumber. Rows past the grid's were added empty above. A note is written only
 				// when both its number and its text are non-empty.
 				if (noteTexts[0].noteNumber != "" && noteTexts[0].noteText != "")
 				{
@@ -785,9 +801,9 @@ namespace RASPLOT
 					recordset.Fields["note4_text"].Value = noteTexts[3].noteText;
 				}
 				// noteFields is used by position: row 0 feeds letter_note, row 1 distance_note,
-				// and so on to row 8 for increase_note. The noteField grid therefore needs at
-				// least nine rows in that order. Rows arrive in table order because the load query
-				// has no ORDER BY.
+				// and so on to row 8 for increase_note, so the noteField grid's rows must come in
+				// that order; missing rows were added empty above. Rows arrive in table order
+				// because the load query has no ORDER BY.
 				if (noteFields[0].noteNumber != "")
 				{
 					recordset.Fields["letter_note"].Value = noteFields[0].noteNumber;
@@ -869,7 +885,7 @@ namespace RASPLOT
 						// value. When no clamp applies, the raw unrounded value is copied.
 						if (backwaterElev != -9999f)
 						{
-							if (Convert.ToSingle(floodwayRecordset.Fields["regulatory"].Value) <= backwaterElev)
+							if (!Convert.IsDBNull(floodwayRecordset.Fields["regulatory"].Value) && Convert.ToSingle(floodwayRecordset.Fields["regulatory"].Value) <= backwaterElev)
 							{
 								recordset.Fields["regulatory"].Value = Convert.ToString(backwaterElev);
 							}
@@ -887,40 +903,40 @@ namespace RASPLOT
 						recordset.Fields["increase"].Value = floodwayRecordset.Fields["increase"].Value;
 						// Each note is copied only when non-empty, leaving the printtable column
 						// at its default otherwise.
-						if ((string)floodwayRecordset.Fields["letter_note"].Value != "")
+						if (Convert.ToString(floodwayRecordset.Fields["letter_note"].Value) != "")
 						{
 							recordset.Fields["letter_note"].Value = floodwayRecordset.Fields["letter_note"].Value;
 							Console.WriteLine(Convert.ToString(floodwayRecordset.Fields["letter_note"].Value));
 						}
-						if ((string)floodwayRecordset.Fields["distance_note"].Value != "")
+						if (Convert.ToString(floodwayRecordset.Fields["distance_note"].Value) != "")
 						{
 							recordset.Fields["distance_note"].Value = floodwayRecordset.Fields["distance_note"].Value;
 						}
-						if ((string)floodwayRecordset.Fields["width_note"].Value != "")
+						if (Convert.ToString(floodwayRecordset.Fields["width_note"].Value) != "")
 						{
 							recordset.Fields["width_note"].Value = floodwayRecordset.Fields["width_note"].Value;
 						}
-						if ((string)floodwayRecordset.Fields["area_note"].Value != "")
+						if (Convert.ToString(floodwayRecordset.Fields["area_note"].Value) != "")
 						{
 							recordset.Fields["area_note"].Value = floodwayRecordset.Fields["area_note"].Value;
 						}
-						if ((string)floodwayRecordset.Fields["velocity_note"].Value != "")
+						if (Convert.ToString(floodwayRecordset.Fields["velocity_note"].Value) != "")
 						{
 							recordset.Fields["velocity_note"].Value = floodwayRecordset.Fields["velocity_note"].Value;
 						}
-						if ((string)floodwayRecordset.Fields["regulatory_note"].Value != "")
+						if (Convert.ToString(floodwayRecordset.Fields["regulatory_note"].Value) != "")
 						{
 							recordset.Fields["regulatory_note"].Value = floodwayRecordset.Fields["regulatory_note"].Value;
 						}
-						if ((string)floodwayRecordset.Fields["withoutfloodway_note"].Value != "")
+						if (Convert.ToString(floodwayRecordset.Fields["withoutfloodway_note"].Value) != "")
 						{
 							recordset.Fields["without floodway_note"].Value = floodwayRecordset.Fields["withoutfloodway_note"].Value;
 						}
-						if ((string)floodwayRecordset.Fields["withfloodway_note"].Value != "")
+						if (Convert.ToString(floodwayRecordset.Fields["withfloodway_note"].Value) != "")
 						{
 							recordset.Fields["with floodway_note"].Value = floodwayRecordset.Fields["withfloodway_note"].Value;
 						}
-						if ((string)floodwayRecordset.Fields["increase_note"].Value != "")
+						if (Convert.ToString(floodwayRecordset.Fields["increase_note"].Value) != "")
 						{
 							recordset.Fields["increase_note"].Value = floodwayRecordset.Fields["increase_note"].Value;
 						}
@@ -941,11 +957,15 @@ namespace RASPLOT
 		}
 
 		/// <summary>
-		/// Every close saves. A failed save shows an error but cannot stop the form from closing.
+		/// Every close after a finished load saves. A failed save shows an error but cannot stop the
+		/// form from closing.
 		/// </summary>
 		private void FormFDT_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			UpdateDatabase();
+			if (dataLoaded)
+			{
+				UpdateDatabase();
+			}
 		}
 
 		/// <summary>

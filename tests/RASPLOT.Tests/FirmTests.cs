@@ -252,13 +252,25 @@ namespace RASPLOT.Tests
 			Assert.Equal(1000, D(panel[0]["HScale"]), 3);
 		}
 
+		/// <summary>The program's profile list as the open database gives it: 1% with backwater 101.</summary>
+		private static void UseProfiles()
+		{
+			Program.profileNameList = new List<ProfileNameClass>();
+			Program.profileNameList.Add(new ProfileNameClass { profileName = "PF 1", profileNo = 0, frequency = "10%-annual-chance", backwaterElev = "" });
+			Program.profileNameList.Add(new ProfileNameClass { profileName = "PF 2", profileNo = 1, frequency = "1%-annual-chance", backwaterElev = "101" });
+		}
+
+		/// <summary>HecRasTests' catcher: closes each message box the program shows while it lives.</summary>
+		private static IDisposable CatchMessages()
+		{
+			return (IDisposable)Activator.CreateInstance(typeof(HecRasTests).GetNestedType("MessageBoxCatcher", BindingFlags.NonPublic));
+		}
+
 		[Fact]
 		public void FdtSavesNotesAndRebuildsPageAndPrinttableThatTheReportShows()
 		{
 			string db = MakeRasplotDatabase("a.mdb", "Test Creek");
-			Program.profileNameList = new List<ProfileNameClass>();
-			Program.profileNameList.Add(new ProfileNameClass { profileName = "PF 1", profileNo = 0, frequency = "10%-annual-chance", backwaterElev = "" });
-			Program.profileNameList.Add(new ProfileNameClass { profileName = "PF 2", profileNo = 1, frequency = "1%-annual-chance", backwaterElev = "101" });
+			UseProfiles();
 			using (FormFDT form = new FormFDT(db))
 			{
 				form.Show();
@@ -315,6 +327,60 @@ namespace RASPLOT.Tests
 				Assert.Contains("TABLE 5", ((Label)Get(report, "labelFooter")).Text);
 				report.Close();
 			}
+		}
+
+		/// <summary>
+		/// Values the database may lack: A has no regulatory elevation (the 1% backwater is set), B an
+		/// increase but no with-floodway elevation, C a station longer than the grid shows, so its
+		/// null notes are not written from the grid; and fewer notes and note fields than the page has.
+		/// </summary>
+		[Fact]
+		public void FdtLoadsAndSavesRowsWithMissingValues()
+		{
+			string db = MakeRasplotDatabase("a.mdb", "Test Creek");
+			Exec(db, "UPDATE floodway SET Regulatory = NULL, elev_diff = NULL WHERE RS = 100");
+			Exec(db, "UPDATE floodway SET elev_with_fw = NULL WHERE RS = 300");
+			Exec(db, "INSERT INTO working (river, reach, rs, cumdist, labelletter) VALUES ('Test Creek', 'Main', 123456.78, 400, 'C')");
+			Exec(db, "INSERT INTO floodway (River, Reach, RS, Regulatory, letter_note, distance_note, width_note, area_note, velocity_note, regulatory_note, withoutfloodway_note, withfloodway_note, increase_note) VALUES ('Test Creek', 'Main', 123456.78, 99, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL)");
+			Exec(db, "DELETE FROM noteText WHERE noteNumber = '4'");
+			Exec(db, "DELETE FROM noteField WHERE fieldName = 'Increase'");
+			UseProfiles();
+			using (IDisposable messages = CatchMessages())
+			using (FormFDT form = new FormFDT(db))
+			{
+				form.Show();
+				Application.DoEvents();
+				DataGridView floodway = (DataGridView)Get(form, "dataGridViewFloodway");
+				Assert.Equal(3, floodway.RowCount);
+				Assert.Equal("", floodway.Rows[0].Cells[11].Value);
+				Assert.Equal("", floodway.Rows[1].Cells[17].Value);
+				Assert.True((bool)Call(form, "UpdateDatabase"));
+				form.Close();
+				Assert.Equal("", messages.GetType().GetField("Text").GetValue(messages));
+			}
+			Assert.Single(Rows(db, "SELECT * FROM page"));
+			List<Dictionary<string, object>> print = Rows(db, "SELECT * FROM printtable");
+			Assert.Equal(3, print.Count);
+			Assert.Null(print[0]["regulatory"]);
+			Assert.Equal(101, D(print[2]["regulatory"]), 3);
+		}
+
+		/// <summary>A load that fails (here the floodway query) leaves the database as it was on close.</summary>
+		[Fact]
+		public void FdtThatFailsToLoadSavesNothingOnClose()
+		{
+			string db = MakeRasplotDatabase("a.mdb", "Test Creek");
+			Exec(db, "ALTER TABLE floodway DROP COLUMN increase_note");
+			Exec(db, "INSERT INTO page (pageNum, note1) VALUES (1, '1')");
+			Exec(db, "INSERT INTO printtable (letter) VALUES ('A')");
+			using (IDisposable messages = CatchMessages())
+			using (FormFDT form = new FormFDT(db))
+			{
+				form.Show();
+				Application.DoEvents();
+			}
+			Assert.Equal("1", Rows(db, "SELECT note1 FROM page")[0]["note1"]);
+			Assert.Single(Rows(db, "SELECT * FROM printtable"));
 		}
 
 		private static object[] RowValues(DataGridView grid, int row)
