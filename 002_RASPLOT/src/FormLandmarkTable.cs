@@ -79,6 +79,11 @@ namespace RASPLOT
         /// zero.
         /// </summary>
         float yRatio = 1f;
+        /// <summary>
+        /// The combo editor while it carries the Orientation handler. The grid reuses one combo
+        /// editor for every combo column, so CellEndEdit takes the handler off again.
+        /// </summary>
+        ComboBox orientationCombo;
 
         List<panelInfoClass> panelList = new List<panelInfoClass>();
         List<xsClass> xsList = new List<xsClass>();
@@ -141,6 +146,7 @@ namespace RASPLOT
             dataGridView1.EditingControlShowing +=
                 new DataGridViewEditingControlShowingEventHandler(
                     dataGridView1_EditingControlShowing);
+            dataGridView1.CellEndEdit += new DataGridViewCellEventHandler(dataGridView1_CellEndEdit);
 
             DataGridViewComboBoxColumn col4 = new DataGridViewComboBoxColumn();
             col4.Width = 100;
@@ -634,7 +640,8 @@ namespace RASPLOT
                             if (!Convert.IsDBNull(rstWork.Fields["Prof" + (n + 1).ToString()].Value))
                             {
                                 // -9999 marks a profile with no value. Such values, and nulls, are
-                                // left out, so yVal can hold fewer than numProfiles entries.
+                                // left out, so yVal can hold fewer than numProfiles entries; such a
+                                // section is not kept below.
                                 if (Convert.ToSingle(rstWork.Fields["Prof" + (n + 1).ToString()].Value) != -9999f)
                                 {
                                     yValtmp = Convert.ToSingle(rstWork.Fields["Prof" + (n + 1).ToString()].Value) * yRatio;
@@ -643,10 +650,11 @@ namespace RASPLOT
                             }
                         }
 
-                        // A row is kept as a cross section only when minchel has a value;
+                        // A row is kept as a cross section only when minchel and every profile
+                        // have a value, so index i of yVal is profile i + 1 in every section;
                         // minchelTmp still holding -9999 means the field was null. Rows skipped
                         // here still count toward structures.
-                        if (minchelTmp != -9999f)
+                        if (minchelTmp != -9999f && yVal.Count == numProfiles)
                         {
                             xsClass xsTmp = new xsClass();
                             xsTmp.entId = -99999;
@@ -1114,9 +1122,9 @@ namespace RASPLOT
                     for (int i = 0; i < dataGridView1.Rows.Count; i++)
                     {
                         rowTmp = dataGridView1.Rows[i];
-                        // The grid's blank new row has null cells. Convert.ToSingle turns these
-                        // into 0 and Convert.ToString into "", so the empty-text test below is
-                        // what skips that row.
+                        // The grid's blank new row has null cells. A distance or elevation that is
+                        // empty or not a number stays -9999, and Convert.ToString turns a null
+                        // text into "", so the test below skips such a row.
                         if (!Convert.IsDBNull(rowTmp.Cells[0].Value) && !Convert.IsDBNull(rowTmp.Cells[1].Value) && !Convert.IsDBNull(rowTmp.Cells[2].Value))
                         {
                             ruleEleTmp = -9999;
@@ -1126,8 +1134,10 @@ namespace RASPLOT
                             cellAdjTmp = "";
                             cellUndTmp = "";
 
-                            ruleStaTmp = Convert.ToSingle(rowTmp.Cells[0].Value);
-                            ruleEleTmp = Convert.ToSingle(rowTmp.Cells[1].Value);
+                            if (!float.TryParse(Convert.ToString(rowTmp.Cells[0].Value), out ruleStaTmp))
+                                ruleStaTmp = -9999;
+                            if (!float.TryParse(Convert.ToString(rowTmp.Cells[1].Value), out ruleEleTmp))
+                                ruleEleTmp = -9999;
                             cellTextTmp = Convert.ToString(rowTmp.Cells[2].Value);
 
                             if (!Convert.IsDBNull(rowTmp.Cells[3].Value))
@@ -1289,15 +1299,34 @@ namespace RASPLOT
                 curRowIndex = dataGridView1.CurrentRow.Index;
 
                 // Only the Orientation column, index 3, drives the Adjusted list. The row index is
-                // kept because the combo handler changes that row's Adjusted cell.
+                // kept because the combo handler changes that row's Adjusted cell. This method is
+                // wired both in the designer and in Load, so the handler is taken off before it is
+                // added, to be on the editor once.
                 if (dataGridView1.CurrentCell.ColumnIndex == 3)
                 {
                     ComboBox cbTemp = e.Control as ComboBox;
+                    cbTemp.SelectedIndexChanged -= new EventHandler(comboBox_SelectedIndexChanged);
                     cbTemp.SelectedIndexChanged += new EventHandler(comboBox_SelectedIndexChanged);
+                    orientationCombo = cbTemp;
                 }
             }
             catch
             {
+            }
+        }
+        /// <summary>
+        /// 
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void dataGridView1_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            // Takes the Orientation handler off the reused combo editor, so the next edit of any
+            // combo column does not run it.
+            if (orientationCombo != null)
+            {
+                orientationCombo.SelectedIndexChanged -= new EventHandler(comboBox_SelectedIndexChanged);
+                orientationCombo = null;
             }
         }
         /// <summary>

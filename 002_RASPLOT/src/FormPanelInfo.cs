@@ -156,6 +156,7 @@ namespace RASPLOT
 
             DialogResult dialogResult = form.ShowDialog();
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 
@@ -187,7 +188,9 @@ namespace RASPLOT
                 tRs.Open(sql, cn1, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
 
                 // Distinct stations from [working] fill both station lists; null stations are
-                // skipped. Items are appended to what the lists already hold.
+                // skipped. The lists are emptied first, so a reload does not repeat them.
+                this.comboBoxStartStation.Items.Clear();
+                this.comboBoxEndStation.Items.Clear();
                 if (tRs.EOF == false && tRs.BOF == false)
                 {
                     List<float> rsVals = new List<float>();
@@ -502,7 +505,7 @@ namespace RASPLOT
 
                         }
 
-                        // A value of -9999 marks a missing profile value. One missing value drops
+                        // A null or -9999 marks a missing profile value. One missing value drops
                         // the whole cross section, so every xsClass kept has exactly numProfiles
                         // entries in yVal. CreateProfilePlot indexes yVal[j] for every j on that
                         // basis.
@@ -511,7 +514,7 @@ namespace RASPLOT
 
                         for (int j = 0; j <= numProfiles - 1; j++)
                         {
-                            if (Convert.ToSingle(tPolygon.Fields["Prof" + (j + 1).ToString()].Value) != (float)-9999)
+                            if (Convert.IsDBNull(tPolygon.Fields["Prof" + (j + 1).ToString()].Value) == false && Convert.ToSingle(tPolygon.Fields["Prof" + (j + 1).ToString()].Value) != (float)-9999)
                             {
                                 y = Convert.ToSingle(tPolygon.Fields["Prof" + (j + 1).ToString()].Value) * yRatio;
                                 allProfs.Add(y);
@@ -1344,7 +1347,7 @@ namespace RASPLOT
 
             if (checkBoxMoveAllPanels.Checked == false)
             {
-                if (this.dataGridView1.CurrentCell.RowIndex >= 0)
+                if (this.dataGridView1.CurrentCell.RowIndex >= 0 && this.dataGridView1.CurrentCell.RowIndex < panelList.Count)
                 {
 
                     int entityId = panelList[dataGridView1.CurrentCell.RowIndex].entId;
@@ -1522,7 +1525,7 @@ namespace RASPLOT
 
             if (checkBoxMoveAllPanels.Checked == false)
             {
-                if (this.dataGridView1.CurrentCell.RowIndex >= 0)
+                if (this.dataGridView1.CurrentCell.RowIndex >= 0 && this.dataGridView1.CurrentCell.RowIndex < panelList.Count)
                 {
                     int entityId = panelList[dataGridView1.CurrentCell.RowIndex].entId;
 
@@ -1688,7 +1691,7 @@ namespace RASPLOT
 
             if (checkBoxMoveAllPanels.Checked == false)
             {
-                if (this.dataGridView1.CurrentCell.RowIndex >= 0)
+                if (this.dataGridView1.CurrentCell.RowIndex >= 0 && this.dataGridView1.CurrentCell.RowIndex < panelList.Count)
                 {
                     int entityId = panelList[dataGridView1.CurrentCell.RowIndex].entId;
 
@@ -1892,7 +1895,7 @@ namespace RASPLOT
 
             if (checkBoxMoveAllPanels.Checked == false)
             {
-                if (this.dataGridView1.CurrentCell.RowIndex >= 0)
+                if (this.dataGridView1.CurrentCell.RowIndex >= 0 && this.dataGridView1.CurrentCell.RowIndex < panelList.Count)
                 {
                     int entityId = panelList[dataGridView1.CurrentCell.RowIndex].entId;
 
@@ -2189,7 +2192,7 @@ namespace RASPLOT
 
         /// <summary>
         /// Saves and redraws from the database without recomputing panels. It is refused while any
-        /// cell is DBNull. Exceptions are swallowed without a message.
+        /// cell is DBNull. Exceptions are shown.
         /// </summary>
         private void buttonRefreshLocal_Click(object sender, EventArgs e)
         {
@@ -2213,9 +2216,9 @@ namespace RASPLOT
 
                 OpenPanelData();
             }
-            catch
+            catch (Exception ex)
             {
-
+                Program.ShowErrorMessage(ex, "refreshLocal");
             }
         }
 
@@ -2316,9 +2319,9 @@ namespace RASPLOT
 
                     OpenPanelData();
                 }
-                catch 
+                catch (Exception ex)
                 {
-                    ;
+                    Program.ShowErrorMessage(ex, "addPanel");
                 }
             }
 

@@ -200,6 +200,66 @@ namespace RASPLOT.Tests
 			}
 		}
 
+		/// <summary>Closes each message box the program shows while the action runs; gives their number.</summary>
+		static int MessageBoxesWhile(Action action)
+		{
+			int shown = 0;
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 100;
+				timer.Tick += (o, e) =>
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						shown++;
+						box.Close();
+					}
+				};
+				timer.Start();
+				action();
+			}
+			return shown;
+		}
+
+		[Fact]
+		public void EditLandmarkTable_AMarkerWithABlankOrWrongNumberIsNotSavedAndNoOtherIsLost()
+		{
+			MakeDatabase();
+			using (FormLandmarkTable form = new FormLandmarkTable(dbPath, "landmark"))
+			{
+				form.Show();
+				Application.DoEvents();
+				DataGridView grid = Find<DataGridView>(form);
+				// A blank and a mistyped elevation: those markers are left out, the other is still saved.
+				grid.Rows[0].Cells[1].Value = "";
+				grid.Rows.Add("9000", "3O", "WATER TOWER");
+				Assert.Equal(0, MessageBoxesWhile(form.Close));
+			}
+			List<object[]> saved = Rows("Select [Text] From [landmark]");
+			Assert.Single(saved);
+			Assert.Equal("RAILROAD", saved[0][0]);
+		}
+
+		[Fact]
+		public void EditLandmarkTableAndPanelInfo_LeaveOutASectionWithAMissingProfile()
+		{
+			MakeDatabase();
+			using (SqliteConnection cn = new SqliteConnection("Data Source=" + dbPath))
+			{
+				cn.Open();
+				Exec(cn, "Update [working] Set [Prof2] = Null Where [rs] = 2600");
+			}
+			Assert.True(ExtractHecRasProgram.ComputePanels(dbPath, false, -9999f, -9999f, 0f));
+			foreach (Form form in new Form[] { new FormLandmarkTable(dbPath, "landmark"), new FormPanelInfo(dbPath) })
+				using (form)
+				{
+					Assert.Equal(0, MessageBoxesWhile(() => { form.Show(); Application.DoEvents(); }));
+					// Each profile line joins the five sections that have both profiles.
+					Assert.Equal(5, ((vdPolyline)Figures(Doc(form))[0]).VertexList.Count);
+					form.Close();
+				}
+		}
+
 		[Fact]
 		public void ComputePanels_CoversTheReachWithPanelsOfThirteenHorizontalScales()
 		{
@@ -304,6 +364,25 @@ namespace RASPLOT.Tests
 			Assert.Equal(9.0, Convert.ToDouble(panels[0][1]), 2);
 			Assert.Equal(14.0, Convert.ToDouble(panels[1][1]), 2);
 			Assert.Equal("Shelbyville", Rows("Select [CommunityName] From [workheader]")[0][0]);
+		}
+
+		[Fact]
+		public void PanelInfo_ArrowsOnTheNewRowMoveNothing()
+		{
+			MakeDatabase();
+			Assert.True(ExtractHecRasProgram.ComputePanels(dbPath, false, -9999f, -9999f, 0f));
+			using (FormPanelInfo form = new FormPanelInfo(dbPath))
+			{
+				form.Show();
+				Application.DoEvents();
+				DataGridView grid = Find<DataGridView>(form, "dataGridView1");
+				// The new-row placeholder has no panel: no arrow moves a frame.
+				grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[1];
+				foreach (string arrow in new[] { "buttonLeft", "buttonRight", "buttonUp", "buttonDn" })
+					Find<Button>(form, arrow).PerformClick();
+				Assert.Equal(new[] { 0.0, 6500.0, 13000.0 }, Figures(Doc(form)).OfType<vdRect>().Where((r, i) => i % 2 == 0).Select(r => r.InsertionPoint.x));
+				form.Close();
+			}
 		}
 
 		[Fact]
