@@ -401,7 +401,7 @@ namespace RASPLOT
         }
 
         /// <summary>
-        /// Cuts text to the field's ActualSize so that assigning it won't overflow the column.
+        /// Cuts text to the field's DefinedSize so that assigning it won't overflow the column.
         /// Shorter text is returned unchanged. For example, "ABCDEFG" into a 5-character field
         /// gives "ABCDE".
         /// </summary>
@@ -409,7 +409,7 @@ namespace RASPLOT
         {
             string tText = inText;
 
-            int mLen = mField.ActualSize;
+            int mLen = mField.DefinedSize;
             if (inText.Length > mLen)
             {
                 tText = inText.Substring(0, mLen);

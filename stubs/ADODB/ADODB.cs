@@ -215,7 +215,7 @@ namespace ADODB
 		}
 
 		// The declared width of a text column (Jet's Text(n)); 255 for plain text.
-		public int ActualSize { get { return rs.cols[index].size; } }
+		public int DefinedSize { get { return rs.cols[index].size; } }
 	}
 
 	internal class Column
