@@ -204,8 +204,8 @@ namespace RASPLOT
 
         /// <summary>
         /// Writes a lightweight polyline with all the points in tmpX and tmpY, then a patterned
-        /// hatch on the same layer and colour. The hatch boundary takes every point except the last
-        /// and always declares 4 edges.
+        /// hatch on the same layer and colour. The hatch boundary takes every point and always
+        /// declares 4 edges.
         /// </summary>
         public static void dxf_polylineHatch(StreamWriter sw, string layer, float[] tmpX, float[] tmpY, int color, int numStrucHatch)
         {
@@ -229,12 +229,11 @@ namespace RASPLOT
                 // counter is not changed.
                 numStrucHatch++;
                 sw.WriteLine(" 10");
-                // Invariant culture keeps the decimal point a dot in any Windows locale. With no
-                // zero placeholders in the format, a coordinate of exactly 0 is written as an
-                // empty value.
-                sw.WriteLine(tmpX[ctr1].ToString("######.####", CultureInfo.InvariantCulture));
+                // Invariant culture keeps the decimal point a dot in any Windows locale. The zero
+                // placeholder writes a coordinate of exactly 0 as "0", not as an empty value.
+                sw.WriteLine(tmpX[ctr1].ToString("0.####", CultureInfo.InvariantCulture));
                 sw.WriteLine(" 20");
-                sw.WriteLine(tmpY[ctr1].ToString("######.####", CultureInfo.InvariantCulture));
+                sw.WriteLine(tmpY[ctr1].ToString("0.####", CultureInfo.InvariantCulture));
             }
 
             //This is to draw the polyline Hatch
@@ -288,12 +287,12 @@ namespace RASPLOT
             // An associative boundary list for processing assoc hatches
             //BEGIN LOOP
             //For each vertex...
-            for (int ctr2 = 0; ctr2 < tmpX.Length - 1; ctr2++)
+            for (int ctr2 = 0; ctr2 < tmpX.Length; ctr2++)
             {
                 sw.WriteLine(" 10");
-                sw.WriteLine(tmpX[ctr2].ToString("######.####", CultureInfo.InvariantCulture));
+                sw.WriteLine(tmpX[ctr2].ToString("0.####", CultureInfo.InvariantCulture));
                 sw.WriteLine(" 20");
-                sw.WriteLine(tmpY[ctr2].ToString("######.####", CultureInfo.InvariantCulture));
+                sw.WriteLine(tmpY[ctr2].ToString("0.####", CultureInfo.InvariantCulture));
             }
             //END LOOP
 
@@ -328,9 +327,9 @@ namespace RASPLOT
             foreach (xyClass xydata in xyDataList)
             {
                 sw.WriteLine(" 10");
-                sw.WriteLine(xydata.x.ToString("######.####", CultureInfo.InvariantCulture));
+                sw.WriteLine(xydata.x.ToString("0.####", CultureInfo.InvariantCulture));
                 sw.WriteLine(" 20");
-                sw.WriteLine(xydata.y.ToString("######.####", CultureInfo.InvariantCulture));
+                sw.WriteLine(xydata.y.ToString("0.####", CultureInfo.InvariantCulture));
             }
 
             //This is to draw the polyline Hatch
@@ -383,9 +382,9 @@ namespace RASPLOT
             foreach (xyClass xydata in xyDataList)
             {
                 sw.WriteLine(" 10");
-                sw.WriteLine(xydata.x.ToString("######.####", CultureInfo.InvariantCulture));
+                sw.WriteLine(xydata.x.ToString("0.####", CultureInfo.InvariantCulture));
                 sw.WriteLine(" 20");
-                sw.WriteLine(xydata.y.ToString("######.####", CultureInfo.InvariantCulture));
+                sw.WriteLine(xydata.y.ToString("0.####", CultureInfo.InvariantCulture));
             }
 
             //END LOOP
@@ -394,9 +393,9 @@ namespace RASPLOT
             sw.WriteLine(" 10");      //1st edge start X (point #1)
             // The first point is written again after the loop, so the boundary ends where it
             // began.
-            sw.WriteLine(xyDataList[0].x.ToString("######.####", CultureInfo.InvariantCulture));
+            sw.WriteLine(xyDataList[0].x.ToString("0.####", CultureInfo.InvariantCulture));
             sw.WriteLine(" 20");      //1st edge start Y
-            sw.WriteLine(xyDataList[0].y.ToString("######.####", CultureInfo.InvariantCulture));
+            sw.WriteLine(xyDataList[0].y.ToString("0.####", CultureInfo.InvariantCulture));
 
             sw.WriteLine("97");      // Number of source boundary objects
             sw.WriteLine("0");

@@ -622,7 +622,7 @@ namespace RASPLOT
                         float cla = hScale / 50;
                         if (cla < 1) cla = 1;
 
-                        dxf_backwater(sw, layerName, strStyle, "1", strLayerName, cla.ToString(), xyData, arrXY1, arrXY2, backwaterText, arrXY3, textheight,bID);
+                        dxf_backwater(sw, layerName, strStyle, "1", strLayerName, cla.ToString(System.Globalization.CultureInfo.InvariantCulture), xyData, arrXY1, arrXY2, backwaterText, arrXY3, textheight,bID);
                     }
 
                     
@@ -733,8 +733,8 @@ namespace RASPLOT
 		
 		
 		/// <summary>
-		/// TEXT writer at 80% height. The default number formatting is used, so zero and the
-		/// current culture's decimal separator are printed as they are.
+		/// TEXT writer at 80% height. The coordinates are written in the invariant culture, and
+		/// zero is printed as it is.
 		/// </summary>
 		public static void dxf_textAlignmemntForLabel(StreamWriter sw, float X1, float Y1, float X2, float Y2, 
 			string label, string textHeight, string textAngle, string textHAlign, string textVAlign)
@@ -748,9 +748,9 @@ namespace RASPLOT
 			sw.WriteLine("  8");
             sw.WriteLine("TEXT");
             sw.WriteLine(" 10");
-            sw.WriteLine(X1.ToString());
+            sw.WriteLine(X1.ToString(System.Globalization.CultureInfo.InvariantCulture));
             sw.WriteLine(" 20");
-            sw.WriteLine(Y1.ToString());
+            sw.WriteLine(Y1.ToString(System.Globalization.CultureInfo.InvariantCulture));
             sw.WriteLine(" 30");
             sw.WriteLine("0.0");
             sw.WriteLine(" 40");
@@ -766,9 +766,9 @@ namespace RASPLOT
             // The alignment point (11/21) reuses Y1, so the text is aligned along a horizontal
             // base between X1 and X2.
             sw.WriteLine(" 11");
-            sw.WriteLine(X2.ToString());
+            sw.WriteLine(X2.ToString(System.Globalization.CultureInfo.InvariantCulture));
             sw.WriteLine(" 21");
-            sw.WriteLine(Y1.ToString());
+            sw.WriteLine(Y1.ToString(System.Globalization.CultureInfo.InvariantCulture));
             sw.WriteLine(" 31");
             sw.WriteLine("0.0");
 			
@@ -838,9 +838,9 @@ namespace RASPLOT
             sw.WriteLine("  8");
             sw.WriteLine("TEXT");
             sw.WriteLine(" 10");
-            sw.WriteLine(X1.ToString());
+            sw.WriteLine(X1.ToString(System.Globalization.CultureInfo.InvariantCulture));
             sw.WriteLine(" 20");
-            sw.WriteLine(Y1.ToString());
+            sw.WriteLine(Y1.ToString(System.Globalization.CultureInfo.InvariantCulture));
             sw.WriteLine(" 30");
             sw.WriteLine("0.0");
             sw.WriteLine(" 40");
@@ -856,9 +856,9 @@ namespace RASPLOT
             sw.WriteLine(" 73");
             sw.WriteLine(textVAlign);
             sw.WriteLine(" 11");
-            sw.WriteLine(X2.ToString());
+            sw.WriteLine(X2.ToString(System.Globalization.CultureInfo.InvariantCulture));
             sw.WriteLine(" 21");
-            sw.WriteLine(Y1.ToString());
+            sw.WriteLine(Y1.ToString(System.Globalization.CultureInfo.InvariantCulture));
             sw.WriteLine(" 31");
             sw.WriteLine("0.0");
         }
@@ -974,9 +974,9 @@ namespace RASPLOT
 			sw.WriteLine("  8");
 			sw.WriteLine("TEXT");
 			sw.WriteLine(" 10");
-			sw.WriteLine(X1.ToString());
+			sw.WriteLine(X1.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			sw.WriteLine(" 20");
-			sw.WriteLine(Y1.ToString());
+			sw.WriteLine(Y1.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			sw.WriteLine(" 30");
 			sw.WriteLine("0.0");
 			sw.WriteLine(" 40");
@@ -988,9 +988,9 @@ namespace RASPLOT
 			sw.WriteLine(" 72");
 			sw.WriteLine(textHAlign);
 			sw.WriteLine(" 11");
-			sw.WriteLine(X2.ToString());
+			sw.WriteLine(X2.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			sw.WriteLine(" 21");
-			sw.WriteLine(Y2.ToString());
+			sw.WriteLine(Y2.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			sw.WriteLine(" 31");
 			sw.WriteLine("0.0");
 			sw.WriteLine(" 73");

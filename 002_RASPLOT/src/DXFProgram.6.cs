@@ -18,7 +18,7 @@ namespace RASPLOT
             float newNumber1 = dxf_convertDecimalNumber(number, 2);
             // Everything after the decimal point is split off here and added back as text at the
             // end, so the station logic below only works on the whole part.
-            float newNumberTemp = (float)(newNumber1 - Math.Floor(newNumber1));
+            float newNumberTemp = (float)(newNumber1 - Math.Truncate(newNumber1));
             newNumberTemp = dxf_convertDecimalNumber(newNumberTemp, 2);
             newNumber = newNumber1 - newNumberTemp;
             string slopePart = "";
@@ -30,8 +30,8 @@ namespace RASPLOT
                 // without the whole-number part being reformatted.
                 slopePart = Math.Abs(newNumberTemp).ToString().Trim();
             }
-            // Values from 0 to 100 get a leading zero, e.g. 50 becomes "050".
-            if (newNumber >= 0 && newNumber <= 100)
+            // Values from 0 to below 10^decimalNo get a leading zero, e.g. 50 becomes "050".
+            if (newNumber >= 0 && newNumber < Math.Pow(10, decimalNo))
                 newText = "0" + newNumber.ToString();
             else if (newNumber >= Math.Pow(10, decimalNo))
             {
@@ -67,19 +67,18 @@ namespace RASPLOT
                     newText = ((int)(newNumber / Math.Pow(10, decimalNo))).ToString().Trim() + "00";
             }
             else if (newNumber < 0 && newNumber > -1 * Math.Pow(10, decimalNo))
-                newText = "0" + "-" + Math.Abs(newNumber).ToString().Trim();
+                newText = "0" + Math.Abs(newNumber).ToString().Trim();
             else if (newNumber <= -1 * Math.Pow(10, decimalNo))
             {
-                // Negative values at or below -10^decimalNo take the sign from the integer
-                // division. The remainder is written as an absolute value so that no second minus
-                // sign appears in the middle.
+                // Negative values at or below -10^decimalNo are written as absolute values; the
+                // sign is added once at the end.
                 decimalPart = (float)(newNumber % Math.Pow(10, decimalNo));
                 if (decimalPart != 0)
-                    newText = ((int)(newNumber / Math.Pow(10, decimalNo))).ToString().Trim() + Math.Abs(newNumber % Math.Pow(10, decimalNo)).ToString().Trim();
+                    newText = Math.Abs((int)(newNumber / Math.Pow(10, decimalNo))).ToString().Trim() + Math.Abs(newNumber % Math.Pow(10, decimalNo)).ToString().Trim();
                 else if (decimalNo == 3)
-                    newText = ((int)(newNumber / Math.Pow(10, decimalNo))).ToString().Trim() + "000";
+                    newText = Math.Abs((int)(newNumber / Math.Pow(10, decimalNo))).ToString().Trim() + "000";
                 else
-                    newText = ((int)(newNumber / Math.Pow(10, decimalNo))).ToString().Trim() + "00";
+                    newText = Math.Abs((int)(newNumber / Math.Pow(10, decimalNo))).ToString().Trim() + "00";
             }
         // All branches, including the goto exits, meet here so the fraction and sign are applied
         // exactly once.
@@ -594,9 +593,9 @@ namespace RASPLOT
         {
             // The block scale falls back to hScale whenever size is zero or negative.
             string size23;
-            size23 = hScale.ToString();
+            size23 = hScale.ToString(CultureInfo.InvariantCulture);
             if (size > 0)
-                size23 = size.ToString();
+                size23 = size.ToString(CultureInfo.InvariantCulture);
 
             // The type code selects which piece of DXF is written. Some codes write only a
             // fragment that continues the entity written just before.
@@ -612,20 +611,20 @@ namespace RASPLOT
                 case "2":
                     dxf_basic(sw, "TEXT", layer, "", X1, Y1);
                     sw.WriteLine(" 40");
-                    sw.WriteLine(textHeight.ToString());
+                    sw.WriteLine(textHeight.ToString(CultureInfo.InvariantCulture));
                     sw.WriteLine("  1");
                     sw.WriteLine(label);
                     if (textAngle != 0)
                     {
                         sw.WriteLine(" 50");
-                        sw.WriteLine(textAngle.ToString());
+                        sw.WriteLine(textAngle.ToString(CultureInfo.InvariantCulture));
                     }
                     sw.WriteLine(" 62");
                     sw.WriteLine("0");
                     if (textSlantAngle != 0)
                     {
                         sw.WriteLine(" 51");
-                        sw.WriteLine(textSlantAngle.ToString());
+                        sw.WriteLine(textSlantAngle.ToString(CultureInfo.InvariantCulture));
                     }
                     // Without rightSide 1 the text keeps its default left alignment. With it,
                     // group 72 = 2 right-aligns the text on the same point.
@@ -675,7 +674,7 @@ namespace RASPLOT
                     sw.WriteLine("  1");
                     break;
                 case "6":
-                    sw.WriteLine(" 31");
+                    sw.WriteLine("  0");
                     sw.WriteLine("SEQEND");
                     sw.WriteLine("  8");
                     sw.WriteLine(layer);
@@ -694,7 +693,7 @@ namespace RASPLOT
                     if (textAngle != 0)
                     {
                         sw.WriteLine(" 50");
-                        sw.WriteLine(textAngle.ToString());
+                        sw.WriteLine(textAngle.ToString(CultureInfo.InvariantCulture));
                     }
                     break;
             }

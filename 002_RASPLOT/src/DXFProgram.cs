@@ -696,7 +696,7 @@ namespace RASPLOT
                 //======================================================
                 // create templete================================================
                 //======================================================
-                dxf_templete(s1, lineScale.ToString(), titleHeight.ToString(), subtitleHeight.ToString(), hScale.ToString(), panelBox);
+                dxf_templete(s1, lineScale.ToString(System.Globalization.CultureInfo.InvariantCulture), titleHeight.ToString(System.Globalization.CultureInfo.InvariantCulture), subtitleHeight.ToString(System.Globalization.CultureInfo.InvariantCulture), hScale.ToString(), panelBox);
 
                 //======================================================
                 // create one or more panels, legends, x-sections and so on
