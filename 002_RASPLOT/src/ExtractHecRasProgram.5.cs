@@ -321,7 +321,7 @@ namespace RASPLOT
                                         }
                                         else if ((double)numArray2[num4] >= (float)recordset2.Fields["lowchordup"].Value)
                                         {
-                                            num6 = (float)recordset2.Fields["wselev"].Value;
+                                            num5 = (float)recordset2.Fields["wselev"].Value;
                                             if ((float)recordset2.Fields["lowchorddn"].Value > (double)numArray1[num4])
                                             {
                                                 num6 = (float)recordset2.Fields["lowchorddn"].Value;
@@ -419,13 +419,13 @@ namespace RASPLOT
                                     while (!recordset3.EOF)
                                     {
                                         // The -DN record receives the outlet level and the -UP
-                                        // record the inlet level; rows with neither marker are
-                                        // flushed unchanged.
+                                        // record the inlet level, the latter not from the culvert's
+                                        // -DN row; rows with neither marker are flushed unchanged.
                                         if (((string)recordset3.Fields["struc"].Value).IndexOf("-DN") >= 0)
                                         {
                                             recordset3.Fields[str7].Value = num5;
                                         }
-                                        else if (((string)recordset3.Fields["struc"].Value).IndexOf("-UP") >= 0)
+                                        else if (((string)recordset3.Fields["struc"].Value).IndexOf("-UP") >= 0 && str4.IndexOf("-DN") < 0)
                                         {
                                             recordset3.Fields[str7].Value = num6;
                                         }
@@ -456,8 +456,8 @@ namespace RASPLOT
             }
             catch (Exception ex)
             {
-                // Recordsets left open by the failing step are not closed here; only the reference
-                // to the connection is dropped.
+                // Closing the connection also closes the recordsets left open by the failing step.
+                connection.Close();
                 connection = (Connection)null;
                 Program.ShowErrorMessage(ex, "postDataProcess_culvert");
                 return false;

@@ -408,7 +408,7 @@ namespace RASPLOT
                                     roadRs.Close();
                                 }
 
-                                if (curRatioU == -9999)
+                                if (curlowChord == -9999)
                                 {
                                     if (struc.ToUpper().IndexOf("-UP") != -1)
                                         sql = "Select max(lo) as loMax From [road] Where river='" + SqlText(river) + "' And reach='" + SqlText(reach) + "' And rs = " + rs.ToString() + " And struc Like '%-UP' And (lo Is Not Null And lo > 0) And (hi = " + curRatioU.ToString() + ") Group By river, reach, rs, struc";
@@ -724,6 +724,7 @@ namespace RASPLOT
                                         if (!(pipeArchRs.BOF == true || pipeArchRs.EOF == true))
                                         {
                                             pipeArchRs.MoveFirst();
+                                            sumArea = -9999;
                                             while (!(pipeArchRs.EOF == true))
                                             {
                                                 i += 1;
@@ -734,7 +735,7 @@ namespace RASPLOT
 
                                                 if (area0 != -9999)
                                                 {
-                                                    if (t < r)
+                                                    if (t <= area0)
                                                     {
                                                         sumArea = pa_PreArea;
                                                         break;
@@ -745,7 +746,10 @@ namespace RASPLOT
                                                         break;
                                                     }
                                                     else if (t > area0 && t < r)
+                                                    {
                                                         sumArea = pa_PreArea + ((pa_curArea - pa_PreArea) / (r - area0) * (t - area0));
+                                                        break;
+                                                    }
                                                 }
 
                                                 pipeArchRs.MoveNext();
@@ -789,7 +793,7 @@ namespace RASPLOT
 
                             culvertType = "";
 
-                            if (weirFlow != 0 || culvQ == 0)
+                            if (weirFlow != 0 || culvQ != 0)
                             {
                                 if (weirFlow == 0)
                                 {
@@ -1009,6 +1013,7 @@ namespace RASPLOT
             }
             catch (Exception ex)
             {
+                DBConn.Close();
                 Program.ShowErrorMessage(ex, "postdataprocess");
                 return false;
             }

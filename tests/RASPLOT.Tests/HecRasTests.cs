@@ -218,6 +218,42 @@ namespace RASPLOT.Tests
 		}
 
 		[Fact]
+		public void ExtractData_CulvertFlowTypeAndInletLevel()
+		{
+			string prj = CopyProject("creek");
+			string output = Path.ChangeExtension(prj, "O01");
+			// 100YR without culvert or weir flow; 10YR keeps its culvert flow of 150 and no weir flow.
+			File.WriteAllText(output, File.ReadAllText(output).Replace(",350,50", ",0,0"));
+			OpenProject(prj);
+			string working = ExtractData(Path.Combine(folder, "creek.mdb"), null);
+
+			// 10YR is classed by its flow; 100YR has no flow type, and its upstream level (103.4 at
+			// 900) lies between the low chord 100.6 and the road 107, so the inlet takes the culvert's
+			// own upstream level 103.2.
+			Assert.All(Query(working, "Select culvertflowtype From master Where struc Like 'Culvert%' And profile = '10YR'"), r => Assert.NotEqual("", r[0]));
+			Assert.Equal(103.2f, Convert.ToSingle(Query(working, "Select prof2 From working Where struc = 'Culvert-UP'")[0][0]), 3);
+		}
+
+		[Fact]
+		public void PostDataProcess_MultiOpenChordsFromRoad()
+		{
+			string db = Path.Combine(Directory.CreateDirectory(folder).FullName, "multi.mdb");
+			File.Copy(Program.sysDbPath, db);
+			Query(db, "Insert Into bank (river, reach, rs, struc, leftstation, rightstation) Values ('Creek', 'Main', 850, 'MultiOpen-UP', 10, 30)");
+			Query(db, "Insert Into road (river, reach, rs, struc, station, hi, lo) Values ('Creek', 'Main', 850, 'MultiOpen-UP', 0, 107, 104), ('Creek', 'Main', 850, 'MultiOpen-UP', 40, 107, 104)");
+			using (MessageBoxCatcher messages = new MessageBoxCatcher())
+			{
+				Assert.True(ExtractHecRasProgram.PostDataProcess(db));
+				Assert.Equal("", messages.Text);
+			}
+
+			// The high chord is the road's highest hi, the low chord the highest lo where hi is that.
+			object[] bank = Query(db, "Select highchordelevation, lowchordelevation From bank")[0];
+			Assert.Equal(107f, Convert.ToSingle(bank[0]));
+			Assert.Equal(104f, Convert.ToSingle(bank[1]));
+		}
+
+		[Fact]
 		public void ExtractData_ProfileMissingFromOutputLeavesItsLevelsEmpty()
 		{
 			string prj = CopyProject("creek");
