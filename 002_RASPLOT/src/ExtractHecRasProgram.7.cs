@@ -5,6 +5,7 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using ADODB;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace RASPLOT
 {
@@ -413,8 +414,8 @@ namespace RASPLOT
                             downVal = parObj2.valDn;
 
                             fldNames = fldNames + "," + varName;
-                            valStr = valStr + "," + upVal.ToString();
-                            valStr2 = valStr2 + "," + downVal.ToString();
+                            valStr = valStr + "," + upVal.ToString(CultureInfo.InvariantCulture);
+                            valStr2 = valStr2 + "," + downVal.ToString(CultureInfo.InvariantCulture);
                         }
                         if (structId == "")
                         {
@@ -454,7 +455,7 @@ namespace RASPLOT
                         rs2.MoveFirst();
                         while (!rs2.EOF)
                         {
-                            sqlstr = "UPDATE [floodway] SET [Regulatory]=" + ((object)rs2.Fields["wsElev"].Value)?.ToString() + " Where [river]='" + EscapeSql(Convert.ToString(rs2.Fields["river"].Value)) + "' AND [reach]='" + EscapeSql(Convert.ToString(rs2.Fields["reach"].Value)) + "' AND [rs]=" + Convert.ToString(rs2.Fields["rs"].Value) + " AND [profile]='" + profileSql + "'";
+                            sqlstr = "UPDATE [floodway] SET [Regulatory]=" + Convert.ToString(rs2.Fields["wsElev"].Value, CultureInfo.InvariantCulture) + " Where [river]='" + EscapeSql(Convert.ToString(rs2.Fields["river"].Value)) + "' AND [reach]='" + EscapeSql(Convert.ToString(rs2.Fields["reach"].Value)) + "' AND [rs]=" + Convert.ToString(rs2.Fields["rs"].Value, CultureInfo.InvariantCulture) + " AND [profile]='" + profileSql + "'";
                             connection.Execute(sqlstr, out records, 0);
                             rs2.MoveNext();
                         }
@@ -464,7 +465,7 @@ namespace RASPLOT
                     //'3. update width
                     sqlstr = "UPDATE [floodway] SET [width]= [chstar]-[chstal] Where [leftstaeff] >= [chstal] AND [rightstaeff] <= [chstar] AND [struc] = '' And [profile]='" + profileSql + "'";
                     connection.Execute(sqlstr, out records, 0);
-                    sqlstr = "UPDATE [floodway] SET [width]= [chstal]-[leftstaeff]+[topwidthact] Where [leftstaeff] >= [chstal] AND [rightstaeff] > [chstar] AND [struc] = '' And  [profile]='" + profileSql + "'";
+                    sqlstr = "UPDATE [floodway] SET [width]= [leftstaeff]-[chstal]+[topwidthact] Where [leftstaeff] >= [chstal] AND [rightstaeff] > [chstar] AND [struc] = '' And  [profile]='" + profileSql + "'";
                     connection.Execute(sqlstr, out records, 0);
                     sqlstr = "UPDATE [floodway] SET [width]=[chStaR]-[rightStaEff]+[topWidthAct] Where [leftstaeff] < [chstal] AND [rightstaeff] <= [chstar] AND [struc] = '' And  [profile]='" + profileSql + "'";
                     connection.Execute(sqlstr, out records, 0);
@@ -485,7 +486,7 @@ namespace RASPLOT
                         rs2.MoveFirst();
                         while (!rs2.EOF)
                         {
-                            sqlstr = "UPDATE [floodway] SET [leftStaEff]=" + Convert.ToString(rs2.Fields["leftStaEff"].Value) + ", [rightStaEff]=" + Convert.ToString(rs2.Fields["rightStaEff"].Value) + " Where [river]='" + EscapeSql(Convert.ToString(rs2.Fields["river"].Value)) + "' AND [reach]='" + EscapeSql(Convert.ToString(rs2.Fields["reach"].Value)) + "' AND [rs]=" + Convert.ToString(rs2.Fields["rs"].Value) + " AND [struc]='' AND [profile]='" + profileSql + "'";
+                            sqlstr = "UPDATE [floodway] SET [leftStaEff]=" + Convert.ToString(rs2.Fields["leftStaEff"].Value, CultureInfo.InvariantCulture) + ", [rightStaEff]=" + Convert.ToString(rs2.Fields["rightStaEff"].Value, CultureInfo.InvariantCulture) + " Where [river]='" + EscapeSql(Convert.ToString(rs2.Fields["river"].Value)) + "' AND [reach]='" + EscapeSql(Convert.ToString(rs2.Fields["reach"].Value)) + "' AND [rs]=" + Convert.ToString(rs2.Fields["rs"].Value, CultureInfo.InvariantCulture) + " AND [struc]='' AND [profile]='" + profileSql + "'";
                             connection.Execute(sqlstr, out records, 0);
                             rs2.MoveNext();
                         }
@@ -537,10 +538,10 @@ namespace RASPLOT
             catch (Exception ex)
             {
                 Program.ShowErrorMessage(ex, "readHecRasOutput_floodway");
+                return false;
             }
 
-            // Always returns true, including after an exception that has been reported through
-            // ShowErrorMessage.
+            // Returns true unless an exception has been reported through ShowErrorMessage.
             return true;
 
         }
@@ -555,7 +556,7 @@ namespace RASPLOT
 
         /// <summary>
         /// The output is always the same length as the input, because each character is either kept
-        /// or turned into a space: "a~b" becomes "a b". Null stays null.
+        /// or turned into a space: only characters no path may hold become spaces. Null stays null.
         /// </summary>
         public static string CleanString(string pathString)
         {
@@ -565,8 +566,8 @@ namespace RASPLOT
             return cleanedPath;
         }
         /// <summary>
-        /// Only ASCII digits, ASCII letters and the listed symbols are kept. Accented and other
-        /// non-ASCII letters become spaces.
+        /// ASCII digits, ASCII letters, the listed symbols and any other character valid in a path
+        /// (comma, tilde, apostrophe, brackets, accented letters) are kept.
         /// </summary>
         private static char CleanChar(char aChar)
         {
@@ -625,6 +626,10 @@ namespace RASPLOT
                 case '\\':
                     return '\\';
             }
+
+            //Keep any other character a path may hold
+            if (Array.IndexOf(Path.GetInvalidPathChars(), aChar) < 0)
+                return aChar;
 
             //Strip any other character out
             return ' ';

@@ -177,6 +177,52 @@ namespace RASPLOT.Tests
 		}
 
 		[Fact]
+		public void ReadFloodway_FolderWithCommaAndCommaLocale()
+		{
+			// The project in a folder named with a comma, apostrophe, brackets, tilde and accent,
+			// read under a locale whose decimal separator is a comma.
+			string odd = Path.Combine(folder, "O'Neil, [old] ~é");
+			CopyProject("creek");
+			Directory.CreateDirectory(odd);
+			foreach (string file in Directory.GetFiles(folder)) File.Move(file, Path.Combine(odd, Path.GetFileName(file)));
+			string prj = Path.Combine(odd, "creek.prj");
+			OpenProject(prj);
+			string working = PrepareExtract(Path.Combine(folder, "creek.mdb"));
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			using (MessageBoxCatcher messages = new MessageBoxCatcher())
+			{
+				try
+				{
+					Assert.True(ExtractHecRasProgram.ReadHecRasOutput_Floodway(working, prj, prj.Substring(0, prj.Length - 3) + "P02", Get<ProgressBar>("progressBar1"), "FW"));
+				}
+				finally
+				{
+					System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+				}
+				Assert.Equal("", messages.Text);
+			}
+			List<object[]> floodway = Query(working, "Select wsElev, regulatory From floodway Where rs = 900");
+			Assert.Equal(103.9f, Convert.ToSingle(floodway[0][0]), 3);
+			Assert.Equal(103.4f, Convert.ToSingle(floodway[0][1]), 3);
+			Assert.Contains("Current Plan=P01", File.ReadAllText(prj));
+		}
+
+		[Fact]
+		public void ExtractData_FloodwayWidthWithLeftEdgeInChannel()
+		{
+			string prj = CopyProject("creek");
+			string output = Path.ChangeExtension(prj, "O02");
+			// At 900 the FW left edge (12) lies in the channel (10 to 30), the right edge (43) outside.
+			File.WriteAllText(output, File.ReadAllText(output).Replace("900,1,FW,103.9,10,30,7,43,36", "900,1,FW,103.9,10,30,12,43,31"));
+			OpenProject(prj);
+			ExtractData(Path.Combine(folder, "creek.mdb"), null);
+
+			List<object[]> rows = Query(Path.Combine(folder, "creek.mdb"), "Select width From floodway Where rs = 900");
+			Assert.Equal(33f, Convert.ToSingle(rows[0][0]), 3);
+		}
+
+		[Fact]
 		public void ExtractData_ReadsGeometryAndCulvertAsWritten()
 		{
 			string prj = CopyProject("creek");
