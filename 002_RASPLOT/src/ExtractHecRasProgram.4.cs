@@ -343,14 +343,14 @@ namespace RASPLOT
                             nodeName = (String)rsMaster.Fields["nodename"].Value;
                             // Names of up to three characters made only of A–Z and 0–9 go to
                             // labelletter. Anything else, or anything longer, goes to labeltext.
-                            // Rows whose struc ends in UP are skipped; '*' is the Jet wildcard
-                            // here.
+                            // Rows whose struc ends in UP are skipped, rows with no struc are
+                            // not; '*' is the Jet wildcard here.
                             if (nodeName.Length <= 3)
                             {
-                                if (!TestUpperCase(nodeName)) sql = "Update [working] Set [labelletter] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And [struc] Not Like '*UP'";
-                                else sql = "Update [working] Set [labeltext] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And [struc] Not Like '*UP'";
+                                if (!TestUpperCase(nodeName)) sql = "Update [working] Set [labelletter] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
+                                else sql = "Update [working] Set [labeltext] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
                             }
-                            else sql = "Update [working] Set [labeltext] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And [struc] Not Like '*UP'";
+                            else sql = "Update [working] Set [labeltext] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
                             con.Execute(sql, out ra, 0);
                             rsMaster.MoveNext();
                         }
@@ -400,6 +400,7 @@ namespace RASPLOT
             }
             catch (Exception e)
             {
+                con.Close();
                 con = null;
                 Program.ShowErrorMessage(e, "postDataProcess_createWorkingTable");
                 return false;
