@@ -400,7 +400,7 @@ namespace RASPLOT
             }
             catch (Exception e)
             {
-                con.Close();
+                try { con.Close(); } catch (Exception) { }
                 con = null;
                 Program.ShowErrorMessage(e, "postDataProcess_createWorkingTable");
                 return false;

@@ -457,7 +457,7 @@ namespace RASPLOT
             catch (Exception ex)
             {
                 // Closing the connection also closes the recordsets left open by the failing step.
-                connection.Close();
+                try { connection.Close(); } catch (Exception) { }
                 connection = (Connection)null;
                 Program.ShowErrorMessage(ex, "postDataProcess_culvert");
                 return false;

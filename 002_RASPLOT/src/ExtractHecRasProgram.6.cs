@@ -1013,7 +1013,7 @@ namespace RASPLOT
             }
             catch (Exception ex)
             {
-                DBConn.Close();
+                try { DBConn.Close(); } catch (Exception) { }
                 Program.ShowErrorMessage(ex, "postdataprocess");
                 return false;
             }
