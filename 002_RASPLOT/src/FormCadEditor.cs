@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
+using System.Globalization;
 using VectorDraw.Professional.vdObjects;
 using VectorDraw.Geometry;
 using VectorDraw.Professional.vdFigures;
@@ -244,7 +245,7 @@ namespace RASPLOT
                     vdFramedControl1.BaseControl.ActiveDocument.CommandAction.RegenAll();
                     break;
                 case "extent":
-                    vdFramedControl1.BaseControl.ActiveDocument.CommandAction.Zoom("S", 0.85, null);
+                    vdFramedControl1.BaseControl.ActiveDocument.CommandAction.Zoom("E", null, null);
                     break;
                 case "window":
                     vdFramedControl1.BaseControl.ActiveDocument.CommandAction.Zoom("w", null, null);
@@ -364,13 +365,13 @@ namespace RASPLOT
                     vdFramedControl1.BaseControl.ActiveDocument.CommandAction.CmdLeader(null, null);
                     break;
 
-                case "Edit Attribute":
+                case "edit attribute":
                     vdFramedControl1.BaseControl.ActiveDocument.CommandAction.EditAttrib(null);
                     break;
-                case "Make Block":
+                case "make block":
                     vdFramedControl1.BaseControl.ActiveDocument.CommandAction.CmdMakeBlock(null, null, null);
                     break;
-                case "Insert Block":
+                case "insert block":
                     vdFramedControl1.BaseControl.ActiveDocument.CommandAction.CmdInsertBlockDialog();
                     break;
 
@@ -596,8 +597,9 @@ namespace RASPLOT
                     bool flag = File.Exists(printer.PrinterName);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Program.ShowErrorMessage(ex, "PrintToPDF");
             }
 
         }
@@ -647,11 +649,12 @@ namespace RASPLOT
                             if (parts.Length == 2)
                             {
                                 // The scale is the number before "|", multiplied by 12, so a title
-                                // starting "20|" gives scaleVal 240. Convert.ToSingle follows the
-                                // current culture and narrows the value to float precision before
-                                // the multiplication. Any title that does not split into exactly
-                                // two parts leaves scaleVal at -9999 and the panel list empty.
-                                this.scaleVal = Convert.ToSingle(parts[0]) * 12;
+                                // starting "20|" gives scaleVal 240. The title is read with a dot
+                                // as the decimal point whatever the culture, and Convert.ToSingle
+                                // narrows the value to float precision before the multiplication.
+                                // Any title that does not split into exactly two parts leaves
+                                // scaleVal at -9999 and the panel list empty.
+                                this.scaleVal = Convert.ToSingle(parts[0], CultureInfo.InvariantCulture) * 12;
                                 string[] panels = parts[1].Split(new string[] { ";" }, StringSplitOptions.None);
                                 if (panels.Length > 0)
                                 {
@@ -671,10 +674,10 @@ namespace RASPLOT
                                             // catch. That skips the text style, pen and zoom setup
                                             // below, while scaleVal and any panels parsed before
                                             // it stay set.
-                                            panelprint.x1 = Convert.ToDouble(panelinfo[0]);
-                                            panelprint.y1 = Convert.ToDouble(panelinfo[1]);
-                                            panelprint.x2 = Convert.ToDouble(panelinfo[2]);
-                                            panelprint.y2 = Convert.ToDouble(panelinfo[3]);
+                                            panelprint.x1 = Convert.ToDouble(panelinfo[0], CultureInfo.InvariantCulture);
+                                            panelprint.y1 = Convert.ToDouble(panelinfo[1], CultureInfo.InvariantCulture);
+                                            panelprint.x2 = Convert.ToDouble(panelinfo[2], CultureInfo.InvariantCulture);
+                                            panelprint.y2 = Convert.ToDouble(panelinfo[3], CultureInfo.InvariantCulture);
 
                                             this.panelPrintList.Add(panelprint);
                                         }
@@ -877,7 +880,10 @@ namespace RASPLOT
                     string val = "";
                     if (InputBox("RASPLOT", "Starting Panel Number:", ref val) == DialogResult.OK)
                     {
-                        if (val != "")
+                        // An entry that is empty, not a whole number or outside −32768..32767
+                        // changes no label.
+                        short startPanel;
+                        if (short.TryParse(val, out startPanel))
                         {
                             vdDocument doc = vdFramedControl1.BaseControl.ActiveDocument;
                             if (doc.ActionLayout.Entities.Count > 0)
@@ -904,11 +910,7 @@ namespace RASPLOT
                                                     // entered start and zero-padded below 10, so start 8
                                                     // turns three labels into "08P", "09P" and "10P".
                                                     IdCount += 1;
-                                                    // Convert.ToInt16 throws FormatException for
-                                                    // non-numeric input and OverflowException outside
-                                                    // −32768..32767, and nothing in this handler catches
-                                                    // either.
-                                                    int val2 = Convert.ToInt16(val) + (IdCount - 1);
+                                                    int val2 = startPanel + (IdCount - 1);
                                                     string relett = "";
                                                     if (val2 < 10)
                                                     {
@@ -988,6 +990,7 @@ namespace RASPLOT
             // value is written back even on Cancel, so callers must check the result before using
             // it.
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 
@@ -1123,7 +1126,7 @@ namespace RASPLOT
         /// <summary>
         /// Draws a horizontal red line with a filled arrowhead and an end tick at each end and
         /// centered text, all with Layer.Name set to "BACKWATERBLOCK". Every size derives from
-        /// scaleVal.
+        /// scaleVal, or from 4800 when the drawing has no scale.
         /// </summary>
         private bool CreateBackwater(gPoint pt1, gPoint pt2, string backwaterText)
         {
@@ -1144,16 +1147,19 @@ namespace RASPLOT
                 line1.EndPoint = ePoint;
 
                 // Marker sizes follow the scale: scaleVal 240 gives an arrowhead length of 3.0 and
-                // a half-width of 1.0.
-                float backLength = (float)(scaleVal * 0.15 / 12);
-                float backWdth = (float)(scaleVal * 0.05 / 12);
+                // a half-width of 1.0. A drawing without a scale takes 4800, the size at which
+                // OpenDXFFile's fallback text height of 40 is drawn.
+                double markerScale = scaleVal > 0 ? scaleVal : 4800;
+                float backLength = (float)(markerScale * 0.15 / 12);
+                float backWdth = (float)(markerScale * 0.05 / 12);
+                // The heads point outward whichever side of pt1 the second pick lies.
+                if (ePoint.x < sPoint.x) backLength = -backLength;
 
                 gPoint[] prevgpoints = new gPoint[3];
                 prevgpoints[0] = sPoint;
                 prevgpoints[1] = new gPoint();
-                // The heads are offset by +x from the start and by −x from the end regardless of
-                // direction. They therefore lie along the line only when pt2 is to the right of
-                // pt1.
+                // The heads are offset from each end towards the other end, so they lie along the
+                // line.
                 prevgpoints[1].x = sPoint.x + backLength;
                 prevgpoints[1].y = sPoint.y + backWdth;
                 prevgpoints[2] = new gPoint();
@@ -1173,7 +1179,7 @@ namespace RASPLOT
                 // backWdth is reused as the half-height of the end ticks: scaleVal 240 gives 3.0,
                 // so each tick spans 6.0. The arrowhead points above were already built with the
                 // smaller width.
-                backWdth = (float)(scaleVal * 0.15 / 12);
+                backWdth = (float)(markerScale * 0.15 / 12);
 
                 gPoint[] prevendsegmts = new gPoint[2];
                 prevendsegmts[0] = new gPoint();
@@ -1253,7 +1259,7 @@ namespace RASPLOT
                 doc.Model.Entities.AddItem(poly2);
 
                 // scaleVal 240 gives a text height of 2.4.
-                float textSize = (float)(scaleVal * 0.12 / 12);
+                float textSize = (float)(markerScale * 0.12 / 12);
                 gPoint textPoint = new gPoint();
                 textPoint.x = sPoint.x + (ePoint.x - sPoint.x) / 2;
                 // Text is centered on the midpoint with base justification, so its baseline sits
