@@ -200,27 +200,6 @@ namespace RASPLOT.Tests
 			}
 		}
 
-		/// <summary>Closes each message box the program shows while the action runs; gives their number.</summary>
-		static int MessageBoxesWhile(Action action)
-		{
-			int shown = 0;
-			using (Timer timer = new Timer())
-			{
-				timer.Interval = 100;
-				timer.Tick += (o, e) =>
-				{
-					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-					{
-						shown++;
-						box.Close();
-					}
-				};
-				timer.Start();
-				action();
-			}
-			return shown;
-		}
-
 		[Fact]
 		public void EditLandmarkTable_AMarkerWithABlankOrWrongNumberIsNotSavedAndNoOtherIsLost()
 		{
@@ -233,7 +212,11 @@ namespace RASPLOT.Tests
 				// A blank and a mistyped elevation: those markers are left out, the other is still saved.
 				grid.Rows[0].Cells[1].Value = "";
 				grid.Rows.Add("9000", "3O", "WATER TOWER");
-				Assert.Equal(0, MessageBoxesWhile(form.Close));
+				using (HecRasTests.MessageBoxCatcher messages = new HecRasTests.MessageBoxCatcher())
+				{
+					form.Close();
+					Assert.Equal("", messages.Text);
+				}
 			}
 			List<object[]> saved = Rows("Select [Text] From [landmark]");
 			Assert.Single(saved);
@@ -253,7 +236,12 @@ namespace RASPLOT.Tests
 			foreach (Form form in new Form[] { new FormLandmarkTable(dbPath, "landmark"), new FormPanelInfo(dbPath) })
 				using (form)
 				{
-					Assert.Equal(0, MessageBoxesWhile(() => { form.Show(); Application.DoEvents(); }));
+					using (HecRasTests.MessageBoxCatcher messages = new HecRasTests.MessageBoxCatcher())
+					{
+						form.Show();
+						Application.DoEvents();
+						Assert.Equal("", messages.Text);
+					}
 					// Each profile line joins the five sections that have both profiles.
 					Assert.Equal(5, ((vdPolyline)Figures(Doc(form))[0]).VertexList.Count);
 					form.Close();

@@ -260,12 +260,6 @@ namespace RASPLOT.Tests
 			Program.profileNameList.Add(new ProfileNameClass { profileName = "PF 2", profileNo = 1, frequency = "1%-annual-chance", backwaterElev = "101" });
 		}
 
-		/// <summary>HecRasTests' catcher: closes each message box the program shows while it lives.</summary>
-		private static IDisposable CatchMessages()
-		{
-			return (IDisposable)Activator.CreateInstance(typeof(HecRasTests).GetNestedType("MessageBoxCatcher", BindingFlags.NonPublic));
-		}
-
 		[Fact]
 		public void FdtSavesNotesAndRebuildsPageAndPrinttableThatTheReportShows()
 		{
@@ -345,7 +339,7 @@ namespace RASPLOT.Tests
 			Exec(db, "DELETE FROM noteText WHERE noteNumber = '4'");
 			Exec(db, "DELETE FROM noteField WHERE fieldName = 'Increase'");
 			UseProfiles();
-			using (IDisposable messages = CatchMessages())
+			using (HecRasTests.MessageBoxCatcher messages = new HecRasTests.MessageBoxCatcher())
 			using (FormFDT form = new FormFDT(db))
 			{
 				form.Show();
@@ -356,7 +350,7 @@ namespace RASPLOT.Tests
 				Assert.Equal("", floodway.Rows[1].Cells[17].Value);
 				Assert.True((bool)Call(form, "UpdateDatabase"));
 				form.Close();
-				Assert.Equal("", messages.GetType().GetField("Text").GetValue(messages));
+				Assert.Equal("", messages.Text);
 			}
 			Assert.Single(Rows(db, "SELECT * FROM page"));
 			List<Dictionary<string, object>> print = Rows(db, "SELECT * FROM printtable");
@@ -373,7 +367,7 @@ namespace RASPLOT.Tests
 			Exec(db, "ALTER TABLE floodway DROP COLUMN increase_note");
 			Exec(db, "INSERT INTO page (pageNum, note1) VALUES (1, '1')");
 			Exec(db, "INSERT INTO printtable (letter) VALUES ('A')");
-			using (IDisposable messages = CatchMessages())
+			using (HecRasTests.MessageBoxCatcher messages = new HecRasTests.MessageBoxCatcher())
 			using (FormFDT form = new FormFDT(db))
 			{
 				form.Show();

@@ -478,7 +478,7 @@ namespace RASPLOT.Tests
 		/// Closes each message box the program shows while it lives and keeps their texts, so that
 		/// a test of a refused input does not wait on the box.
 		/// </summary>
-		private sealed class MessageBoxCatcher : IDisposable
+		internal sealed class MessageBoxCatcher : IDisposable
 		{
 			private readonly Timer timer = new Timer();
 
