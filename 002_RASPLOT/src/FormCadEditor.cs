@@ -1197,13 +1197,15 @@ namespace RASPLOT
                 endsegmts[1].x = ePoint.x;
                 endsegmts[1].y = ePoint.y - backWdth;
 
+                // The marker goes on its own layer, added when the drawing has none yet.
+                var backwaterLayer = doc.Layers.FindName("BACKWATERBLOCK") ?? doc.Layers.Add("BACKWATERBLOCK");
 
                 vdLine line2 = new vdLine();
                 line2.SetUnRegisterDocument(doc);
                 line2.setDocumentDefaults();
                 line2.StartPoint = sPoint;
                 line2.EndPoint = ePoint;
-                line2.Layer.Name = "BACKWATERBLOCK";
+                line2.Layer = backwaterLayer;
                 line2.PenColor.FromRGB(Color.Red.R, Color.Red.G, Color.Red.B);
                 line2.PenWidth = 5;
                 doc.Model.Entities.AddItem(line2);
@@ -1213,7 +1215,7 @@ namespace RASPLOT
                 line3.setDocumentDefaults();
                 line3.StartPoint = prevendsegmts[0];
                 line3.EndPoint = prevendsegmts[1];
-                line3.Layer.Name = "BACKWATERBLOCK";
+                line3.Layer = backwaterLayer;
                 line3.PenColor.FromRGB(Color.Red.R, Color.Red.G, Color.Red.B);
                 line3.PenWidth = 5;
                 doc.Model.Entities.AddItem(line3);
@@ -1223,7 +1225,7 @@ namespace RASPLOT
                 line4.setDocumentDefaults();
                 line4.StartPoint = endsegmts[0];
                 line4.EndPoint = endsegmts[1];
-                line4.Layer.Name = "BACKWATERBLOCK";
+                line4.Layer = backwaterLayer;
                 line4.PenColor.FromRGB(Color.Red.R, Color.Red.G, Color.Red.B);
                 line4.PenWidth = 5;
                 doc.Model.Entities.AddItem(line4);
@@ -1235,7 +1237,7 @@ namespace RASPLOT
                 poly1.VertexList.Add(prevgpoints[1]);
                 poly1.VertexList.Add(prevgpoints[2]);
                 poly1.Flag = VdConstPlineFlag.FlagClosed;
-                poly1.Layer.Name = "BACKWATERBLOCK";
+                poly1.Layer = backwaterLayer;
                 poly1.HatchProperties = new vdHatchProperties();
                 poly1.HatchProperties.FillMode = VdConstFill.VdFillModeSolid;
                 poly1.HatchProperties.FillColor.FromRGB(Color.Red.R, Color.Red.G, Color.Red.B);
@@ -1250,7 +1252,7 @@ namespace RASPLOT
                 poly2.VertexList.Add(gpoints[1]);
                 poly2.VertexList.Add(gpoints[2]);
                 poly2.Flag = VdConstPlineFlag.FlagClosed;
-                poly2.Layer.Name = "BACKWATERBLOCK";
+                poly2.Layer = backwaterLayer;
                 poly2.HatchProperties = new vdHatchProperties();
                 poly2.HatchProperties.FillMode = VdConstFill.VdFillModeSolid;
                 poly2.HatchProperties.FillColor.FromRGB(Color.Red.R, Color.Red.G, Color.Red.B);
@@ -1272,7 +1274,7 @@ namespace RASPLOT
                 text1.InsertionPoint = textPoint;
                 text1.TextString = backwaterText;
                 text1.Height = textSize;
-                text1.Layer.Name = "BACKWATERBLOCK";
+                text1.Layer = backwaterLayer;
                 text1.HorJustify = VdConstHorJust.hjCenter;
                 text1.VerJustify = VdConstVerJust.vjBase;
                 text1.Style.FontFile = "Arial";
@@ -1318,7 +1320,7 @@ namespace RASPLOT
                         poly2.setDocumentDefaults();
                         poly2.VertexList = poly1.VertexList;
                         poly2.Flag = VdConstPlineFlag.FlagClosed;
-                        poly2.Layer.Name = "POLYHATCH";
+                        poly2.Layer = doc.Layers.FindName("POLYHATCH") ?? doc.Layers.Add("POLYHATCH");
                         poly2.PenWidth = 0.1;
 
                         poly2.HatchProperties = new vdHatchProperties();

@@ -86,7 +86,7 @@ namespace VectorDraw.Professional.vdCollections
 		}
 
 		/// <summary>The layer of that name, added when the document has none yet.</summary>
-		internal VectorDraw.Professional.vdPrimaries.vdLayer Get(string name)
+		public VectorDraw.Professional.vdPrimaries.vdLayer Add(string name)
 		{
 			VectorDraw.Professional.vdPrimaries.vdLayer lay = FindName(name);
 			if (lay == null)

@@ -95,7 +95,7 @@ namespace VectorDraw.Professional.vdObjects
 			FileProperties = new vdFileProperties();
 			Layers = new vdLayers();
 			Layers.Document = this;
-			mActiveLayer = Layers.Get("0");
+			mActiveLayer = Layers.Add("0");
 			LineTypes = new vdLineTypes();
 			LineTypes.Get("Continuous");
 			TextStyles = new vdTextstyles();

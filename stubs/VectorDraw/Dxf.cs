@@ -170,7 +170,7 @@ namespace VectorDraw.Serialize
 
 		private void ReadLayer(List<DxfPair> rec)
 		{
-			vdLayer lay = mDoc.Layers.Get(Find(rec, 2, "0").Trim());
+			vdLayer lay = mDoc.Layers.Add(Find(rec, 2, "0").Trim());
 			int flags = (int)DxfPair.Number(Find(rec, 70, "0"));
 			lay.Document = null;
 			lay.Frozen = (flags & 1) != 0;
@@ -242,7 +242,7 @@ namespace VectorDraw.Serialize
 				vdFigure fig = MakeFigure(rec);
 				if (fig == null)
 					continue;
-				fig.Layer = mDoc.Layers.Get(Find(rec, 8, "0").Trim());
+				fig.Layer = mDoc.Layers.Add(Find(rec, 8, "0").Trim());
 				foreach (DxfPair p in rec)
 				{
 					if (p.Code == 62)
