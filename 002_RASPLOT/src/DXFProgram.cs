@@ -277,8 +277,8 @@ namespace RASPLOT
                         profileElevationList = new List<float>();
                         for (int j = 0; j < profNumber; j++)
                         {
-                            zz = Convert.ToSingle(adoWorkingRs.Fields["Prof" + (j + 1).ToString()].Value);
-                            // A row with -9999 in any profile is dropped entirely. This keeps
+                            zz = Convert.IsDBNull(adoWorkingRs.Fields["Prof" + (j + 1).ToString()].Value) ? -9999.0f : Convert.ToSingle(adoWorkingRs.Fields["Prof" + (j + 1).ToString()].Value);
+                            // A row with -9999 or no value in any profile is dropped entirely. This keeps
                             // every profileElevList at exactly profNumber entries, so index i
                             // means the same profile in every row.
                             if (zz != -9999.0f)
