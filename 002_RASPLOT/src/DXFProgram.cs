@@ -620,14 +620,14 @@ namespace RASPLOT
                         boxV.x2 = X2;
                         boxV.y2 = Y2;
                         // All panel boxes are passed to the template as "x1,y1,x2,y2" entries
-                        // separated by semicolons.
+                        // separated by semicolons, with a dot decimal as the editor reads them.
                         if (panelBox == "")
                         {
-                            panelBox = X1 + "," + Y1 + "," + X2 + "," + Y2;
+                            panelBox = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2},{3}", X1, Y1, X2, Y2);
                         }
                         else
                         {
-                            panelBox = panelBox + ";" + X1 + "," + Y1 + "," + X2 + "," + Y2;
+                            panelBox = panelBox + ";" + string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2},{3}", X1, Y1, X2, Y2);
                         }
 
 
@@ -696,7 +696,7 @@ namespace RASPLOT
                 //======================================================
                 // create templete================================================
                 //======================================================
-                dxf_templete(s1, lineScale.ToString(System.Globalization.CultureInfo.InvariantCulture), titleHeight.ToString(System.Globalization.CultureInfo.InvariantCulture), subtitleHeight.ToString(System.Globalization.CultureInfo.InvariantCulture), hScale.ToString(), panelBox);
+                dxf_templete(s1, lineScale.ToString(System.Globalization.CultureInfo.InvariantCulture), titleHeight.ToString(System.Globalization.CultureInfo.InvariantCulture), subtitleHeight.ToString(System.Globalization.CultureInfo.InvariantCulture), hScale.ToString(System.Globalization.CultureInfo.InvariantCulture), panelBox);
 
                 //======================================================
                 // create one or more panels, legends, x-sections and so on
