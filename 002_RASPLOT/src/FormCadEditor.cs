@@ -1125,7 +1125,7 @@ namespace RASPLOT
 
         /// <summary>
         /// Draws a horizontal red line with a filled arrowhead and an end tick at each end and
-        /// centered text, all with Layer.Name set to "BACKWATERBLOCK". Every size derives from
+        /// centered text, all on the layer "BACKWATERBLOCK". Every size derives from
         /// scaleVal, or from 4800 when the drawing has no scale.
         /// </summary>
         private bool CreateBackwater(gPoint pt1, gPoint pt2, string backwaterText)
