@@ -109,10 +109,10 @@ namespace vdLayersComboBox
         {
             int x = e.X;
 
-            int selctedIndex = this.MainlistBox.SelectedIndex;
-            if (selctedIndex < 0 || selctedIndex > this.MainlistBox.Items.Count - 1) return;
+            int selectedIndex = this.MainlistBox.SelectedIndex;
+            if (selectedIndex < 0 || selectedIndex > this.MainlistBox.Items.Count - 1) return;
 
-            vdLayer lay = this.MainlistBox.Items[selctedIndex] as vdLayer;
+            vdLayer lay = this.MainlistBox.Items[selectedIndex] as vdLayer;
 
             if (x > 45)
             {
@@ -134,7 +134,7 @@ namespace vdLayersComboBox
                     mLayersCombo.mShowingLayer = mDoc.ActiveLayer;
                     mLayersCombo.mIsShowingActiveLayer = true;
                     mLayersCombo.FillActiveLayer();
-                    this.MainlistBox.SelectedIndex = selctedIndex;
+                    this.MainlistBox.SelectedIndex = selectedIndex;
 
                     this.Hide();
                     // The popup is hidden and pending messages are pumped before the document
@@ -145,7 +145,7 @@ namespace vdLayersComboBox
 
                 if (!mLayersCombo.mIsShowingActiveLayer)
                 {
-                    this.MainlistBox.SelectedIndex = selctedIndex;
+                    this.MainlistBox.SelectedIndex = selectedIndex;
 
                     this.Hide();
                     Application.DoEvents();
@@ -202,7 +202,6 @@ namespace vdLayersComboBox
 
             Brush TextBrush = Brushes.Black;
             Pen TextPen = System.Drawing.Pens.Black;
-            Color txtColor = System.Drawing.Color.Black;
 
 
             if (mLayersCombo.mShowingLayer != null && lay.Name == mLayersCombo.mShowingLayer.Name)
@@ -283,8 +282,8 @@ namespace vdLayersComboBox
         internal void ShowPopupForm()
         {
             mShowTimer.Interval = mInterval;
-            mShowTimer.Tick -= new System.EventHandler(this.mTimer_Tick);
-            mShowTimer.Tick += new System.EventHandler(this.mTimer_Tick);
+            mShowTimer.Tick -= new System.EventHandler(this.mShowTimer_Tick);
+            mShowTimer.Tick += new System.EventHandler(this.mShowTimer_Tick);
             mShowTimer.Enabled = true;
         }
 
@@ -319,7 +318,7 @@ namespace vdLayersComboBox
         /// If the form is already visible the timer stops. Otherwise the timer stays enabled, and
         /// later ticks stop it once the form is visible.
         /// </summary>
-        private void mTimer_Tick(object sender, System.EventArgs e)
+        private void mShowTimer_Tick(object sender, System.EventArgs e)
         {
             if (this.Visible)
             {

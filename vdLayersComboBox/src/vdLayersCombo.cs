@@ -74,7 +74,7 @@ namespace vdLayersComboBox
         /// </summary>
         /// <param name="doc">document to detach events from.</param>
 
-        private void OnUnitialize(vdDocument doc) 
+        private void OnUninitialize(vdDocument doc) 
         {
             if (doc == null) return;
              
@@ -180,7 +180,7 @@ namespace vdLayersComboBox
             // the same document twice does not double the handlers. Assigning null only detaches.
             set
             {
-                OnUnitialize(mDoc);
+                OnUninitialize(mDoc);
                 mDoc = value;
                 OnInitialize(mDoc);
                 FillActiveLayer();
@@ -291,7 +291,6 @@ namespace vdLayersComboBox
 
             Brush TextBrush = Brushes.Black;
             Pen TextPen = System.Drawing.Pens.Black;
-            Color txtColor = System.Drawing.Color.Black;
                           
             e.Graphics.FillRectangle(Brushes.White, new System.Drawing.Rectangle(e.Bounds.Location.X, e.Bounds.Location.Y, e.Bounds.Width, e.Bounds.Height));
 
