@@ -27,11 +27,11 @@ namespace RASPLOT
 
 		private DataGridView dataGridViewRows;
 
-		public FormRasplotTable(string dbPath, string label, bool flag)
+		public FormRasplotTable(string dbPath, string label, bool onlyFirmTables)
 		{
 			curDbPath = dbPath;
 			dbLabel = label;
-			firmTables = flag;
+			firmTables = onlyFirmTables;
 			InitializeComponent();
 		}
 
