@@ -251,7 +251,7 @@ namespace RASPLOT
             this.toolStripMenuItemZoomWindow.Name = "toolStripMenuItemZoomWindow";
             this.toolStripMenuItemZoomWindow.Size = new System.Drawing.Size(28, 20);
             this.toolStripMenuItemZoomWindow.Text = "Zoom Window";
-            this.toolStripMenuItemZoomWindow.Click += new System.EventHandler(this.toolStripMenuItemZoomIn_Click);
+            this.toolStripMenuItemZoomWindow.Click += new System.EventHandler(this.toolStripMenuItemZoomWindow_Click);
             // 
             // toolStripMenuItemZoomIn
             // 
@@ -260,7 +260,7 @@ namespace RASPLOT
             this.toolStripMenuItemZoomIn.Name = "toolStripMenuItemZoomIn";
             this.toolStripMenuItemZoomIn.Size = new System.Drawing.Size(28, 20);
             this.toolStripMenuItemZoomIn.ToolTipText = "Zoom In";
-            this.toolStripMenuItemZoomIn.Click += new System.EventHandler(this.toolStripMenuItemZoomIn_Click_1);
+            this.toolStripMenuItemZoomIn.Click += new System.EventHandler(this.toolStripMenuItemZoomIn_Click);
             // 
             // toolStripMenuItemZoomOut
             // 

@@ -124,7 +124,7 @@ namespace RASPLOT
             this.vdFramedControl1.Focus();
         }
 
-        private void toolStripMenuItemZoomIn_Click(object sender, EventArgs e)
+        private void toolStripMenuItemZoomWindow_Click(object sender, EventArgs e)
         {
             vdFramedControl1.BaseControl.ActiveDocument.CommandAction.Zoom("w", null, null);
         }
@@ -1151,7 +1151,7 @@ namespace RASPLOT
                 // OpenDXFFile's fallback text height of 40 is drawn.
                 double markerScale = scaleVal > 0 ? scaleVal : 4800;
                 float backLength = (float)(markerScale * 0.15 / 12);
-                float backWdth = (float)(markerScale * 0.05 / 12);
+                float backWidth = (float)(markerScale * 0.05 / 12);
                 // The heads point outward whichever side of pt1 the second pick lies.
                 if (ePoint.x < sPoint.x) backLength = -backLength;
 
@@ -1161,41 +1161,41 @@ namespace RASPLOT
                 // The heads are offset from each end towards the other end, so they lie along the
                 // line.
                 prevgpoints[1].x = sPoint.x + backLength;
-                prevgpoints[1].y = sPoint.y + backWdth;
+                prevgpoints[1].y = sPoint.y + backWidth;
                 prevgpoints[2] = new gPoint();
                 prevgpoints[2].x = sPoint.x + backLength;
-                prevgpoints[2].y = sPoint.y - backWdth;
+                prevgpoints[2].y = sPoint.y - backWidth;
 
                 gPoint[] gpoints = new gPoint[3];
                 gpoints[0] = ePoint;
                 gpoints[1] = new gPoint();
                 gpoints[1].x = ePoint.x - backLength;
-                gpoints[1].y = ePoint.y + backWdth;
+                gpoints[1].y = ePoint.y + backWidth;
                 gpoints[2] = new gPoint();
                 gpoints[2].x = ePoint.x - backLength;
-                gpoints[2].y = ePoint.y - backWdth;
+                gpoints[2].y = ePoint.y - backWidth;
 
 
-                // backWdth is reused as the half-height of the end ticks: scaleVal 240 gives 3.0,
+                // backWidth is reused as the half-height of the end ticks: scaleVal 240 gives 3.0,
                 // so each tick spans 6.0. The arrowhead points above were already built with the
                 // smaller width.
-                backWdth = (float)(markerScale * 0.15 / 12);
+                backWidth = (float)(markerScale * 0.15 / 12);
 
                 gPoint[] prevendsegmts = new gPoint[2];
                 prevendsegmts[0] = new gPoint();
                 prevendsegmts[0].x = sPoint.x;
-                prevendsegmts[0].y = sPoint.y + backWdth;
+                prevendsegmts[0].y = sPoint.y + backWidth;
                 prevendsegmts[1] = new gPoint();
                 prevendsegmts[1].x = sPoint.x;
-                prevendsegmts[1].y = sPoint.y - backWdth;
+                prevendsegmts[1].y = sPoint.y - backWidth;
 
                 gPoint[] endsegmts = new gPoint[2];
                 endsegmts[0] = new gPoint();
                 endsegmts[0].x = ePoint.x;
-                endsegmts[0].y = ePoint.y + backWdth;
+                endsegmts[0].y = ePoint.y + backWidth;
                 endsegmts[1] = new gPoint();
                 endsegmts[1].x = ePoint.x;
-                endsegmts[1].y = ePoint.y - backWdth;
+                endsegmts[1].y = ePoint.y - backWidth;
 
                 // The marker goes on its own layer, added when the drawing has none yet.
                 var backwaterLayer = doc.Layers.FindName("BACKWATERBLOCK") ?? doc.Layers.Add("BACKWATERBLOCK");
@@ -1344,7 +1344,7 @@ namespace RASPLOT
 
         }
 
-        private void toolStripMenuItemZoomIn_Click_1(object sender, EventArgs e)
+        private void toolStripMenuItemZoomIn_Click(object sender, EventArgs e)
         {
             vdFramedControl1.BaseControl.ActiveDocument.CommandAction.Zoom("S", 1.15, null);
         }

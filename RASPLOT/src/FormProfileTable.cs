@@ -115,7 +115,7 @@ namespace RASPLOT
 
             AddButton("?", new EventHandler(buttonClick));
 			panel1.Height = (int)(this.Height * 0.45);
-			vdScrollableControl1.Height = (int)(this.Height - panel1.Height - 50);
+			vdScrollableControl1.Height = this.Height - panel1.Height - 50;
 			this.vdScrollableControl1.BaseControl.ActiveDocument.ShowUCSAxis = false;
 			this.vdScrollableControl1.BaseControl.ActiveDocument.EnableAutoGripOn = false;
 			this.vdScrollableControl1.BaseControl.ActiveDocument.EnableFullCircleArc = false;
@@ -158,7 +158,7 @@ namespace RASPLOT
             try
             {
 				panel1.Height = (int)(this.Height * 0.40);
-				vdScrollableControl1.Height = (int)(this.Height - panel1.Height - 50);
+				vdScrollableControl1.Height = this.Height - panel1.Height - 50;
             }
             catch
             {
@@ -190,7 +190,7 @@ namespace RASPLOT
 				dataGridView1.DataSource = bindingSource1;
 
 				dataGridView1.AutoGenerateColumns = true;
-                int mm = 0;
+                int profCount = 0;
                 List<int> iCol = new List<int>();
 				for (int j = 0; j < dataGridView1.Columns.Count; j++)
 				{
@@ -227,7 +227,7 @@ namespace RASPLOT
 
 					if (dataGridView1.Columns[j].HeaderText.ToUpper().IndexOf("PROF") != -1)
 					{
-                        mm++;
+                        profCount++;
                         iCol.Add(j);
                     }
 
@@ -236,35 +236,35 @@ namespace RASPLOT
 				// Freezing column 2 keeps it, and every column to its left, in view during
 				// horizontal scrolling. The hidden ID column counts among them.
 				dataGridView1.Columns[2].Frozen = true;
-                if (mm > 0)
+                if (profCount > 0)
                 {
-					float[] mmVal = new float[mm];
-					float[] mmMaxVal = new float[mm];
+					float[] curVal = new float[profCount];
+					float[] prevVal = new float[profCount];
 					for (int i=0; i<dataGridView1.Rows.Count; i++)
                     {
-                        for(int j = 0; j < mm; j++)
+                        for(int j = 0; j < profCount; j++)
                         {
 							// A null profile cell throws here, so the whole load reports an error
 							// and returns false.
-							mmVal[j] = Convert.ToSingle(dataGridView1.Rows[i].Cells[iCol[j]].Value);
+							curVal[j] = Convert.ToSingle(dataGridView1.Rows[i].Cells[iCol[j]].Value);
                         }
                         if (i > 0)
                         {
-                            for(int j = 0; j < mm; j++)
+                            for(int j = 0; j < profCount; j++)
                             {
                                 // A cell turns red only when it is more than 0.01 below the same
                                 // profile in the previous row. 10.50 followed by 10.48 is flagged;
                                 // 10.50 followed by 10.495 is not. The comparison is with the
                                 // previous row only, not a running maximum.
-                                if(mmMaxVal[j] > mmVal[j] && (mmMaxVal[j] - mmVal[j]) > 0.01)
+                                if(prevVal[j] > curVal[j] && (prevVal[j] - curVal[j]) > 0.01)
                                 {
                                     dataGridView1.Rows[i].Cells[iCol[j]].Style.ForeColor = Color.Red;
                                 }
                             }
                         }
-                        for (int j = 0; j < mm; j++)
+                        for (int j = 0; j < profCount; j++)
                         {
-                            mmMaxVal[j] = mmVal[j];
+                            prevVal[j] = curVal[j];
                         }
                     }
                 }
@@ -320,7 +320,7 @@ namespace RASPLOT
 				xsClass xs = new xsClass();
                 strucClass sc = new strucClass();
 
-                int ij = 0;
+                int entityCount = 0;
 
                 float scaleRatio = 1;
 
@@ -533,7 +533,7 @@ namespace RASPLOT
 				yMax = -999999f;
 
 
-				ij = 0;
+				entityCount = 0;
 
 				vdDocument doc = vdScrollableControl1.BaseControl.ActiveDocument;
 				doc.ActionLayout.Entities.RemoveAll();
@@ -571,17 +571,17 @@ namespace RASPLOT
 
                         if(Program.profileNameList[j].backwaterElev != "")
                         {
-                            float profY = 999999,
+                            float profYMin = 999999,
                                 profYMax = -99999,
                                 backElev = Convert.ToSingle(Program.profileNameList[j].backwaterElev) * scaleRatio;
-                            bool isBackEleFound = true;
+                            bool crossingPending = true;
                             for(int i = 0; i < xsList.Count; i++)
                             {
                                 xsClass xs1 = xsList[i];
                                 val = xs1.yVal[j];
-								if (val <= profY)
+								if (val <= profYMin)
 								{
-									profY = val;
+									profYMin = val;
 								}
 
 								if (val >= profYMax)
@@ -595,7 +595,7 @@ namespace RASPLOT
 							// between the lowest and highest values of this profile, both in
 							// scaled units. Otherwise pTemp stays empty and the raw profile is
 							// drawn.
-							if (backElev > profY && backElev < profYMax)
+							if (backElev > profYMin && backElev < profYMax)
 							{
 								for (int i = 0; i < xsList.Count; i++)
 								{
@@ -617,7 +617,7 @@ namespace RASPLOT
 									}
 									else
 									{
-                                        if (isBackEleFound) { 
+                                        if (crossingPending) { 
                                             if(i > 0)
                                             {
 												minVal = backElev;
@@ -641,7 +641,7 @@ namespace RASPLOT
 												pTempPt.y = minVal;
 												pTemp.Add(pTempPt);
 
-												isBackEleFound = false;
+												crossingPending = false;
 											} else
                                             {
 												// The first section is already above the backwater
@@ -655,7 +655,7 @@ namespace RASPLOT
 												pTempPt.y = minVal;
 												pTemp.Add(pTempPt);
 
-												isBackEleFound = false;
+												crossingPending = false;
 											}
 
 
@@ -702,10 +702,10 @@ namespace RASPLOT
                                 xMax = xVal;
                             }
 
-                            gPoint mtextPoint3 = new gPoint();
-                            mtextPoint3.x = xVal;
-                            mtextPoint3.y = val;
-                            polyLine.VertexList.Add(mtextPoint3);
+                            gPoint vertex = new gPoint();
+                            vertex.x = xVal;
+                            vertex.y = val;
+                            polyLine.VertexList.Add(vertex);
 
                             if (val <= yMin)
                             {
@@ -737,10 +737,10 @@ namespace RASPLOT
                                 xMax = xVal;
                             }
 
-                            gPoint mtextPoint3 = new gPoint();
-                            mtextPoint3.x = xVal;
-                            mtextPoint3.y = val;
-                            polyLine.VertexList.Add(mtextPoint3);
+                            gPoint vertex = new gPoint();
+                            vertex.x = xVal;
+                            vertex.y = val;
+                            polyLine.VertexList.Add(vertex);
 
                             if (val <= yMin)
                             {
@@ -754,7 +754,7 @@ namespace RASPLOT
                         }
                     }
 
-					ij = ij + 1;
+					entityCount = entityCount + 1;
 					doc.ActionLayout.Entities.AddItem(polyLine);
 				}
 
@@ -808,14 +808,14 @@ namespace RASPLOT
 					polyLine.VertexList.Add(p2);
 
 					doc.ActionLayout.Entities.AddItem(polyLine);
-					ij = ij + 1;
+					entityCount = entityCount + 1;
 					// xsClass is a struct, so the list element is replaced rather than edited in
-					// place. ij counts the entities added in this call: n profile polylines first,
+					// place. entityCount counts the entities added in this call: n profile polylines first,
 					// then one section line per entry, so entId is n + j. With three profiles the
 					// first section gets 3. This matches the position in ActionLayout.Entities
 					// because the layout is emptied above, and the bed and structures must stay
 					// after these lines.
-					xsList[j] = new xsClass { entId = (int)ij - 1, xVal= xs1.xVal, yVal= xs1.yVal, minChEl= xs1.minChEl };
+					xsList[j] = new xsClass { entId = entityCount - 1, xVal= xs1.xVal, yVal= xs1.yVal, minChEl= xs1.minChEl };
 				}
 
 				vdPolyline chPolyLine = new vdPolyline();
@@ -832,10 +832,10 @@ namespace RASPLOT
 					xVal = xs1.xVal;
 					minVal = xs1.minChEl;
 
-					gPoint mtextPoint3 = new gPoint();
-					mtextPoint3.x = xVal;
-					mtextPoint3.y = minVal;
-					chPolyLine.VertexList.Add(mtextPoint3);
+					gPoint vertex = new gPoint();
+					vertex.x = xVal;
+					vertex.y = minVal;
+					chPolyLine.VertexList.Add(vertex);
 				}
 
 				doc.ActionLayout.Entities.AddItem(chPolyLine);
@@ -1148,7 +1148,7 @@ namespace RASPLOT
         private void dataGridView1_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
             if (dataGridView1.Rows[e.RowIndex].IsNewRow) { return; }
-            float newInteger;
+            float parsedValue;
             switch (dataGridView1.Columns[e.ColumnIndex].HeaderText.ToUpper())
             {
                 case "RIVER":
@@ -1171,7 +1171,7 @@ namespace RASPLOT
                     // columns take any text up to their length limits.
                     if (!string.IsNullOrEmpty(e.FormattedValue.ToString()))
                     {
-                        if (!float.TryParse(e.FormattedValue.ToString(), out newInteger))
+                        if (!float.TryParse(e.FormattedValue.ToString(), out parsedValue))
                         {
                             dataGridView1.Rows[e.RowIndex].ErrorText = "Must be an numeric or empty";
                             e.Cancel = true;
@@ -1212,47 +1212,47 @@ namespace RASPLOT
                 return;
             }
 			
-			int mm = 0;
+			int profCount = 0;
 			List<int> iCol = new List<int>();
 			for (int j = 0; j < dataGridView1.Columns.Count; j++)
 			{
 				if (dataGridView1.Columns[j].HeaderText.ToUpper().IndexOf("PROF") != -1)
 				{
-					mm++;
+					profCount++;
 					iCol.Add(j);
 				}
 			}
 
-			if (mm > 0)
+			if (profCount > 0)
 			{
-				float[] mmVal = new float[mm];
-				float[] mmMaxVal = new float[mm];
+				float[] curVal = new float[profCount];
+				float[] prevVal = new float[profCount];
 				for (int i = 0; i < dataGridView1.Rows.Count; i++)
 				{
-					for (int j = 0; j < mm; j++)
+					for (int j = 0; j < profCount; j++)
 					{
-						mmVal[j] = Convert.ToSingle(dataGridView1.Rows[i].Cells[iCol[j]].Value);
+						curVal[j] = Convert.ToSingle(dataGridView1.Rows[i].Cells[iCol[j]].Value);
 					}
 					if (i > 0)
 					{
-						for (int j = 0; j < mm; j++)
+						for (int j = 0; j < profCount; j++)
 						{
-							// Each drop is raised to the value in the row above. mmVal takes the
+							// Each drop is raised to the value in the row above. curVal takes the
 							// raised value, so the next row is compared with it: 10.2, 10.0, 10.5
 							// becomes 10.2, 10.2, 10.5. Unlike the red flag on load, any drop
 							// counts, however small.
-							if (mmMaxVal[j] > mmVal[j])
+							if (prevVal[j] > curVal[j])
 							{
-								mmVal[j] = mmMaxVal[j];
-								dataGridView1.Rows[i].Cells[iCol[j]].Value = mmMaxVal[j];
+								curVal[j] = prevVal[j];
+								dataGridView1.Rows[i].Cells[iCol[j]].Value = prevVal[j];
 								dataGridView1.Rows[i].Cells[iCol[j]].Style.ForeColor = Color.Black;
 							}
 						}
 					}
 
-					for (int j = 0; j < mm; j++)
+					for (int j = 0; j < profCount; j++)
 					{
-						mmMaxVal[j] = mmVal[j];
+						prevVal[j] = curVal[j];
 					}
 				}
 
@@ -1359,51 +1359,51 @@ namespace RASPLOT
 				return;
 			}
 
-			int mm = 0;
+			int profCount = 0;
             List<int> iCol = new List<int>();
-            bool mLetterRemoved = false;
+            bool letteredRowChanged = false;
 			for (int j = 0; j < dataGridView1.Columns.Count; j++)
 			{
 				if (dataGridView1.Columns[j].HeaderText.ToUpper().IndexOf("PROF") != -1)
 				{
-					mm++;
+					profCount++;
 					iCol.Add(j);
                 }
 			}
 
-			if (mm > 0)
+			if (profCount > 0)
 			{
-				float[] mmVal = new float[mm];
-				float[] mmMaxVal = new float[mm];
+				float[] curVal = new float[profCount];
+				float[] prevVal = new float[profCount];
 				for (int i = 0; i < dataGridView1.Rows.Count; i++)
 				{
-					for (int j = 0; j < mm; j++)
+					for (int j = 0; j < profCount; j++)
 					{
-						mmVal[j] = Convert.ToSingle(dataGridView1.Rows[i].Cells[iCol[j]].Value);
+						curVal[j] = Convert.ToSingle(dataGridView1.Rows[i].Cells[iCol[j]].Value);
 					}
 					if (i > 0)
 					{
-						for (int j = 0; j < mm; j++)
+						for (int j = 0; j < profCount; j++)
 						{
-							if (mmMaxVal[j] > mmVal[j])
+							if (prevVal[j] > curVal[j])
 							{
-								mmVal[j] = mmMaxVal[j];
+								curVal[j] = prevVal[j];
 								// Cell 9 holds the section letter. A raised value in a lettered
 								// row triggers the warning after the reload.
 								if(!Convert.IsDBNull(dataGridView1.Rows[i].Cells[9].Value) && dataGridView1.Rows[i].Cells[9].Value.ToString().Trim() !="")
 								{
-									mLetterRemoved = true;
+									letteredRowChanged = true;
 								}
 
-								dataGridView1.Rows[i].Cells[iCol[j]].Value = mmMaxVal[j];
+								dataGridView1.Rows[i].Cells[iCol[j]].Value = prevVal[j];
 								dataGridView1.Rows[i].Cells[iCol[j]].Style.ForeColor = Color.Black;
 							}
 						}
 					}
 
-					for (int j = 0; j < mm; j++)
+					for (int j = 0; j < profCount; j++)
 					{
-						mmMaxVal[j] = mmVal[j];
+						prevVal[j] = curVal[j];
 					}
 				}
 
@@ -1414,7 +1414,7 @@ namespace RASPLOT
 
 				// Saved first because openDatabase rebuilds the grid and the plot from the file.
 				openDatabase(curDbPath);
-				if (mLetterRemoved)
+				if (letteredRowChanged)
 				{
 					Program.ShowMessage("Warning: letterd cross section  is affected by fixing drawdown");
 				}
@@ -1432,13 +1432,13 @@ namespace RASPLOT
             int colIndex1 = dataGridView1.CurrentCell.ColumnIndex;
             int rowIndex1 = dataGridView1.CurrentCell.RowIndex;
 
-			bool mLetterRemoved = false;
+			bool isLettered = false;
 			if (!Convert.IsDBNull(dataGridView1[9, rowIndex1].Value) && dataGridView1[9, rowIndex1].Value.ToString().Trim() != "")
 			{
-				mLetterRemoved = true;
+				isLettered = true;
 			}
 
-            if (!mLetterRemoved)
+            if (!isLettered)
             {
 				Program.ShowMessage("You must select a Lettered Cross-section...");
 				return;
@@ -1466,7 +1466,7 @@ namespace RASPLOT
                                     dataGridView1[9, i].Value = letterVal;
                                     lastChar = letterVal;
                                 }
-                                mLetterRemoved = true;
+                                isLettered = true;
                             }
                         }
                     }
