@@ -18,17 +18,17 @@ namespace RASPLOT
             float newNumber1 = dxf_convertDecimalNumber(number, 2);
             // Everything after the decimal point is split off here and added back as text at the
             // end, so the station logic below only works on the whole part.
-            float newNumberTemp = (float)(newNumber1 - Math.Truncate(newNumber1));
-            newNumberTemp = dxf_convertDecimalNumber(newNumberTemp, 2);
-            newNumber = newNumber1 - newNumberTemp;
-            string slopePart = "";
-            if (newNumberTemp == 0)
-                slopePart = "";
+            float fraction = (float)(newNumber1 - Math.Truncate(newNumber1));
+            fraction = dxf_convertDecimalNumber(fraction, 2);
+            newNumber = newNumber1 - fraction;
+            string fractionText = "";
+            if (fraction == 0)
+                fractionText = "";
             else
             {
                 // The fraction is appended exactly as ToString prints it, in the current culture,
                 // without the whole-number part being reformatted.
-                slopePart = Math.Abs(newNumberTemp).ToString().Trim();
+                fractionText = Math.Abs(fraction).ToString().Trim();
             }
             // Values from 0 to below 10^decimalNo get a leading zero, e.g. 50 becomes "050".
             if (newNumber >= 0 && newNumber < Math.Pow(10, decimalNo))
@@ -83,8 +83,8 @@ namespace RASPLOT
         // All branches, including the goto exits, meet here so the fraction and sign are applied
         // exactly once.
         end:
-            if (slopePart != "")
-                newText = newText + slopePart;
+            if (fractionText != "")
+                newText = newText + fractionText;
             // The sign is decided from the rounded input, not from the whole part alone.
             if (newNumber1 < 0)
                 newText = "-" + newText;
@@ -583,7 +583,7 @@ namespace RASPLOT
             // The text needs at least two points in xyDataList1. It is placed halfway along the
             // first segment, e.g. x 10 and 30 give 20, at the height of the first point.
             if (backwaterText != "")
-                dxf_textAlignmemntLegend(sw, xyDataList1[0].x, xyDataList1[0].y, xyDataList1[0].x + (xyDataList1[1].x - xyDataList1[0].x) / 2, xyDataList1[0].y, backwaterText, textHeight.ToString(), "0", "0", "1");
+                dxf_textAlignmentLegend(sw, xyDataList1[0].x, xyDataList1[0].y, xyDataList1[0].x + (xyDataList1[1].x - xyDataList1[0].x) / 2, xyDataList1[0].y, backwaterText, textHeight.ToString(), "0", "0", "1");
 
             return true;
         }
@@ -592,10 +592,10 @@ namespace RASPLOT
                     float textSlantAngle, float size, float textAngle, string symbol, float X1, float Y1, float Z1, float X2, float Y2, float Z2, string label, int rightSide)
         {
             // The block scale falls back to hScale whenever size is zero or negative.
-            string size23;
-            size23 = hScale.ToString(CultureInfo.InvariantCulture);
+            string blockScale;
+            blockScale = hScale.ToString(CultureInfo.InvariantCulture);
             if (size > 0)
-                size23 = size.ToString(CultureInfo.InvariantCulture);
+                blockScale = size.ToString(CultureInfo.InvariantCulture);
 
             // The type code selects which piece of DXF is written. Some codes write only a
             // fragment that continues the entity written just before.
@@ -685,11 +685,11 @@ namespace RASPLOT
                     sw.WriteLine(" 62");
                     sw.WriteLine(color.ToString());
                     sw.WriteLine(" 41");
-                    sw.WriteLine(size23);
+                    sw.WriteLine(blockScale);
                     sw.WriteLine(" 42");
-                    sw.WriteLine(size23);
+                    sw.WriteLine(blockScale);
                     sw.WriteLine(" 43");
-                    sw.WriteLine(size23);
+                    sw.WriteLine(blockScale);
                     if (textAngle != 0)
                     {
                         sw.WriteLine(" 50");

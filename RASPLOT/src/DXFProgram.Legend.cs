@@ -35,7 +35,7 @@ namespace RASPLOT
 
             string textSize = "0.4";
 
-            string layer = "";
+            string penWidth = "";
             // Each flag starts true and stays true only when no loaded profile carries that
             // frequency; a true flag stars the row label and adds the data-not-available note.
             bool addWS500PlusEntry = true;
@@ -202,7 +202,7 @@ namespace RASPLOT
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
                 // The title is centred between 2.95 and 1.45 units left of panelXmax; the final
                 // "1" is the alignment flag that differs from the left-aligned row labels.
-                dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, "LEGEND", textHeight1.ToString(), "0", "0", "1");//legend title
+                dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "LEGEND", textHeight1.ToString(), "0", "0", "1");//legend title
 
                 layerName = "WS500";
                 color = color1;
@@ -241,9 +241,9 @@ namespace RASPLOT
                     xyList[i] = xy;
                 }
 
-                // Row lines pass the empty layer argument held in layer; layerName selects the
+                // Row lines pass the empty pen width held in penWidth; layerName selects the
                 // layer.
-                dxf_line(sw, xyList, layerName, color, textSize, layer);
+                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
@@ -251,11 +251,11 @@ namespace RASPLOT
                 // A star means no loaded profile has this frequency.
                 if (addWS500PlusEntry == true)
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text1 + "*", textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text1 + "*", textHeight1.ToString(), "0", "0", "0");
                 }
                 else
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text1, textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text1, textHeight1.ToString(), "0", "0", "0");
                 }
 
 
@@ -295,17 +295,17 @@ namespace RASPLOT
                     xyList[i] = xy;
                 }
 
-                dxf_line(sw, xyList, layerName, color, textSize, layer);
+                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
                 if (addWS100PlusEntry == true)
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text2 + "*" , textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text2 + "*" , textHeight1.ToString(), "0", "0", "0");
                 }
                 else
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text2, textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text2, textHeight1.ToString(), "0", "0", "0");
                 }
 
 
@@ -339,17 +339,17 @@ namespace RASPLOT
                     xyList[i] = xy;
                 }
 
-                dxf_line(sw, xyList, layerName, color, textSize, layer);
+                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
                 if(addWS100Entry == true)
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text3+"*", textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text3+"*", textHeight1.ToString(), "0", "0", "0");
                 }
                 else
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text3, textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text3, textHeight1.ToString(), "0", "0", "0");
                 }
 
                 layerName = "WS50";
@@ -382,17 +382,17 @@ namespace RASPLOT
                 }
 
                 textSize = "0.3";
-                dxf_line(sw, xyList, layerName, color, textSize, layer);
+                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
                 if (addWS50Entry == true)
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text4 + "*", textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text4 + "*", textHeight1.ToString(), "0", "0", "0");
                 }
                 else
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text4, textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text4, textHeight1.ToString(), "0", "0", "0");
                 }
 
                 layerName = "WS25";
@@ -425,17 +425,17 @@ namespace RASPLOT
                     xyList[i] = xy;
                 }
 
-                dxf_line(sw, xyList, layerName, color, textSize, layer);
+                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
                 if (addWS25Entry == true)
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text5 + "*", textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text5 + "*", textHeight1.ToString(), "0", "0", "0");
                 }
                 else
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text5, textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text5, textHeight1.ToString(), "0", "0", "0");
                 }
 
                 layerName = "WS10";
@@ -468,17 +468,17 @@ namespace RASPLOT
                     xyList[i] = xy;
                 }
 
-                dxf_line(sw, xyList, layerName, color, textSize, layer);
+                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
                 if (addWS10Entry == true)
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text6 + "*", textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text6 + "*", textHeight1.ToString(), "0", "0", "0");
                 }
                 else
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, text6, textHeight1.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, text6, textHeight1.ToString(), "0", "0", "0");
                 }
 
                 layerName = "STREAM";
@@ -518,7 +518,7 @@ namespace RASPLOT
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
-                dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, "STREAM BED", textHeight1.ToString(), "0", "0", "0");//stream
+                dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "STREAM BED", textHeight1.ToString(), "0", "0", "0");//stream
 
                 layerName = "ROCK";
 
@@ -547,7 +547,7 @@ namespace RASPLOT
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
 
-                dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, "CROSS SECTION LOCATION", textHeight1.ToString(), "0", "0", "0");
+                dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "CROSS SECTION LOCATION", textHeight1.ToString(), "0", "0", "0");
 
                 textStartX1 = (float)(panelXmax - 2.25 * locHScale);
                 textY1 = (float)(panelYmin + 0.3 * locVScale - 0.1 * locVScale);
@@ -557,7 +557,7 @@ namespace RASPLOT
                 // Only X1 and Y1 are refreshed here; the hexagon is centred on the start point
                 // 2.25 units left of panelXmax. If it fails, the method returns false without
                 // writing the letter or the note.
-                bool success = CreateHexgonLegend(sw, X1, Y1);
+                bool success = CreateHexagonLegend(sw, X1, Y1);
                 if (success == true)
                 {
                     textHeight1 = (float)(0.1 * locHScale);
@@ -567,7 +567,7 @@ namespace RASPLOT
                     // The letter is sized to 0.1 and passed X1, Y1 twice with alignment arguments
                     // "3" and "4" instead of the "0" pair used for row labels. Y2 still holds the
                     // cross-section label height, equal to Y1 here.
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X1, Y1, "A", textHeight1.ToString(), "0", "3", "4");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X1, Y1, "A", textHeight1.ToString(), "0", "3", "4");
 
                     // The note is written once if any water-surface row was starred.
                     if (addWS100PlusEntry  == true || addWS500PlusEntry == true || addWS100Entry == true || addWS50Entry == true
@@ -582,7 +582,7 @@ namespace RASPLOT
 
                         dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                         dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
-                        dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, "* DATA NOT AVAILABLE", textHeight1.ToString(), "0", "0", "0");
+                        dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "* DATA NOT AVAILABLE", textHeight1.ToString(), "0", "0", "0");
                     }
 
                     return true;

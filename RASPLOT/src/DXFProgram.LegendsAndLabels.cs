@@ -165,7 +165,7 @@ namespace RASPLOT
                 dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
                 // The last argument differs from the frequency rows ("1" instead of "0"). This is
                 // the only legend text written with it.
-                dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, "LEGEND", th.ToString(), "0", "0", "1");
+                dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "LEGEND", th.ToString(), "0", "0", "1");
 
                 string blockName_WSE;
                 //FREQUENCY TEXT1
@@ -201,11 +201,11 @@ namespace RASPLOT
                 // AVAILABLE" footnote written at the end.
                 if (!nullFreq2)
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, frequency2, th.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency2, th.ToString(), "0", "0", "0");
                 }
                 else
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, frequency2 + "*", th.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency2 + "*", th.ToString(), "0", "0", "0");
                 }
 
                 //FREQUENCY TEXT10
@@ -234,11 +234,11 @@ namespace RASPLOT
                 dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
                 if (!nullFreq10)
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, frequency10, th.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency10, th.ToString(), "0", "0", "0");
                 }
                 else
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, frequency10 + "*", th.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency10 + "*", th.ToString(), "0", "0", "0");
                 }
 
                 //FREQUENCY TEXT50
@@ -268,11 +268,11 @@ namespace RASPLOT
                 dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
                 if (!nullFreq50)
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, frequency50, th.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency50, th.ToString(), "0", "0", "0");
                 }
                 else
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, frequency50 + "*", th.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency50 + "*", th.ToString(), "0", "0", "0");
                 }
 
                 //FREQUENCY TEXT25
@@ -304,11 +304,11 @@ namespace RASPLOT
                 dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
                 if (!nullFreq25)
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, frequency25, th.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency25, th.ToString(), "0", "0", "0");
                 }
                 else
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, frequency25 + "*", th.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency25 + "*", th.ToString(), "0", "0", "0");
                 }
 
                 //FREQUENCY TEXT20
@@ -338,11 +338,11 @@ namespace RASPLOT
                 dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
                 if (!nullFreq20)
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, frequency20, th.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency20, th.ToString(), "0", "0", "0");
                 }
                 else
                 {
-                    dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, frequency20 + "*", th.ToString(), "0", "0", "0");
+                    dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency20 + "*", th.ToString(), "0", "0", "0");
                 }
 
                 //FREQUENCY stream
@@ -374,7 +374,7 @@ namespace RASPLOT
                 dxf_line(sw, polyline, blockName_WSE, layer2, thickness, "");
                 dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
                 dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
-                dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, "STREAM BED", th.ToString(), "0", "0", "0");
+                dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "STREAM BED", th.ToString(), "0", "0", "0");
 
                 //FREQENCY  ROCK
                 blockName_WSE = "ROCK";
@@ -398,14 +398,14 @@ namespace RASPLOT
 
                 dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
                 dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
-                dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, "CROSS SECTION LOCATION", th.ToString(), "0", "0", "0");
+                dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "CROSS SECTION LOCATION", th.ToString(), "0", "0", "0");
                 tx1 = Convert.ToSingle((panelXmax - 2.25 * locHScale));
 
                 ty = Convert.ToSingle(panelYmin + 0.35 * locVScale - 0.1 * locVScale);
                 dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
                 // The hexagon is centered on the converted point (X1, Y1). Its failure makes the
                 // whole legend report false.
-                if (CreateHexgonLegend(sw, X1, Y1))
+                if (CreateHexagonLegend(sw, X1, Y1))
                 {
 
                     // The footnote is written only if at least one level was marked with an
@@ -418,7 +418,7 @@ namespace RASPLOT
                         ty = Convert.ToSingle(panelYmin + 0.2 * locVScale - 0.1 * locVScale);
                         dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
                         dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
-                        dxf_textAlignmemntLegend(sw, X1, Y2, X2, Y2, "* DATA NOT AVAILABLE", th.ToString(), "0", "0", "0");
+                        dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "* DATA NOT AVAILABLE", th.ToString(), "0", "0", "0");
                     }
                     return true;
                 }
@@ -440,18 +440,18 @@ namespace RASPLOT
         /// tail rising from the top vertex. The size comes from the class-level hScale, not from
         /// any scale the caller was given.
         /// </summary>
-        public static bool CreateHexgonLegend(StreamWriter sw, float x1, float y1)
+        public static bool CreateHexagonLegend(StreamWriter sw, float x1, float y1)
         {
             try
             {
 
-                string blockName = "LEGEND_XSEC";
-                int layer = 0;
+                string layerName = "LEGEND_XSEC";
+                int color = 0;
                 // Worked example: with hScale 10, length is 1, cos30 ≈ 0.866 and sin30 = 0.5. The
                 // vertices are then at (x1, y1±1) and (x1±0.866, y1±0.5).
                 float length = Convert.ToSingle(0.1 * hScale);
-                float cos30 = Convert.ToSingle(Math.Cos((double)(30 * (Math.PI / 180))) * length);
-                float sin30 = Convert.ToSingle(Math.Sin((double)(30 * (Math.PI / 180))) * length);
+                float cos30 = Convert.ToSingle(Math.Cos(30 * (Math.PI / 180)) * length);
+                float sin30 = Convert.ToSingle(Math.Sin(30 * (Math.PI / 180)) * length);
                 xyClass xy;
                 List<xyClass> polyline = new List<xyClass>();
                 // The points go counter-clockwise from the top vertex. The seventh point repeats
@@ -482,7 +482,7 @@ namespace RASPLOT
                 xy.x = x1;
                 xy.y = Convert.ToSingle(y1 + length + 0.03 * hScale);
                 polyline.Add(xy);
-                dxf_line(sw, polyline, blockName, layer, "1", "");
+                dxf_line(sw, polyline, layerName, color, "1", "");
                 return true;
             }
             catch (Exception ex)
@@ -493,10 +493,10 @@ namespace RASPLOT
         }
 
         /// <summary>
-        /// Same shape as CreateHexgonLegend, but with a radius of 0.15·hScale and a 0.05·hScale
+        /// Same shape as CreateHexagonLegend, but with a radius of 0.15·hScale and a 0.05·hScale
         /// tail.
         /// </summary>
-        public static bool CreateHexgonLegend_old(StreamWriter sw, float x1, float y1)
+        public static bool CreateHexagonLegend_old(StreamWriter sw, float x1, float y1)
         {
             try
             {
@@ -597,7 +597,7 @@ namespace RASPLOT
                                 // with middle alignment ("1").
                                 float ty2 = Convert.ToSingle(Y1 + ((Y2 - Y1) / 2));
 
-                                dxf_textAlignmemntForLabel(sw, tx2, ty2, tx1, ty1, text1, th.ToString(), "90", "1", "0");
+                                dxf_textAlignmentForLabel(sw, tx2, ty2, tx1, ty1, text1, th.ToString(), "90", "1", "0");
 
                                 polyline = new List<xyClass>();
                                 xy.x = X1;
@@ -667,15 +667,15 @@ namespace RASPLOT
                             // is not trimmed here, so padded values write no text.
                             if (adj == "T")
                             {
-                                dxf_textAlignmemntForLabel(sw, X1, Y1, X2, Y2, text, th.ToString(), "90", "0", "0");
+                                dxf_textAlignmentForLabel(sw, X1, Y1, X2, Y2, text, th.ToString(), "90", "0", "0");
                             }
                             else if (adj == "M")
                             {
-                                dxf_textAlignmemntForLabel(sw, X1, Y1, X2, Y2, text, th.ToString(), "90", "1", "0");
+                                dxf_textAlignmentForLabel(sw, X1, Y1, X2, Y2, text, th.ToString(), "90", "1", "0");
                             }
                             if (adj == "B")
                             {
-                                dxf_textAlignmemntForLabel(sw, X1, Y1, X2, Y2, text, th.ToString(), "90", "2", "0");
+                                dxf_textAlignmentForLabel(sw, X1, Y1, X2, Y2, text, th.ToString(), "90", "2", "0");
                             }
                         }
                         else
@@ -685,15 +685,15 @@ namespace RASPLOT
                             adj = adj.Trim();
                             if (adj == "L")
                             {
-                                dxf_textAlignmemntH(sw, X1, Y1, X2, Y2, text, th.ToString(), "0", "0", "0");
+                                dxf_textAlignmentH(sw, X1, Y1, X2, Y2, text, th.ToString(), "0", "0", "0");
                             }
                             else if (adj == "C")
                             {
-                                dxf_textAlignmemntH(sw, X1, Y1, X2, Y2, text, th.ToString(), "0", "1", "0");
+                                dxf_textAlignmentH(sw, X1, Y1, X2, Y2, text, th.ToString(), "0", "1", "0");
                             }
                             else if (adj == "R")
                             {
-                                dxf_textAlignmemntH(sw, X1, Y1, X2, Y2, text, th.ToString(), "0", "2", "0");
+                                dxf_textAlignmentH(sw, X1, Y1, X2, Y2, text, th.ToString(), "0", "2", "0");
                             }
                         }
                         // A vertical leader one locVScale tall, rising from the landmark point, is

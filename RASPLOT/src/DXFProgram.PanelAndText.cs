@@ -200,7 +200,7 @@ namespace RASPLOT
 				string layerName = "";
 				string label = "";
 				float textheight = 0;
-				int strStyle = 10;
+				int color = 10;
 				float code = 0;
 				float vAlign = 0;
 				float hAlign = 0;
@@ -216,12 +216,12 @@ namespace RASPLOT
                 layerName = "GRIDS";
 
                 strLayerName = "BORDER";
-                strStyle = 8;
+                color = 8;
 				// dxf_convertCoordinates_1/_2 write their results into the shared X1/Y1 and X2/Y2
 				// fields. Every draw call below reads those fields, so each conversion must come
 				// right before the call that uses it.
 				dxf_convertCoordinates_1(locHScale,locVScale,panelXmin,panelYmin,1);
-                dxf_insertSection(sw, 7, layerName, label, textheight, strStyle, code, hAlign, vAlign, strLayerName, X1, Y1,
+                dxf_insertSection(sw, 7, layerName, label, textheight, color, code, hAlign, vAlign, strLayerName, X1, Y1,
                     0, X2, Y2, 0, style, markNum);
 
                 // Ratio between this panel's vertical scale and the default. A zero on either side
@@ -272,7 +272,7 @@ namespace RASPLOT
                     X1 = (float)(X1 - 0.1 * hScale);
                     Y1 = Y1 + textheight / 2;
                     markNum = 1;
-                    dxf_insertSection(sw, 2, layerName, style, textheight, strStyle, code, hAlign, vAlign, strLayerName, X1, Y1,
+                    dxf_insertSection(sw, 2, layerName, style, textheight, color, code, hAlign, vAlign, strLayerName, X1, Y1,
                         0, X2, Y2, 0, label, markNum);
                     markNum = 0;
 
@@ -284,7 +284,7 @@ namespace RASPLOT
                         dxf_convertCoordinates_1(locHScale, locVScale, xx, yy, 1);
                         X1 = (float)(X1 + 0.02 * hScale);
                         Y1 = Y1 + textheight / 2;
-                        dxf_insertSection(sw, 2, layerName, style, textheight, strStyle, code, hAlign, vAlign, strLayerName, X1, Y1,
+                        dxf_insertSection(sw, 2, layerName, style, textheight, color, code, hAlign, vAlign, strLayerName, X1, Y1,
                             0, X2, Y2, 0, label, markNum);
                     }
 				}
@@ -335,7 +335,7 @@ namespace RASPLOT
                     Y1 = (float)(Y1 - 0.2 * hScale);
                     Y2 = (float)(Y2 - 0.2 * hScale);
 				
-					dxf_textAlignmemnt(sw, X1, Y1, X2, Y2, label, textheight.ToString(), "0", "1", "0");
+					dxf_textAlignment(sw, X1, Y1, X2, Y2, label, textheight.ToString(), "0", "1", "0");
 					
 				}
 
@@ -357,7 +357,7 @@ namespace RASPLOT
 				dxf_convertCoordinates_2(locHScale,locVScale,xx,yy,1);
 				// X2/Y2 and X1/Y1 are passed in swapped order for the 90-degree titles, so the
 				// text runs upward along the left edge.
-				dxf_textAlignmemnt(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
+				dxf_textAlignment(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
 
 
 
@@ -371,7 +371,7 @@ namespace RASPLOT
                 xx = (float)(panelXmin + 13 * hScale / 2);
                 yy = (float)(panelYmin - 0.55 * locVScale);
                 dxf_convertCoordinates_2(locHScale, locVScale, xx, yy, 1);
-                dxf_textAlignmemnt(sw, X1, Y1,X2, Y2, label, textheight.ToString(), "0", "1", "0");
+                dxf_textAlignment(sw, X1, Y1,X2, Y2, label, textheight.ToString(), "0", "1", "0");
 
 
                 //NOTE
@@ -385,7 +385,7 @@ namespace RASPLOT
                     xx = (float)(panelXmin + 13 * hScale - hScale * 0.5);
                     yy = (float)(panelYmin - 0.55 * locVScale);
                     dxf_convertCoordinates_2(locHScale, locVScale, xx, yy, 1);
-                    dxf_textAlignmemnt(sw, X1, Y1, X2, Y2, label, textheight.ToString(), "0", "1", "0");
+                    dxf_textAlignment(sw, X1, Y1, X2, Y2, label, textheight.ToString(), "0", "1", "0");
                 }
 
                 //RIGHTSIDE TITLE
@@ -397,7 +397,7 @@ namespace RASPLOT
                 xx = (float)(panelXmin + panelWidth + 0.75 * hScale);
                 yy = (float)(panelYmin + 3.15 * locVScale / 2);
                 dxf_convertCoordinates_2(locHScale, locVScale, xx, yy, 1);
-                dxf_textAlignmemnt(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
+                dxf_textAlignment(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
                 
 
                 label = countyName + ", " + stateName;
@@ -409,7 +409,7 @@ namespace RASPLOT
                 xx = (float)(panelXmin + panelWidth + 1.1 * hScale);
                 yy = (float)(panelYmin + 3.15 * locVScale / 2);
                 dxf_convertCoordinates_2(locHScale, locVScale, xx, yy, 1);
-                dxf_textAlignmemnt(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
+                dxf_textAlignment(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
 
 
                 label = communityName.ToUpper();
@@ -420,7 +420,7 @@ namespace RASPLOT
                 xx = (float)(panelXmin + panelWidth + 1.35 * hScale);
                 yy = (float)(panelYmin + 3.15 * locVScale / 2);
                 dxf_convertCoordinates_2(locHScale, locVScale, xx, yy, 1);
-                dxf_textAlignmemnt(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
+                dxf_textAlignment(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
 
 
                 label = "FLOOD PROFILES";
@@ -431,7 +431,7 @@ namespace RASPLOT
                 xx = (float)(panelXmin + panelWidth + 0.84 * hScale);
                 yy = (float)(panelYmin + 3.4 * locVScale + 5.85 * locVScale / 2);
                 dxf_convertCoordinates_2(locHScale, locVScale, xx, yy, 1);
-                dxf_textAlignmemnt(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
+                dxf_textAlignment(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
 
 
                 label = streamName.ToUpper();
@@ -442,7 +442,7 @@ namespace RASPLOT
                 xx = (float)(panelXmin + panelWidth + 1.3 * hScale);
                 yy = (float)(panelYmin + 3.4 * locVScale + 5.85 * locVScale / 2);
                 dxf_convertCoordinates_2(locHScale, locVScale, xx, yy, 1);
-                dxf_textAlignmemnt(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
+                dxf_textAlignment(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "90", "1", "0");
                 
 
 
@@ -459,7 +459,7 @@ namespace RASPLOT
                 xx = (float)(panelXmin + panelWidth + 2 * hScale);
                 yy = (float)(panelYmin - 0.65 * locVScale);
                 dxf_convertCoordinates_2(locHScale, locVScale, xx, yy, 1);
-                dxf_textAlignmemnt(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "0", "1", "0");
+                dxf_textAlignment(sw, X2, Y2, X1, Y1, label, textheight.ToString(), "0", "1", "0");
 
 
                 //BACKWATER
@@ -521,7 +521,7 @@ namespace RASPLOT
 
 
                     label = "";
-                    strStyle = 1;
+                    color = 1;
 
 
                     List<xyClass> xyData = new List<xyClass>();
@@ -536,34 +536,30 @@ namespace RASPLOT
                     xyData.Add(xy);
 
 
-                    float C = 0.05f;
-                    float x123 = (X2 - X1) * C;
 
 
                     // The arrowhead is a fixed size tied to hScale: 0.15*hScale long and
                     // 0.05*hScale half-wide. It does not depend on the line length.
-                    x123 = (float)(0.15 * hScale);
+                    float arrowLength = (float)(0.15 * hScale);
 
                    
 
-                    float H = 0.2f;
-                    float y123 = x123 * H;
-                    y123 = (float)(0.05 * hScale);
+                    float arrowHalfWidth = (float)(0.05 * hScale);
 
                     // Closed triangle at the start, pointing left: the tip is at X1 and the base
-                    // is x123 to the right.
+                    // is arrowLength to the right.
                     List<xyClass> arrXY1 = new List<xyClass>();
                     xy = new xyClass();
                     xy.x = X1;
                     xy.y = Y1;
                     arrXY1.Add(xy);
                     xy = new xyClass();
-                    xy.x = X1 + x123;
-                    xy.y = Y1 + y123;
+                    xy.x = X1 + arrowLength;
+                    xy.y = Y1 + arrowHalfWidth;
                     arrXY1.Add(xy);
                     xy = new xyClass();
-                    xy.x = X1 + x123;
-                    xy.y = Y1 - y123;
+                    xy.x = X1 + arrowLength;
+                    xy.y = Y1 - arrowHalfWidth;
                     arrXY1.Add(xy);
                     xy = new xyClass();
                     xy.x = X1;
@@ -579,12 +575,12 @@ namespace RASPLOT
                     xy.y = Y1;
                     arrXY2.Add(xy);
                     xy = new xyClass();
-                    xy.x = X2 - x123;
-                    xy.y = Y1 + y123;
+                    xy.x = X2 - arrowLength;
+                    xy.y = Y1 + arrowHalfWidth;
                     arrXY2.Add(xy);
                     xy = new xyClass();
-                    xy.x = X2 - x123;
-                    xy.y = Y1 - y123;
+                    xy.x = X2 - arrowLength;
+                    xy.y = Y1 - arrowHalfWidth;
                     arrXY2.Add(xy);
                     xy = new xyClass();
                     xy.x = X2;
@@ -593,23 +589,23 @@ namespace RASPLOT
 
                     // Vertical end ticks, 0.15*hScale above and below the line at each end,
                     // written as two point pairs.
-                    float LL = (float)(0.15 * hScale);
+                    float tickLength = (float)(0.15 * hScale);
                     List<xyClass> arrXY3 = new List<xyClass>();
                     xy = new xyClass();
                     xy.x = X1;
-                    xy.y = Y1 - LL;
+                    xy.y = Y1 - tickLength;
                     arrXY3.Add(xy);
                     xy = new xyClass();
                     xy.x = X1;
-                    xy.y = Y1 + LL;
+                    xy.y = Y1 + tickLength;
                     arrXY3.Add(xy);
                     xy = new xyClass();
                     xy.x = X2;
-                    xy.y = Y1 - LL;
+                    xy.y = Y1 - tickLength;
                     arrXY3.Add(xy);
                     xy = new xyClass();
                     xy.x = X2;
-                    xy.y = Y1 + LL;
+                    xy.y = Y1 + tickLength;
                     arrXY3.Add(xy);
 
 
@@ -619,10 +615,10 @@ namespace RASPLOT
                     {
                         // Line weight scales with hScale and is never less than 1. For example,
                         // hScale 200 gives 4, and hScale 30 gives 1.
-                        float cla = hScale / 50;
-                        if (cla < 1) cla = 1;
+                        float penWidth = hScale / 50;
+                        if (penWidth < 1) penWidth = 1;
 
-                        dxf_backwater(sw, layerName, strStyle, "1", strLayerName, cla.ToString(System.Globalization.CultureInfo.InvariantCulture), xyData, arrXY1, arrXY2, backwaterText, arrXY3, textheight,bID);
+                        dxf_backwater(sw, layerName, color, "1", strLayerName, penWidth.ToString(System.Globalization.CultureInfo.InvariantCulture), xyData, arrXY1, arrXY2, backwaterText, arrXY3, textheight,bID);
                     }
 
                     
@@ -641,7 +637,7 @@ namespace RASPLOT
 		/// Writes a TEXT entity at 75% of the given height, rounded. Its alignment point shares the
 		/// insertion Y.
 		/// </summary>
-		public static void dxf_textAlignmemntLegend(StreamWriter sw, float X1, float Y1, float X2, float Y2,
+		public static void dxf_textAlignmentLegend(StreamWriter sw, float X1, float Y1, float X2, float Y2,
 			string label, string textHeight, string textAngle, string textHAlign, string textVAlign)
 		{
 			// The "######.####" format prints 0 as an empty string, which would leave a blank
@@ -736,7 +732,7 @@ namespace RASPLOT
 		/// TEXT writer at 80% height. The coordinates are written in the invariant culture, and
 		/// zero is printed as it is.
 		/// </summary>
-		public static void dxf_textAlignmemntForLabel(StreamWriter sw, float X1, float Y1, float X2, float Y2, 
+		public static void dxf_textAlignmentForLabel(StreamWriter sw, float X1, float Y1, float X2, float Y2, 
 			string label, string textHeight, string textAngle, string textHAlign, string textVAlign)
 		{
 		
@@ -779,7 +775,7 @@ namespace RASPLOT
 		/// justification, and 11/21 is the second alignment point, which is required whenever
 		/// justification is not the default.
 		/// </summary>
-		public static void dxf_textAlignmemnt(StreamWriter sw, float X1, float Y1, float X2, float Y2, 
+		public static void dxf_textAlignment(StreamWriter sw, float X1, float Y1, float X2, float Y2, 
 			string label, string textHeight, string textAngle, string textHAlign, string textVAlign)
 		{
             if (X1 == 0) X1 = (float)0.001;
@@ -823,7 +819,7 @@ namespace RASPLOT
         /// <summary>
         /// Same as the label writer, plus group 62 to set the text colour.
         /// </summary>
-        public static void dxf_textAlignmemntForXs(StreamWriter sw, float X1, float Y1, float X2, float Y2,
+        public static void dxf_textAlignmentForXs(StreamWriter sw, float X1, float Y1, float X2, float Y2,
         string label, string textHeight, string textAngle, string textHAlign, string textVAlign, string textColor)
         {
             if (X1 == 0) X1 = (float)0.001;
@@ -870,10 +866,10 @@ namespace RASPLOT
 
 
         /// <summary>
-        /// Same output as dxf_textAlignmemnt. Groups 72/73 take the given justification, and the
+        /// Same output as dxf_textAlignment. Groups 72/73 take the given justification, and the
         /// alignment Y is Y1.
         /// </summary>
-        public static void dxf_textAlignmemnt_2(StreamWriter sw, float X1, float Y1, float X2, float Y2,
+        public static void dxf_textAlignment_2(StreamWriter sw, float X1, float Y1, float X2, float Y2,
 			string label, string textHeight, string textAngle, string textHAlign, string textVAlign)
 		{
 			if (X1 == 0) X1 = (float)0.001;
@@ -915,7 +911,7 @@ namespace RASPLOT
         /// <summary>
         /// Invariant-formatted TEXT with an explicit colour in group 62.
         /// </summary>
-        public static void dxf_textAlignmemnt_2ForXs(StreamWriter sw, float X1, float Y1, float X2, float Y2,
+        public static void dxf_textAlignment_2ForXs(StreamWriter sw, float X1, float Y1, float X2, float Y2,
          string label, string textHeight, string textAngle, string textHAlign, string textVAlign, string textColor)
         {
             if (X1 == 0) X1 = (float)0.001;
@@ -963,7 +959,7 @@ namespace RASPLOT
         /// Writes only horizontal justification before the alignment point, uses the real Y2 for
         /// 21, and forces group 73 to 0 (baseline).
         /// </summary>
-        public static void dxf_textAlignmemntH(StreamWriter sw, float X1, float Y1, float X2, float Y2,
+        public static void dxf_textAlignmentH(StreamWriter sw, float X1, float Y1, float X2, float Y2,
 			string label, string textHeight, string textAngle, string textHAlign, string textVAlign)
 		{
 			//This function creates a string with associated parameters

@@ -23,12 +23,12 @@ namespace RASPLOT
                 string layer = "STRUCTURE";
                 int color = 0;
                 string straight = "0";
-                float angleInDegrees = 0;
+                float textHeight = 0;
                 float curveMag = 0;
                 int numStrucHatch = 0;
                 // Every label and block below is written with a value that grows with the
                 // horizontal scale. For example, hScale = 50 gives 6.
-                angleInDegrees = (float)(0.12 * hScale);
+                textHeight = (float)(0.12 * hScale);
 
                 // RAS structure names
                 foreach (strucClass strucdata in strucDataList)
@@ -59,7 +59,7 @@ namespace RASPLOT
                         X1 = (float)(X1 - 0.05 * hScale);
                         X2 = (float)(X2 - 0.05 * hScale);
                         Y2 = Y1 + (Y2 - Y1) / 2.0f;
-                        dxf_textAlignmemnt(sw, X2, Y2, X1, Y1, strucdata.strucText, angleInDegrees.ToString(), "90", "1", "0");
+                        dxf_textAlignment(sw, X2, Y2, X1, Y1, strucdata.strucText, textHeight.ToString(), "90", "1", "0");
                     }
 
                     // Type names are compared in upper case, so "Bridge" and "BRIDGE" match alike.
@@ -81,11 +81,11 @@ namespace RASPLOT
                                 strucdata.vertexList[1].y, 1.0f);
                             // Three blocks are inserted: the deck between the two converted
                             // points, then a BAR block at each end point.
-                            dxf_insertSection(sw, 3, layer, straight, angleInDegrees, color, 0.0f, 0.0f, curveMag,
+                            dxf_insertSection(sw, 3, layer, straight, textHeight, color, 0.0f, 0.0f, curveMag,
                                 "0", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
-                            dxf_insertSection(sw, 7, layer, straight, angleInDegrees, color, 0.0f, 0.0f, curveMag,
+                            dxf_insertSection(sw, 7, layer, straight, textHeight, color, 0.0f, 0.0f, curveMag,
                                 "BAR", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
-                            dxf_insertSection(sw, 7, layer, straight, angleInDegrees, color, 0.0f, 0.0f, curveMag,
+                            dxf_insertSection(sw, 7, layer, straight, textHeight, color, 0.0f, 0.0f, curveMag,
                                 "BAR", X2, Y2, 0.0f, X2, Y2, 0.0f, "", 0);
                         }
                     }
@@ -495,11 +495,11 @@ namespace RASPLOT
                                 newy = yValue;
                                 dxf_convertCoordinates_1(locHScale, locVScale, newx, newy, 1.0f);
                                 dxf_convertCoordinates_2(locHScale, locVScale, distance, yValue, 1.0f);
-                                dxf_hexgon_left(sw, X1, Y1, X2, Y2, "XSEC_LEFT", 0, hScale, vScale);
+                                dxf_hexagon_left(sw, X1, Y1, X2, Y2, "XSEC_LEFT", 0, hScale, vScale);
                                 if (xsecTextOrientation == 0)
-                                    dxf_textAlignmemntForXs(sw, X1, Y1, X1, Y1, letter, yOffset.ToString(), "0", "1", "2", "1");
+                                    dxf_textAlignmentForXs(sw, X1, Y1, X1, Y1, letter, yOffset.ToString(), "0", "1", "2", "1");
                                 else
-                                    dxf_textAlignmemnt_2ForXs(sw, X1, (float)(Y1 + 3.8 * yOffset), X1, (float)(Y1 + 3.8 * yOffset), letter, yOffset.ToString(), "90", "1", "2", "1");
+                                    dxf_textAlignment_2ForXs(sw, X1, (float)(Y1 + 3.8 * yOffset), X1, (float)(Y1 + 3.8 * yOffset), letter, yOffset.ToString(), "90", "1", "2", "1");
 
                             }
                             else if ((distance + yOffset - panelXmax) > 0)
@@ -510,21 +510,21 @@ namespace RASPLOT
                                 newy = yValue;
                                 dxf_convertCoordinates_1(locHScale, locVScale, newx, newy, 1.0f);
                                 dxf_convertCoordinates_2(locHScale, locVScale, distance, yValue, 1.0f);
-                                dxf_hexgon_left(sw, X1, Y1, X2, Y2, "XSEC_LEFT", 0, hScale, vScale);
+                                dxf_hexagon_left(sw, X1, Y1, X2, Y2, "XSEC_LEFT", 0, hScale, vScale);
 
                                 if (xsecTextOrientation == 0)
-                                    dxf_textAlignmemntForXs(sw, X1, Y1, X1, Y1, letter, yOffset.ToString(), "0", "1", "2", "1");
+                                    dxf_textAlignmentForXs(sw, X1, Y1, X1, Y1, letter, yOffset.ToString(), "0", "1", "2", "1");
                                 else
-                                    dxf_textAlignmemnt_2ForXs(sw, X1, (float)(Y1 + 3.8 * yOffset), X1, (float)(Y1 + 3.8 * yOffset), letter, yOffset.ToString(), "90", "1", "2", "1");
+                                    dxf_textAlignment_2ForXs(sw, X1, (float)(Y1 + 3.8 * yOffset), X1, (float)(Y1 + 3.8 * yOffset), letter, yOffset.ToString(), "90", "1", "2", "1");
                             }
                             else
                             {
                                 dxf_convertCoordinates_1(locHScale, locVScale, distance, yValue, 1.0f);
-                                dxf_hexgon(sw, X1, Y1, X2, Y2, "XSEC", 0, hScale, vScale);
+                                dxf_hexagon(sw, X1, Y1, X2, Y2, "XSEC", 0, hScale, vScale);
                                 if (xsecTextOrientation == 0)
-                                    dxf_textAlignmemntForXs(sw, X1, Y1, X1, Y1, letter, (yOffset * fontSize).ToString(), "0", "1", "2", "1");
+                                    dxf_textAlignmentForXs(sw, X1, Y1, X1, Y1, letter, (yOffset * fontSize).ToString(), "0", "1", "2", "1");
                                 else
-                                    dxf_textAlignmemnt_2ForXs(sw, X1, (float)(Y1 + 2.5 * yOffset), X1, (float)(Y1 + 3.8 * yOffset), letter, yOffset.ToString(), "90", "1", "2", "1");
+                                    dxf_textAlignment_2ForXs(sw, X1, (float)(Y1 + 2.5 * yOffset), X1, (float)(Y1 + 3.8 * yOffset), letter, yOffset.ToString(), "90", "1", "2", "1");
                             }
                         }
                     }
@@ -546,7 +546,7 @@ namespace RASPLOT
         /// Draws a pointy-top hexagon centred at (x1, y1) and fills it. A leader then rises from
         /// the top vertex, jogs across to x2, and rises again.
         /// </summary>
-        public static void dxf_hexgon_left(StreamWriter sw, float x1, float y1, float x2, float y2,
+        public static void dxf_hexagon_left(StreamWriter sw, float x1, float y1, float x2, float y2,
             string layer, int color, float hScale, float vScale)
         {
             xyClass xy = new xyClass();
@@ -612,10 +612,10 @@ namespace RASPLOT
             dxf_line(sw, xyLine, layer, color, "1", "");
         }
         /// <summary>
-        /// This is the same hexagon as dxf_hexgon_left, but its leader is a single short stub of
+        /// This is the same hexagon as dxf_hexagon_left, but its leader is a single short stub of
         /// 0.05 * hScale straight up. x2 and y2 are not used.
         /// </summary>
-        public static void dxf_hexgon(StreamWriter sw, float x1, float y1, float x2, float y2,
+        public static void dxf_hexagon(StreamWriter sw, float x1, float y1, float x2, float y2,
             string layer, int color, float hScale, float vScale)
         {
             float radius = (float)(0.15 * hScale);
@@ -778,7 +778,7 @@ namespace RASPLOT
                 float rockStartPt = 0;
                 bool rockDrawn = false;
                 string straight = "0";
-                float angleInDegrees = 0;
+                float textHeight = 0;
                 float rockAngle = 0;
 
                 // Finding the rock symbol takes up to four passes, and the first that succeeds
@@ -802,7 +802,7 @@ namespace RASPLOT
                             Y1 = xy1.y;
                             X2 = xy2.x;
                             Y2 = xy2.y;
-                            dxf_insertSection(sw, 7, "ROCK", straight, angleInDegrees, color, 0.0f, 0.0f, rockAngle,
+                            dxf_insertSection(sw, 7, "ROCK", straight, textHeight, color, 0.0f, 0.0f, rockAngle,
                                 "ROCK", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
                             rockDrawn = true;
                             break;
@@ -826,7 +826,7 @@ namespace RASPLOT
                             X2 = xy2.x;
                             Y2 = xy2.y;
 
-                            dxf_insertSection(sw, 7, "ROCK", straight, angleInDegrees, color, 0.0f, 0.0f, rockAngle,
+                            dxf_insertSection(sw, 7, "ROCK", straight, textHeight, color, 0.0f, 0.0f, rockAngle,
                                 "ROCK", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
                             rockDrawn = true;
                             break;
@@ -847,7 +847,7 @@ namespace RASPLOT
                                 Y1 = xy1.y;
                                 X2 = xy2.x;
                                 Y2 = xy2.y;
-                                dxf_insertSection(sw, 7, "ROCK", straight, angleInDegrees, color, 0.0f, 0.0f, rockAngle,
+                                dxf_insertSection(sw, 7, "ROCK", straight, textHeight, color, 0.0f, 0.0f, rockAngle,
                                     "ROCK", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
                                 rockDrawn = true;
                                 break;
@@ -881,7 +881,7 @@ namespace RASPLOT
                                         Y1 = xyLine[ctr4 - 2].y;
                                         X2 = xyLine[ctr4 - 1].x;
                                         Y2 = xyLine[ctr4 - 1].y;
-                                        dxf_insertSection(sw, 7, "ROCK", straight, angleInDegrees, color, 0.0f, 0.0f, rockAngle,
+                                        dxf_insertSection(sw, 7, "ROCK", straight, textHeight, color, 0.0f, 0.0f, rockAngle,
                                             "ROCK", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
                                         rockDrawn = true;
                                         break;

@@ -14,7 +14,7 @@ namespace RASPLOT
         /// paper inches and scaled by hScale on insert), then opens the ENTITIES section that
         /// CreateDXFFile closes.
         /// </summary>
-        public static void dxf_templete(StreamWriter sw, string lineScale, string titleHeight, string subtitleHeight, string hScale, string panelBox)
+        public static void dxf_template(StreamWriter sw, string lineScale, string titleHeight, string subtitleHeight, string hScale, string panelBox)
         {
             // HEADER
             dxf_pair(sw, "  0", "SECTION");

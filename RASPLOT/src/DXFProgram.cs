@@ -311,7 +311,7 @@ namespace RASPLOT
                 // work on backwater texts
                 //========================================================
                 Boolean draw100yrNowsStarts = false;
-                Single statingCumechoy = -9999;
+                Single backwaterX2 = -9999;
                 String backwaterText = "";
                 List<Object> backWaterObjList = new List<Object>();
                 // Backwater handling runs only when the profile names line up one-to-one with the
@@ -380,15 +380,15 @@ namespace RASPLOT
                                         // Keeps the furthest crossing over all profiles, measured
                                         // from the -9999 start. This is where the backwater note
                                         // ends.
-                                        if (xx >= statingCumechoy)
+                                        if (xx >= backwaterX2)
                                         {
                                             if (only100yrProf)
                                             {
                                                 if (Program.profileNameList[i].frequency.ToUpper() == "1%-ANNUAL-CHANCE")
-                                                    statingCumechoy = xx;
+                                                    backwaterX2 = xx;
                                             }
                                             else
-                                                statingCumechoy = xx;
+                                                backwaterX2 = xx;
                                         }
 
                                         xyClassV = new xyClass();
@@ -456,7 +456,7 @@ namespace RASPLOT
                 }
                 // The flag is reused here to mean "a crossing was found", which the first panel
                 // uses below.
-                if (statingCumechoy != (-9999))
+                if (backwaterX2 != (-9999))
                     draw100yrNowsStarts = true;
                 #endregion
 
@@ -469,7 +469,7 @@ namespace RASPLOT
                 locVScale = vScale;
                 // For example, hScale 100 gives a title height of 4.
                 titleHeight = hScale/25;
-                Single cumDist = -9999, xxx = -9999;
+                Single cumDist = -9999, elevation = -9999;
                 String text = "";
                 String landmarkOrientation = "H", adjusted1 = "C", underline1 = "N";
                 List<landmarkClass> landmarkClassList = new List<landmarkClass>();
@@ -483,7 +483,7 @@ namespace RASPLOT
                     while (!adoLandmarkRs.EOF)
                     {
                         cumDist = -9999;
-                        xxx = -9999;
+                        elevation = -9999;
                         text = "";
                         landmarkOrientation = "H";
                         adjusted1 = "C";
@@ -492,7 +492,7 @@ namespace RASPLOT
                         if (!Convert.IsDBNull(adoLandmarkRs.Fields["cumulativeDistance"].Value))
                             cumDist = (float)adoLandmarkRs.Fields["cumulativeDistance"].Value;
                         if (!Convert.IsDBNull(adoLandmarkRs.Fields["elevation"].Value))
-                            xxx = (float)adoLandmarkRs.Fields["elevation"].Value;
+                            elevation = (float)adoLandmarkRs.Fields["elevation"].Value;
                         if (!Convert.IsDBNull(adoLandmarkRs.Fields["text"].Value))
                             text = (String)adoLandmarkRs.Fields["text"].Value;
                         if (!Convert.IsDBNull(adoLandmarkRs.Fields["orientation"].Value))
@@ -504,11 +504,11 @@ namespace RASPLOT
 
                         // A landmark is kept only when distance, elevation and text are all
                         // present.
-                        if (cumDist != -9999 && xxx != -9999 && text != "")
+                        if (cumDist != -9999 && elevation != -9999 && text != "")
                         {
                             landmarkClass landmarkClassV = new landmarkClass();
                             landmarkClassV.x = cumDist;
-                            landmarkClassV.y = xxx;
+                            landmarkClassV.y = elevation;
                             landmarkClassV.text = text;
 
                             landmarkClassV.orientation = landmarkOrientation;
@@ -656,8 +656,8 @@ namespace RASPLOT
                         if (draw100yrNowsStarts && j0 == 1)
                         {
                             dxf_convertCoordinates_1(locHScale, locVScale, orginX, orginY - vScale, 1);
-                            dxf_convertCoordinates_2(locHScale, locVScale, statingCumechoy, (Single)(orginY1 - 0.35 * vScale), 1);
-                            backwater.x1 = X1; backwater.x2 = statingCumechoy; backwater.y = Y2;
+                            dxf_convertCoordinates_2(locHScale, locVScale, backwaterX2, (Single)(orginY1 - 0.35 * vScale), 1);
+                            backwater.x1 = X1; backwater.x2 = backwaterX2; backwater.y = Y2;
                             backwater.text = backwaterText;
                         }
                         
@@ -694,9 +694,9 @@ namespace RASPLOT
                 StreamWriter s1 = new StreamWriter(fs);
 
                 //======================================================
-                // create templete================================================
+                // create template================================================
                 //======================================================
-                dxf_templete(s1, lineScale.ToString(System.Globalization.CultureInfo.InvariantCulture), titleHeight.ToString(System.Globalization.CultureInfo.InvariantCulture), subtitleHeight.ToString(System.Globalization.CultureInfo.InvariantCulture), hScale.ToString(System.Globalization.CultureInfo.InvariantCulture), panelBox);
+                dxf_template(s1, lineScale.ToString(System.Globalization.CultureInfo.InvariantCulture), titleHeight.ToString(System.Globalization.CultureInfo.InvariantCulture), subtitleHeight.ToString(System.Globalization.CultureInfo.InvariantCulture), hScale.ToString(System.Globalization.CultureInfo.InvariantCulture), panelBox);
 
                 //======================================================
                 // create one or more panels, legends, x-sections and so on
@@ -727,7 +727,7 @@ namespace RASPLOT
                     // Each stage runs only if the one before it returned true for this panel. A
                     // false result skips the rest of that panel, but the loop goes on to the next
                     // panel.
-                    if (CreatePanel(s1, orginX, orginX1, orginY, orginY1, hScale, vScale, locHScale, locVScale, currentPanelNo, statingCumechoy, backwaterText))
+                    if (CreatePanel(s1, orginX, orginX1, orginY, orginY1, hScale, vScale, locHScale, locVScale, currentPanelNo, backwaterX2, backwaterText))
                     if (CreateLegend(s1, orginX, orginX1, orginY, orginY1, hScale, vScale, locHScale, locVScale, currentPanelNo))
                     if (CreateProfiles(s1, hScale, vScale, locHScale, locVScale, currentPanelNo, profileClassList, backWaterObjList))
                     if (CreateCrossSection(s1, orginX, orginX1, orginY, orginY1, xMin, xMax, hScale, vScale, locHScale, locVScale, currentPanelNo, profileClassList))
