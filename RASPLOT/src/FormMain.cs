@@ -155,7 +155,7 @@ namespace RASPLOT
 
 		private void FormMain_Load(object sender, System.EventArgs e)
 		{
-			int tempInt = -9999;
+			int exitCode = -9999;
 
 			toolStripButtonExtractData.Enabled = false;
 			toolStripSplitButtonEditProfile.Enabled = false;
@@ -166,29 +166,29 @@ namespace RASPLOT
 
 			if (!CheckSystemFiles())
 			{
-				Environment.Exit(tempInt);
+				Environment.Exit(exitCode);
 			}
 			if (!GetRegistry())
 			{
-				Environment.Exit(tempInt);
+				Environment.Exit(exitCode);
 			}
 			Program.userDataPath = Program.GetUserFolder();
 			if (Program.userDataPath == "")
 			{
-				Environment.Exit(tempInt);
+				Environment.Exit(exitCode);
 			}
 
 			if (!GetSystemDatabase())
 			{
-				Environment.Exit(tempInt);
+				Environment.Exit(exitCode);
 			}
 			if (!GetFrequency())
 			{
-				Environment.Exit(tempInt);
+				Environment.Exit(exitCode);
 			}
 			if (!SetHelpFiles())
 			{
-				Environment.Exit(tempInt);
+				Environment.Exit(exitCode);
 			}
 			getHistoryFiles();
 			setHistoryFileControls();
@@ -394,8 +394,8 @@ namespace RASPLOT
 			try
 			{
 				helpProvider1.HelpNamespace = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\HELP\\RASPLOT.HLP";
-				string datbasePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\RASPLOT.CHM";
-				helpProvider1.HelpNamespace = datbasePath;
+				string helpFilePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\RASPLOT.CHM";
+				helpProvider1.HelpNamespace = helpFilePath;
 
 				helpProvider1.SetHelpNavigator(this, HelpNavigator.TableOfContents);
 				helpProvider1.SetShowHelp(this, true);
@@ -444,22 +444,22 @@ namespace RASPLOT
 				}
 
 				bool isInValid = false;
-				string[] temp1 = rtnValue.Split(';');
-				string[] temp;
-				foreach (string t in temp1)
+				string[] entries = rtnValue.Split(';');
+				string[] fields;
+				foreach (string t in entries)
 				{
-					temp = t.Split('|');
-					if (temp.Length != 5)
+					fields = t.Split('|');
+					if (fields.Length != 5)
 					{
 						isInValid = true;
 						break;
 					}
 					fData = new frequencyClass();
-					fData.Frequency = temp[0];
-					fData.FrequencyText = temp[1];
-					fData.Layer = temp[2];
-					fData.Color = temp[3];
-					fData.Linetype = temp[4];
+					fData.Frequency = fields[0];
+					fData.FrequencyText = fields[1];
+					fData.Layer = fields[2];
+					fData.Color = fields[3];
+					fData.Linetype = fields[4];
 					if (fData.Frequency.Trim() != "" && fData.Layer.Trim() != "" && fData.Color.Trim() != "" && fData.Linetype.Trim() != "")
 					{
 						Program.frequencyList.Add(fData);
@@ -470,21 +470,21 @@ namespace RASPLOT
 					Program.frequencyList.Clear();
 					rtnValue = Program.frequencyDefault;
 					Program.SaveRegistryValue("Software\\VB and VBA Program Settings\\" + regName + "\\" + regSectName1, "FREQUENCY", rtnValue);
-					string[] temp2 = rtnValue.Split(';');
-					foreach (string t in temp2)
+					string[] defaultEntries = rtnValue.Split(';');
+					foreach (string t in defaultEntries)
 					{
-						temp = t.Split('|');
-						if (temp.Length != 5)
+						fields = t.Split('|');
+						if (fields.Length != 5)
 						{
 							isInValid = true;
 							break;
 						}
 						fData = new frequencyClass();
-						fData.Frequency = temp[0];
-						fData.FrequencyText = temp[1];
-						fData.Layer = temp[2];
-						fData.Color = temp[3];
-						fData.Linetype = temp[4];
+						fData.Frequency = fields[0];
+						fData.FrequencyText = fields[1];
+						fData.Layer = fields[2];
+						fData.Color = fields[3];
+						fData.Linetype = fields[4];
 						if (fData.Frequency.Trim() != "" && fData.Layer.Trim() != "" && fData.Color.Trim() != "" && fData.Linetype.Trim() != "")
 						{
 							Program.frequencyList.Add(fData);
@@ -552,7 +552,7 @@ namespace RASPLOT
 		{
 
 		}
-		private bool GetHecRasCurrentSettting()
+		private bool GetHecRasCurrentSetting()
 		{
 			try
 			{
@@ -568,7 +568,7 @@ namespace RASPLOT
 				string flowFile = "";
 				string flowTitle = "";
 				string fileContent = "";
-				bool seg1 = false;
+				bool inDescription = false;
 				long lineN = 0;
 				bool stopRead = false;
 				unitName = "";
@@ -583,7 +583,7 @@ namespace RASPLOT
 					{
 						unitName = sLine.Trim();
 					}
-					if (seg1)
+					if (inDescription)
 					{
 						if (sLine.Trim() != "END DESCRIPTION:")
 						{
@@ -635,11 +635,11 @@ namespace RASPLOT
 					}
 					if (sLine.Trim() == "BEGIN DESCRIPTION:")
 					{
-						seg1 = true;
+						inDescription = true;
 					}
 					if (sLine.Trim() == "END DESCRIPTION:")
 					{
-						seg1 = false;
+						inDescription = false;
 					}
 				}
 				objReader.Close();
@@ -1003,7 +1003,7 @@ namespace RASPLOT
 			dataGridViewProfile.Rows.Clear();
 			try
 			{
-				encroachmentClass enclusureData;
+				encroachmentClass encroachmentData;
 				string profileName = "";
 				int currentProfileNo = 0;
 				string sLine;
@@ -1034,11 +1034,11 @@ namespace RASPLOT
 									{
 										for (int i = 0; i < pData.encroachmentList.Count; i++)
 										{
-											enclusureData = (encroachmentClass)pData.encroachmentList[i];
-											if ((enclusureData.profileNum + 1) == currentProfileNo)
+											encroachmentData = (encroachmentClass)pData.encroachmentList[i];
+											if ((encroachmentData.profileNum + 1) == currentProfileNo)
 											{
-												enclusureData.profileName = profileName;
-												pData.encroachmentList[i] = enclusureData;
+												encroachmentData.profileName = profileName;
+												pData.encroachmentList[i] = encroachmentData;
 												break;
 											}
 										}
@@ -1065,11 +1065,11 @@ namespace RASPLOT
 									{
 										for (int i1 = 0; i1 < pData.encroachmentList.Count; i1++)
 										{
-											enclusureData = (encroachmentClass)pData.encroachmentList[i1];
-											if ((enclusureData.profileNum + 1) == currentProfileNo)
+											encroachmentData = (encroachmentClass)pData.encroachmentList[i1];
+											if ((encroachmentData.profileNum + 1) == currentProfileNo)
 											{
-												enclusureData.profileName = profileName;
-												pData.encroachmentList[i1] = enclusureData;
+												encroachmentData.profileName = profileName;
+												pData.encroachmentList[i1] = encroachmentData;
 												break;
 											}
 										}
@@ -1112,14 +1112,14 @@ namespace RASPLOT
 								{
 									if (pData.planFile == planFile)
 									{
-										encroachmentClass enclusureData;
+										encroachmentClass encroachmentData;
 										for (int i = 0; i < pData.encroachmentList.Count; i++)
 										{
-											enclusureData = (encroachmentClass)pData.encroachmentList[i];
-											if ((enclusureData.profileNum + 1) == currentProfileNo)
+											encroachmentData = (encroachmentClass)pData.encroachmentList[i];
+											if ((encroachmentData.profileNum + 1) == currentProfileNo)
 											{
-												enclusureData.profileName = profileName;
-												pData.encroachmentList[i] = enclusureData;
+												encroachmentData.profileName = profileName;
+												pData.encroachmentList[i] = encroachmentData;
 												break;
 											}
 										}
@@ -1170,14 +1170,14 @@ namespace RASPLOT
 			try
 			{
 				ArrayList tempEncroachment = new ArrayList();
-				encroachmentClass tempEncroam;
+				encroachmentClass encroachmentData;
 				planFileClass planData;
 				planData = new planFileClass();
 				string line;
 				string tempString;
-				float encroam_method = 0f;
-				int encroam_count = 0;
-				float encroam_node = 0f;
+				float encroach_method = 0f;
+				int encroach_count = 0;
+				float encroach_node = 0f;
 				float x1;
 				int x2;
 				int profileCount = 0;
@@ -1226,13 +1226,13 @@ namespace RASPLOT
 						{
 							tempString = line.Substring(15, line.Length - 15).Trim();
 							string[] tempString1 = tempString.Split(',');
-							int encroam_type = System.Convert.ToInt32(tempString1[0]);
-							encroam_method = System.Convert.ToSingle(tempString1[3]);
-							encroam_count = System.Convert.ToInt32(tempString1[3]);
-							if (encroam_method > 0)
+							int encroach_type = System.Convert.ToInt32(tempString1[0]);
+							encroach_method = System.Convert.ToSingle(tempString1[3]);
+							encroach_count = System.Convert.ToInt32(tempString1[3]);
+							if (encroach_method > 0)
 							{
-								encroam_method = encroam_method - 1;
-								x1 = encroam_method / 3;
+								encroach_method = encroach_method - 1;
+								x1 = encroach_method / 3;
 								x2 = System.Convert.ToInt32(x1);
 								nuTimes = 0;
 								if (x2 < 1)
@@ -1264,13 +1264,13 @@ namespace RASPLOT
 							tempString = line.Substring(15, line.Length - 15).Trim();
 						}
 					}
-					if (line.IndexOf("Encroach Node=") != -1 && encroam_method > 0)
+					if (line.IndexOf("Encroach Node=") != -1 && encroach_method > 0)
 					{
 						if (line.Substring(0, 14) == "Encroach Node=")
 						{
 							tempString = line.Substring(14, line.Length - 14).Trim();
 							tempString = tempString.Replace("*", "");
-							encroam_node = System.Convert.ToSingle(tempString);
+							encroach_node = System.Convert.ToSingle(tempString);
 							profileCount = 0;
 							nuValue2 = 0;
 							for (j = 1; j <= nuTimes; j++)
@@ -1281,7 +1281,7 @@ namespace RASPLOT
 								{
 									profileCount = profileCount + 1;
 									nuValue2 = nuValue2 + 1;
-									if (profileCount > encroam_count)
+									if (profileCount > encroach_count)
 									{
 										break;
 									}
@@ -1313,12 +1313,12 @@ namespace RASPLOT
 										{
 											profileStatus[profileCount] = true;
 										}
-										tempEncroam = new encroachmentClass();
-										tempEncroam.profileNum = profileCount;
-										tempEncroam.profileName = "";
-										if (!tempEncroachment.Contains(tempEncroam))
+										encroachmentData = new encroachmentClass();
+										encroachmentData.profileNum = profileCount;
+										encroachmentData.profileName = "";
+										if (!tempEncroachment.Contains(encroachmentData))
 										{
-											tempEncroachment.Add(tempEncroam);
+											tempEncroachment.Add(encroachmentData);
 										}
 									}
 								}
@@ -1347,14 +1347,14 @@ namespace RASPLOT
 			try
 			{
 				ArrayList tempEncroachment = new ArrayList();
-				encroachmentClass tempEncroam;
+				encroachmentClass encroachmentData;
 				planFileClass planData;
 				planData = new planFileClass();
 				string line;
 				string tempString;
-				float encroam_method = 0f;
-				int encroam_count = 0;
-				float encroam_node = 0f;
+				float encroach_method = 0f;
+				int encroach_count = 0;
+				float encroach_node = 0f;
 				float x1;
 				int x2;
 				int profileCount = 0;
@@ -1396,13 +1396,13 @@ namespace RASPLOT
 						{
 							tempString = line.Substring(15, line.Length - 15).Trim();
 							string[] tempString1 = tempString.Split(',');
-							int encroam_type = System.Convert.ToInt32(tempString1[0]);
-							encroam_method = System.Convert.ToSingle(tempString1[3]);
-							encroam_count = System.Convert.ToInt32(tempString1[3]);
-							if (encroam_method > 0)
+							int encroach_type = System.Convert.ToInt32(tempString1[0]);
+							encroach_method = System.Convert.ToSingle(tempString1[3]);
+							encroach_count = System.Convert.ToInt32(tempString1[3]);
+							if (encroach_method > 0)
 							{
-								encroam_method = encroam_method - 1;
-								x1 = encroam_method / 3;
+								encroach_method = encroach_method - 1;
+								x1 = encroach_method / 3;
 								x2 = System.Convert.ToInt32(x1);
 								nuTimes = 0;
 								if (x2 < 1)
@@ -1434,13 +1434,13 @@ namespace RASPLOT
 							tempString = line.Substring(15, line.Length - 15).Trim();
 						}
 					}
-					if (line.IndexOf("Encroach Node=") != -1 && encroam_method > 0)
+					if (line.IndexOf("Encroach Node=") != -1 && encroach_method > 0)
 					{
 						if (line.Substring(0, 14) == "Encroach Node=")
 						{
 							tempString = line.Substring(14, line.Length - 14).Trim();
 							tempString = tempString.Replace("*", "");
-							encroam_node = System.Convert.ToSingle(tempString);
+							encroach_node = System.Convert.ToSingle(tempString);
 							profileCount = 0;
 							nuValue2 = 0;
 							for (j = 1; j <= nuTimes; j++)
@@ -1451,7 +1451,7 @@ namespace RASPLOT
 								{
 									profileCount = profileCount + 1;
 									nuValue2 = nuValue2 + 1;
-									if (profileCount > encroam_count)
+									if (profileCount > encroach_count)
 									{
 										break;
 									}
@@ -1475,12 +1475,12 @@ namespace RASPLOT
 									}
 									if (nuValue >= 1)
 									{
-										tempEncroam = new encroachmentClass();
-										tempEncroam.profileNum = profileCount;
-										tempEncroam.profileName = "";
-										if (!tempEncroachment.Contains(tempEncroam))
+										encroachmentData = new encroachmentClass();
+										encroachmentData.profileNum = profileCount;
+										encroachmentData.profileName = "";
+										if (!tempEncroachment.Contains(encroachmentData))
 										{
-											tempEncroachment.Add(tempEncroam);
+											tempEncroachment.Add(encroachmentData);
 										}
 									}
 								}
@@ -1704,7 +1704,7 @@ namespace RASPLOT
 				string keyName;
 				keyName = "HKEY_LOCAL_MACHINE";
 				string sKeyName = "SOFTWARE\\Microsoft\\Jet\\4.0\\Engines\\Jet 4.0";
-				string sExac = keyName + "\\" + sKeyName;
+				string fullKeyName = keyName + "\\" + sKeyName;
 				RegistryKey key = Registry.LocalMachine.OpenSubKey(sKeyName);
 
 				if (key == null)
@@ -1715,7 +1715,7 @@ namespace RASPLOT
 				{
 					if ((int)key.GetValue("MaxLocksPerFile") != 35000)
 					{
-						Registry.SetValue(sExac, "MaxLocksPerFile", 350000);
+						Registry.SetValue(fullKeyName, "MaxLocksPerFile", 350000);
 					}
 				}
 				return true;
@@ -1733,7 +1733,7 @@ namespace RASPLOT
 				string keyName;
 				keyName = "HKEY_LOCAL_MACHINE";
 				string sKeyName = "SOFTWARE\\Wow6432Node\\Microsoft\\Jet\\4.0\\Engines\\Jet 4.0";
-				string sExac = keyName + "\\" + sKeyName;
+				string fullKeyName = keyName + "\\" + sKeyName;
 				RegistryKey key = Registry.LocalMachine.OpenSubKey(sKeyName);
 
 				if (key == null)
@@ -1744,7 +1744,7 @@ namespace RASPLOT
 				{
 					if ((int)key.GetValue("MaxLocksPerFile") != 35000)
 					{
-						Registry.SetValue(sExac, "MaxLocksPerFile", 35000);
+						Registry.SetValue(fullKeyName, "MaxLocksPerFile", 35000);
 					}
 				}
 				return true;
@@ -1868,7 +1868,7 @@ namespace RASPLOT
 						textBoxInputFile.Text = ofd.FileName;
 						textBoxHecRasProject.Text = textBoxInputFile.Text;
 						curProjectFile = textBoxInputFile.Text;
-						if (GetHecRasCurrentSettting())
+						if (GetHecRasCurrentSetting())
 						{
 							if (textBoxInputFile.Text != "")
 							{
@@ -2009,11 +2009,11 @@ namespace RASPLOT
 					Program.ShowMessage("The file is locked at the location of \n" + currentWorkingFile + "\n Please close the database first.");
 					return;
 				}
-				string ras1Path = textBoxInputFile.Text.ToUpper().Replace(".PRJ", ".MDB").ToLower();
+				string dbPath = textBoxInputFile.Text.ToUpper().Replace(".PRJ", ".MDB").ToLower();
 				SaveFileDialog saveFileDialog1 = new SaveFileDialog();
 				saveFileDialog1.Filter = "RASPLOT Database (*.mdb) | *.mdb";
 				saveFileDialog1.AutoUpgradeEnabled = false;
-				saveFileDialog1.FileName = ras1Path;
+				saveFileDialog1.FileName = dbPath;
 				if (saveFileDialog1.ShowDialog() != DialogResult.OK)
 				{
 					return;
@@ -2201,8 +2201,7 @@ namespace RASPLOT
 					while (!rs.EOF)
 					{
 						tb_name = (string)rs.Fields["TABLE_NAME"].Value;
-						string tb_temp = tb_name.ToUpper();
-						switch (tb_temp)
+						switch (tb_name.ToUpper())
 						{
 							case "PLAN":
 							case "BACKWATERLINE":
@@ -2311,7 +2310,6 @@ namespace RASPLOT
 					currentRiver = Program.streamList[s].river;
 					currentReach = Program.streamList[s].reach;
 					float[] profs;
-					float v;
 					sql = "Select * From [working] Where [river] = '" + (currentRiver ?? "").Replace("'", "''") + "' And reach = '" + (currentReach ?? "").Replace("'", "''") + "' Order By ID";
 					rs1.Open(sql, cnn,
 						CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
@@ -2356,8 +2354,7 @@ namespace RASPLOT
 							profs = new float[profNum];
 							for (int i = 1; i <= profNum; i++)
 							{
-								v = System.Convert.ToSingle(rs1.Fields["prof" + i.ToString()].Value);
-								profs[i - 1] = v;
+								profs[i - 1] = System.Convert.ToSingle(rs1.Fields["prof" + i.ToString()].Value);
 							}
 							tempW = new workingClass();
 							tempW.river = currentRiver;
@@ -2803,10 +2800,10 @@ namespace RASPLOT
 				hecrasInfoData.unit = textBoxUnit.Text;
 				dataGridViewProfile.CurrentCell = dataGridViewProfile[0, 0];
 				dataGridViewProfile.CurrentCell = null;
-				string ras1Path = textBoxInputFile.Text.Substring(0, textBoxInputFile.Text.Length - 4) + ".mdb";
-				if (System.IO.File.Exists(ras1Path))
+				string dbPath = textBoxInputFile.Text.Substring(0, textBoxInputFile.Text.Length - 4) + ".mdb";
+				if (System.IO.File.Exists(dbPath))
 				{
-					ExtractHecRasProgram.SetProfiles(ras1Path, dataGridViewProfile, hecrasInfoData);
+					ExtractHecRasProgram.SetProfiles(dbPath, dataGridViewProfile, hecrasInfoData);
 				}
 			}
 		}
@@ -2994,7 +2991,7 @@ namespace RASPLOT
 						int hatchScale = 1;
 						for (int j = 0; j < Program.hatchList.Count; j++)
 						{
-							temphatch = (Program.xyArrayClass)Program.hatchList[j];
+							temphatch = Program.hatchList[j];
 							if (temphatch.layer.ToUpper() == "CULVERT")
 							{
 								hatchScale = 1;
@@ -3187,7 +3184,7 @@ namespace RASPLOT
 		private void comboBoxPlanPath_SelectedIndexChanged_1(object sender, EventArgs e)
 		{
 			planFileClass planData;
-			encroachmentClass enclusureData;
+			encroachmentClass encroachmentData;
 			comboBoxFloodwayProfiles.Items.Clear();
 			comboBoxFloodwayProfiles.Text = "";
 			for (int i = 0; i < planFileList.Count; i++)
@@ -3199,10 +3196,10 @@ namespace RASPLOT
 					{
 						for (int j = 0; j < planData.encroachmentList.Count; j++)
 						{
-							enclusureData = (encroachmentClass)planData.encroachmentList[j];
-							if (enclusureData.profileName.Trim() != "")
+							encroachmentData = (encroachmentClass)planData.encroachmentList[j];
+							if (encroachmentData.profileName.Trim() != "")
 							{
-								comboBoxFloodwayProfiles.Items.Add(enclusureData.profileName);
+								comboBoxFloodwayProfiles.Items.Add(encroachmentData.profileName);
 							}
 						}
 					}
@@ -3308,8 +3305,8 @@ namespace RASPLOT
 
 		private void mergePDFFilesToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			FormMergePDF frMerge = new FormMergePDF();
-			frMerge.ShowDialog();
+			FormMergePDF frmMerge = new FormMergePDF();
+			frmMerge.ShowDialog();
 		}
 
 		private void textBoxPlanPath_TextChanged(object sender, EventArgs e)
@@ -3417,7 +3414,7 @@ namespace RASPLOT
 						textBoxInputFile.Text = inFile;
 						textBoxHecRasProject.Text = textBoxInputFile.Text;
 						curProjectFile = textBoxInputFile.Text;
-						if (GetHecRasCurrentSettting())
+						if (GetHecRasCurrentSetting())
 						{
 							if (textBoxInputFile.Text != "")
 							{
@@ -3511,8 +3508,8 @@ namespace RASPLOT
 		{
 			try
 			{
-				FormOpenWebFile frmECR = new FormOpenWebFile(Program.sysHelpFile, "");
-				frmECR.Show();
+				FormOpenWebFile frmHelp = new FormOpenWebFile(Program.sysHelpFile, "");
+				frmHelp.Show();
 
 
 			}
