@@ -286,7 +286,7 @@ namespace RASPLOT
                     + curDbPath;
                 string qryStr = "Select * From [working] Order By [ID]";
 
-                object rowsEffected = (object)System.Reflection.Missing.Value;
+                object rowsAffected = System.Reflection.Missing.Value;
                 ADODB.ConnectionClass conClass = new ADODB.ConnectionClass();
                 conClass.Open(conString, "", "", 0);
 
@@ -529,13 +529,13 @@ namespace RASPLOT
                     if (rstWork.Fields[cnt].Name.ToUpper().IndexOf("PROF") >= 0) numProfiles++;
                 }
 
-                String struc1 = "";
+                String structType = "";
                 float xVal = 0f;
                 float yValtmp = 0f;
                 float minChEl = 0f;
                 float minchelTmp = -9999.0f;
                 List<float> yVal = new List<float>();
-                string labelletter1 = "";
+                string labelLetter = "";
                 string labelText = "";
 
                 gPoint point1 = null;
@@ -549,10 +549,10 @@ namespace RASPLOT
                     while (!rstWork.EOF)
                     {
                         xVal = -9999;
-                        struc1 = "";
+                        structType = "";
                         minChEl = -9999f;
                         minchelTmp = -9999.0f;
-                        labelletter1 = "";
+                        labelLetter = "";
                         labelText = "";
 
                         if (!Convert.IsDBNull(rstWork.Fields["cumdist"].Value))
@@ -565,7 +565,7 @@ namespace RASPLOT
                         }
                         if (!Convert.IsDBNull(rstWork.Fields["struc"].Value))
                         {
-                            struc1 = (string)rstWork.Fields["struc"].Value;
+                            structType = (string)rstWork.Fields["struc"].Value;
                         }
                         if (!Convert.IsDBNull(rstWork.Fields["minchel"].Value))
                         {
@@ -574,21 +574,21 @@ namespace RASPLOT
                         }
                         if (!Convert.IsDBNull(rstWork.Fields["labelletter"].Value))
                         {
-                            labelletter1 = (string)rstWork.Fields["labelletter"].Value;
+                            labelLetter = (string)rstWork.Fields["labelletter"].Value;
                         }
                         if (!Convert.IsDBNull(rstWork.Fields["labeltext"].Value))
                         {
                             labelText = (string)rstWork.Fields["labeltext"].Value;
                         }
-                        labelletter1 = labelletter1.Trim();
+                        labelLetter = labelLetter.Trim();
                         labelText = labelText.Trim();
 
                         // A "-DN" row sets the low/high chord points at its station, and a later
                         // "-UP" row sets them at its own station. A footprint is added only when
                         // all four points are set. "LS-DN" and "LS-UP" rows never take part.
-                        if (struc1 != "LS-DN" && struc1 != "LS-UP")
+                        if (structType != "LS-DN" && structType != "LS-UP")
                         {
-                            if (struc1.IndexOf("-DN") >= 0)
+                            if (structType.IndexOf("-DN") >= 0)
                             {
                                 // Each "-DN" row clears all four points, so a footprint pairs a
                                 // "-UP" row only with the latest "-DN" row before it. A "-DN" row
@@ -605,7 +605,7 @@ namespace RASPLOT
                                     point2.y = ((float)rstWork.Fields["highchord"].Value) * yRatio;
                                 }
                             }
-                            else if (struc1.IndexOf("-UP") >= 0)
+                            else if (structType.IndexOf("-UP") >= 0)
                             {
                                 if (!Convert.IsDBNull(rstWork.Fields["lowchord"].Value) && !Convert.IsDBNull(rstWork.Fields["highchord"].Value))
                                 {
@@ -621,7 +621,7 @@ namespace RASPLOT
                                 {
                                     strucClass strucTmp = new strucClass();
                                     strucTmp.entId = -9999;
-                                    strucTmp.structure = struc1;
+                                    strucTmp.structure = structType;
                                     strucTmp.point1 = point1;
                                     strucTmp.point2 = point2;
                                     strucTmp.point3 = point3;
@@ -661,7 +661,7 @@ namespace RASPLOT
                             xsTmp.xVal = xVal;
                             xsTmp.yVal = yVal;
                             xsTmp.minChEl = minChEl;
-                            xsTmp.labelLetter = labelletter1;
+                            xsTmp.labelLetter = labelLetter;
                             xsTmp.labelText = labelText;
 
                             xsList.Add(xsTmp);
@@ -710,7 +710,7 @@ namespace RASPLOT
                 strucClass strTmp = new strucClass();
 
                 int cnt = 0;
-                List<float> yVal1 = new List<float>();
+                List<float> profValues = new List<float>();
                 string labelLetter = "";
                 gPoint ptTmp1 = null;
                 gPoint ptTmp2 = null;
@@ -786,20 +786,20 @@ namespace RASPLOT
                 {
                     xsClass xsTmp = xsList[j];
                     xVal = xsTmp.xVal;
-                    yVal1 = xsTmp.yVal;
+                    profValues = xsTmp.yVal;
                     // The ±1e8 sentinels are replaced by the first profile value, so the tick
                     // spans the lowest to highest profile at this station.
                     ySeries1 = 100000000f;
                     ySeries2 = -100000000f;
                     for (int i = 0; i < numProfiles; i++)
                     {
-                        if (yVal1[i] <= ySeries1)
+                        if (profValues[i] <= ySeries1)
                         {
-                            ySeries1 = yVal1[i];
+                            ySeries1 = profValues[i];
                         }
-                        if (yVal1[i] >= ySeries2)
+                        if (profValues[i] >= ySeries2)
                         {
-                            ySeries2 = yVal1[i];
+                            ySeries2 = profValues[i];
                         }
                     }
                     ptTmp1 = new gPoint();
@@ -855,7 +855,7 @@ namespace RASPLOT
 
                 for (int i = 0; i < strucList.Count; i++)
                 {
-                    strTmp = (strucClass)strucList[i];
+                    strTmp = strucList[i];
 
                     vdPolyline curLine = new vdPolyline();
                     // The vertex order is DN-low, DN-high, UP-high, UP-low and back to DN-low,
@@ -894,7 +894,7 @@ namespace RASPLOT
 
                 for (int i = 0; i < panelList.Count; i++)
                 {
-                    panelTmp = (panelInfoClass)panelList[i];
+                    panelTmp = panelList[i];
 
                     vdRect bTmp = new vdRect();
                     bTmp.SetUnRegisterDocument(dwgDoc);
@@ -915,9 +915,9 @@ namespace RASPLOT
                     bTmp.InsertionPoint = panelTmp.box.InsertionPoint;
                     bTmp.Width = panelTmp.box.Width;
                     bTmp.Height = panelTmp.box.Height;
-                    bTmp.PenColor.Red = (Byte)255;
-                    bTmp.PenColor.Blue = (Byte)0;
-                    bTmp.PenColor.Green = (Byte)0;
+                    bTmp.PenColor.Red = 255;
+                    bTmp.PenColor.Blue = 0;
+                    bTmp.PenColor.Green = 0;
 
                     cnt++;
                     dwgDoc.ActionLayout.Entities.AddItem(bTmp);
@@ -937,9 +937,9 @@ namespace RASPLOT
                     bTmp1.InsertionPoint = panelTmp.legendBox.InsertionPoint;
                     bTmp1.Width = panelTmp.legendBox.Width;
                     bTmp1.Height = panelTmp.legendBox.Height;
-                    bTmp1.PenColor.Red = (Byte)255;
-                    bTmp1.PenColor.Blue = (Byte)255;
-                    bTmp1.PenColor.Green = (Byte)0;
+                    bTmp1.PenColor.Red = 255;
+                    bTmp1.PenColor.Blue = 255;
+                    bTmp1.PenColor.Green = 0;
 
                     cnt++;
                     dwgDoc.ActionLayout.Entities.AddItem(bTmp1);
@@ -1094,14 +1094,14 @@ namespace RASPLOT
                     + curDbPath;
                 string qryStr = "Select * From [working] Order By [ID]";
 
-                Object rowsEffected = (Object)System.Reflection.Missing.Value;
+                Object rowsAffected = System.Reflection.Missing.Value;
                 ADODB.ConnectionClass conClass = new ADODB.ConnectionClass();
                 // After opening, every landmark row is deleted and the table is rebuilt from the
                 // grid rows only. Any row this loop skips is therefore gone from the database.
                 conClass.Open(conString, "", "", 0);
 
                 //Update landmark table
-                conClass.Execute("delete * from landmark", out rowsEffected, 0);
+                conClass.Execute("delete * from landmark", out rowsAffected, 0);
 
                 float ruleEleTmp = -9999;
                 float ruleStaTmp = -9999;

@@ -247,15 +247,15 @@ namespace RASPLOT
                 float x2 = 0;
                 float y1 = 0;
                 float y2 = 0;
-                float hWide = 0;
-                float hNarrow = 0;
-                float vSmall = 0;
-                object RA;
+                float localHScale = 0;
+                float localVScale = 0;
+                float letterXsY = 0;
+                object rowsAffected;
 
                 // Rows without a panel number are deleted from the database on every load. After
                 // this, the grid query below and panelList see the same rows.
                 sql = "Delete * From [panel] Where panel is Null";
-                cn1.Execute(sql, out RA, 0);
+                cn1.Execute(sql, out rowsAffected, 0);
 
 
                 sql = "Select * From [panel] Where panel is not Null";
@@ -291,9 +291,9 @@ namespace RASPLOT
                         x2 = 0;
                         y1 = 0;
                         y2 = 0;
-                        hWide = 0;
-                        hNarrow = 0;
-                        vSmall = 0;
+                        localHScale = 0;
+                        localVScale = 0;
+                        letterXsY = 0;
 
                         if (Convert.IsDBNull(tPanelRs.Fields["startingStation"].Value) == false)
                         {
@@ -317,13 +317,12 @@ namespace RASPLOT
 
                         if (Convert.IsDBNull(tPanelRs.Fields["HScale"].Value) == false)
                         {
-                            hWide = Convert.ToSingle(tPanelRs.Fields["HScale"].Value);
+                            localHScale = Convert.ToSingle(tPanelRs.Fields["HScale"].Value);
                         }
 
                         if (Convert.IsDBNull(tPanelRs.Fields["VScale"].Value) == false)
                         {
-                            // The VScale column is held in hNarrow and ends up in localVScale.
-                            hNarrow = Convert.ToSingle(tPanelRs.Fields["VScale"].Value);
+                            localVScale = Convert.ToSingle(tPanelRs.Fields["VScale"].Value);
                         }
 
                         gPoint origPoint = new gPoint();
@@ -334,7 +333,7 @@ namespace RASPLOT
                         // This is the offset of the letter row above the frame bottom. 0.4 *
                         // vScale * yRatio equals 0.4 * hScale, which is 200 drawing units at
                         // hScale 500.
-                        vSmall = (float)(.4 * vScale * yRatio);
+                        letterXsY = (float)(.4 * vScale * yRatio);
 
                         gPoint legendPoint = new gPoint();
                         // The legend starts pageWidth - 8 page units from the origin and is 3
@@ -364,9 +363,9 @@ namespace RASPLOT
                         newPanel.endingStation = x2;
                         newPanel.startingElevation = y1;
                         newPanel.endingElevation = y2;
-                        newPanel.localHScale = hWide;
-                        newPanel.localVScale = hNarrow;
-                        newPanel.letterXsY = vSmall;
+                        newPanel.localHScale = localHScale;
+                        newPanel.localVScale = localVScale;
+                        newPanel.letterXsY = letterXsY;
 
                         panelList.Add(newPanel);
 
@@ -509,7 +508,7 @@ namespace RASPLOT
                         // the whole cross section, so every xsClass kept has exactly numProfiles
                         // entries in yVal. CreateProfilePlot indexes yVal[j] for every j on that
                         // basis.
-                        bool nullCh = true;
+                        bool allProfsPresent = true;
                         allProfs = new List<float>();
 
                         for (int j = 0; j <= numProfiles - 1; j++)
@@ -521,14 +520,14 @@ namespace RASPLOT
                             }
                             else
                             {
-                                nullCh = false;
+                                allProfsPresent = false;
                             }
                         }
 
                         // Sections whose minimum channel elevation is -9999 are left out too.
                         if (minChannel != -9999)
                         {
-                            if (nullCh == true)
+                            if (allProfsPresent == true)
                             {
                                 xsClass newXs = new xsClass();
                                 newXs.entId = -99999;
@@ -730,14 +729,14 @@ namespace RASPLOT
             strucClass tStruc;
             int mCount = 0;
             List<float> profValues = new List<float>();
-            string profName = "";
-            gPoint topPt = null;
-            gPoint botPt = null;
+            string labelLetter = "";
+            gPoint lowPt = null;
+            gPoint highPt = null;
             float xmin = 999999;
             float xmax = -999999;
             float ymin = 999999;
             float ymax = -999999;
-            float tIncCh = 999999;
+            float tMinCh = 999999;
             float tMaxCh = -999999;
             
 
@@ -819,10 +818,9 @@ namespace RASPLOT
                                 //adding the wseVertical section
                                 if (wseVal >= yOrig)
                                 {
-                                    float tX = wseVal;
                                     xyClass tPt = new xyClass();
                                     tPt.x = xOrig;
-                                    tPt.y = tX;
+                                    tPt.y = wseVal;
                                     newLine.Add(tPt);
                                 }
                                 else
@@ -897,8 +895,8 @@ namespace RASPLOT
 
                         gPoint newpoint = new gPoint();//create a new point
 
-                        newpoint.x = (double)xOrig;//x
-                        newpoint.y = (double)yOrig;//y
+                        newpoint.x = xOrig;//x
+                        newpoint.y = yOrig;//y
 
                         tPline.VertexList.Add(newpoint);//add the point
 
@@ -922,8 +920,8 @@ namespace RASPLOT
 
                         gPoint newpoint = new gPoint();//create a new point
 
-                        newpoint.x = (double)xOrig;//x
-                        newpoint.y = (double)yOrig;//y
+                        newpoint.x = xOrig;//x
+                        newpoint.y = yOrig;//y
 
                         tPline.VertexList.Add(newpoint);//add the point
 
@@ -946,15 +944,15 @@ namespace RASPLOT
                 xOrig = tXs.xVal;
                 profValues = tXs.yVal;
 
-                tIncCh = 999999;
+                tMinCh = 999999;
                 tMaxCh = -99999;
 
                 // The vertical line at each section spans its lowest to its highest profile value.
                 for (int j = 0; j <= numProfiles - 1; j++)
                 {
-                    if (profValues[j] <= tIncCh)
+                    if (profValues[j] <= tMinCh)
                     {
-                        tIncCh = profValues[j];
+                        tMinCh = profValues[j];
                     }
                     if (profValues[j] >= tMaxCh)
                     {
@@ -962,12 +960,12 @@ namespace RASPLOT
                     }
                 }
 
-                topPt = new gPoint();
-                topPt.x = xOrig;
-                topPt.y = tIncCh;
-                botPt = new gPoint();
-                botPt.x = xOrig;
-                botPt.y = tMaxCh;
+                lowPt = new gPoint();
+                lowPt.x = xOrig;
+                lowPt.y = tMinCh;
+                highPt = new gPoint();
+                highPt.x = xOrig;
+                highPt.y = tMaxCh;
 
                 vdPolyline tPline2 = new vdPolyline();//create a new polyline object
                 tPline2.SetUnRegisterDocument(vdScrollableControl1.BaseControl.ActiveDocument);//Attach it to the current document
@@ -975,8 +973,8 @@ namespace RASPLOT
                 tPline2.PenColor.ColorIndex = 7;//Set the Pen color
 
                 //Add gripPoints to the polyline
-                tPline2.VertexList.Add(topPt);//add the  gripPoint
-                tPline2.VertexList.Add(botPt);//add the  gripPoint
+                tPline2.VertexList.Add(lowPt);//add the  gripPoint
+                tPline2.VertexList.Add(highPt);//add the  gripPoint
 
                 mCount += 1;
 
@@ -999,8 +997,8 @@ namespace RASPLOT
 
                 gPoint newpoint = new gPoint();//create a new point
 
-                newpoint.x = (double)xOrig;//x
-                newpoint.y = (double)yOrig;//y
+                newpoint.x = xOrig;//x
+                newpoint.y = yOrig;//y
 
                 tPline4.VertexList.Add(newpoint);//add the point
             }
@@ -1135,11 +1133,11 @@ namespace RASPLOT
                     xsClass tXs = xsList[j];
                     xOrig = tXs.xVal;
                     yOrig = tXs.yVal[0];
-                    profName = tXs.labelLetter;
+                    labelLetter = tXs.labelLetter;
 
                     // Letter circles are drawn only for labelled sections inside this frame's
                     // station span. A section with an empty letter draws nothing.
-                    if (xOrig >= pInfo.box.InsertionPoint.x && xOrig <= pInfo.box.InsertionPoint.x + pInfo.box.Width && profName != "")
+                    if (xOrig >= pInfo.box.InsertionPoint.x && xOrig <= pInfo.box.InsertionPoint.x + pInfo.box.Width && labelLetter != "")
                     {
                         vdCircle tXsChar = new vdCircle();
                         tXsChar.SetUnRegisterDocument(vdScrollableControl1.BaseControl.ActiveDocument);
@@ -2287,7 +2285,7 @@ namespace RASPLOT
 
                 // With an ending elevation of 100, a page height of 11 and vScale 10, the new
                 // panel runs from 100 to 190.
-                float frmHeight = yVal + (Program.pageHeight - 2) * basevScale;
+                float endElevation = yVal + (Program.pageHeight - 2) * basevScale;
 
                 DataRow newRow = this.dTablePanel.NewRow();
 
@@ -2296,7 +2294,7 @@ namespace RASPLOT
                 newRow.SetField<float>("EndingStation", xVal + frmWidth);
 
                 newRow.SetField<float>("StartingElevation", yVal);
-                newRow.SetField<float>("EndingElevation", frmHeight);
+                newRow.SetField<float>("EndingElevation", endElevation);
 
                 // The origin is the new panel's start point, in unscaled station and elevation.
                 newRow.SetField<float>("OrginX", xVal);
