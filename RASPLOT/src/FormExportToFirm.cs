@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using ADDB = ADODB;
 using System.IO;
 namespace RASPLOT
 {
@@ -107,39 +106,39 @@ namespace RASPLOT
         /// </summary>
         private bool ExportDatabase()
         {
-            string sset = "";
-            string fileName = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + textBoxInFile.Text;
+            string sqlString = "";
+            string firmConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + textBoxInFile.Text;
             
             string rasplotConnectionString = "";
-            object objSet0;
+            object recordsAffected;
             int startID = 0;
             try
             {
                 //Output SQL values
-                ADDB.Connection connection = new ADDB.Connection();              
-                ADDB.Connection connectionR = new ADDB.Connection();
+                ADODB.Connection connection = new ADODB.Connection();              
+                ADODB.Connection connectionR = new ADODB.Connection();
 
-                ADDB.Recordset rsinfo1 = new ADDB.Recordset();
-                ADDB.Recordset rsxs2 = new ADDB.Recordset();
-                ADDB.Recordset rsxselev3 = new ADDB.Recordset();
-                ADDB.Recordset rsxsstruct4 = new ADDB.Recordset();
-                ADDB.Recordset rslabel5 = new ADDB.Recordset();
-                ADDB.Recordset rsbackwater6 = new ADDB.Recordset();
-                ADDB.Recordset rsstart7 = new ADDB.Recordset();
-                ADDB.Recordset rspanel8 = new ADDB.Recordset();
+                ADODB.Recordset rsinfo1 = new ADODB.Recordset();
+                ADODB.Recordset rsxs2 = new ADODB.Recordset();
+                ADODB.Recordset rsxselev3 = new ADODB.Recordset();
+                ADODB.Recordset rsxsstruct4 = new ADODB.Recordset();
+                ADODB.Recordset rslabel5 = new ADODB.Recordset();
+                ADODB.Recordset rsbackwater6 = new ADODB.Recordset();
+                ADODB.Recordset rsstart7 = new ADODB.Recordset();
+                ADODB.Recordset rspanel8 = new ADODB.Recordset();
 
                 // One target connection serves the whole export. Each source database is opened in
                 // turn on connectionR.
-                connection.Open(fileName, "", "", 0);
+                connection.Open(firmConnectionString, "", "", 0);
 
                 ////Appendix L Delete
-                connection.Execute("Delete * From L_XS", out objSet0, 0);
-                connection.Execute("Delete * From L_XS_Elev", out objSet0, 0);
-                connection.Execute("Delete * From L_XS_Struct", out objSet0, 0);
-                connection.Execute("Delete * From L_Profil_Label", out objSet0, 0);                                
-                connection.Execute("Delete * From  L_Profil_Bkwtr_El", out objSet0, 0);        
-                connection.Execute("Delete * From  L_Stn_Start", out objSet0, 0);
-                connection.Execute("Delete * From  L_Profil_Panel", out objSet0, 0);
+                connection.Execute("Delete * From L_XS", out recordsAffected, 0);
+                connection.Execute("Delete * From L_XS_Elev", out recordsAffected, 0);
+                connection.Execute("Delete * From L_XS_Struct", out recordsAffected, 0);
+                connection.Execute("Delete * From L_Profil_Label", out recordsAffected, 0);                                
+                connection.Execute("Delete * From  L_Profil_Bkwtr_El", out recordsAffected, 0);        
+                connection.Execute("Delete * From  L_Stn_Start", out recordsAffected, 0);
+                connection.Execute("Delete * From  L_Profil_Panel", out recordsAffected, 0);
 
                 // Batch-optimistic recordsets. Each AddNew below is followed by UpdateBatch, so
                 // every row is sent to the database straight away rather than held until the end.
@@ -156,7 +155,7 @@ namespace RASPLOT
                 // listed databases. The listbox order therefore decides which database gets the
                 // lower numbers.
                 long iDB = 0;
-                long iStructSeq = 0;
+                long iLabelSeq = 0;
                 for (int k = 0; k < listBoxRasplot.Items.Count; k++)
                 {
                     rasplotConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + listBoxRasplot.Items[k].ToString();
@@ -169,8 +168,8 @@ namespace RASPLOT
                     //Get flow number
                     string strModelID = "";
                     //Get Model ID
-                    sset = "Select * From hecrasinfo";
-                    rsinfo1.Open(sset, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
+                    sqlString = "Select * From hecrasinfo";
+                    rsinfo1.Open(sqlString, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
                     // BOF and EOF are both true only for an empty recordset. In that case the loop
                     // is skipped and the defaults above stay.
                     if (!(rsinfo1.BOF & rsinfo1.EOF))
@@ -218,16 +217,16 @@ namespace RASPLOT
                     string strUnits = "";
                     //Get Unit...
                     string strUnits2 = "";
-                    string strHz = "";
-                    //Get Hz...
+                    string strVDatumCode = "";
+                    //Get vertical datum code...
                     string strVDatum = "";
                     //Get vertical Datum
                     string areaUnit = "";
                     string velocityUnit = "1020";
                     //In feet
                     string strStreamLabel = "";
-                    sset = "Select * From workheader";
-                    rsinfo1.Open(sset, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
+                    sqlString = "Select * From workheader";
+                    rsinfo1.Open(sqlString, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
                     if (!(rsinfo1.BOF & rsinfo1.EOF))
                     {
                         rsinfo1.MoveFirst();
@@ -291,31 +290,31 @@ namespace RASPLOT
                             strUnits2 = strUnits;
                             break;
                     }
-                    // An unlisted datum leaves strHz empty, and v_datum is then written empty
+                    // An unlisted datum leaves strVDatumCode empty, and v_datum is then written empty
                     // everywhere.
                     switch (strVDatum.ToUpper())
                     {
                         case "MSL":
-                            strHz = "MSL";
+                            strVDatumCode = "MSL";
                             break;
                         case "NAVD88":
-                            strHz = "NAVD88";
+                            strVDatumCode = "NAVD88";
                             break;
                         case "NGVD29":
-                            strHz = "NGVD29";
+                            strVDatumCode = "NGVD29";
                             break;
                         case "TIDAL":
                         case "LOCAL TIDAL DATUM":
-                            strHz = "TIDAL";
+                            strVDatumCode = "TIDAL";
                             break;
                         case "MLLW":
-                            strHz = "MLLW";
+                            strVDatumCode = "MLLW";
                             break;
                         case "MLW":
-                            strHz = "MLW";
+                            strVDatumCode = "MLW";
                             break;
                         case "NP":
-                            strHz = "NP";
+                            strVDatumCode = "NP";
                             break;
                     }
                     if (strStreamLabel != "")
@@ -340,8 +339,8 @@ namespace RASPLOT
                     int profileCount = 0;
                     string strDomainCode = "";
                     ////Read Profiles
-                    sset = "Select * From profiles Order By ID";
-                    rsinfo1.Open(sset, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
+                    sqlString = "Select * From profiles Order By ID";
+                    rsinfo1.Open(sqlString, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
                     if (!(rsinfo1.BOF & rsinfo1.EOF))
                     {
                         rsinfo1.MoveFirst();
@@ -434,12 +433,12 @@ namespace RASPLOT
                     // columns come back null. Matching is on river, reach and rs together. A
                     // working row that matches several floodway rows appears once per match, and
                     // each copy gets its own iDB.
-                    sset = "SELECT [working].*, [floodway].[wselev],[floodway].[width],[floodway].[area],[floodway].[velocity],[floodway].[regulatory],[floodway].[elev_without_fw],[floodway].[elev_with_fw],[floodway].[elev_diff],[leftStaEff],[rightStaEff] From [working] Left Join [floodway] ON ([floodway].[river] = [working].[river]) AND ([floodway].[reach] = [working].[reach]) AND ([floodway].[rs] = [working].[rs]) ORDER BY [working].[ID]";
-                    rsinfo1.Open(sset, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);                    
+                    sqlString = "SELECT [working].*, [floodway].[wselev],[floodway].[width],[floodway].[area],[floodway].[velocity],[floodway].[regulatory],[floodway].[elev_without_fw],[floodway].[elev_with_fw],[floodway].[elev_diff],[leftStaEff],[rightStaEff] From [working] Left Join [floodway] ON ([floodway].[river] = [working].[river]) AND ([floodway].[reach] = [working].[reach]) AND ([floodway].[rs] = [working].[rs]) ORDER BY [working].[ID]";
+                    rsinfo1.Open(sqlString, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);                    
 
                     if (!(rsinfo1.BOF & rsinfo1.EOF))
                     {
-                        int profileExists = 0;
+                        int profileColumnCount = 0;
                         for (int i = 0; i < rsinfo1.Fields.Count; i++)
                         {                            
                             // Counts every column whose name contains "PROF" in any case. That
@@ -447,12 +446,12 @@ namespace RASPLOT
                             // the joined floodway columns contain "PROF".
                             if(rsinfo1.Fields[i].Name.ToUpper().IndexOf("PROF") != -1)                            
                             {
-                                profileExists++;
+                                profileColumnCount++;
                             }                            
                         }
                         // If the working table has no PROF column, nothing from working is written
                         // for this database, not even the L_XS rows.
-                        if (profileExists > 0)
+                        if (profileColumnCount > 0)
                         {
                             rsinfo1.MoveFirst();
                             while(!rsinfo1.EOF)
@@ -563,8 +562,8 @@ namespace RASPLOT
                                 // The i-th PROF column (PROF1, PROF2, …) is paired with the i-th
                                 // row of profiles read in ID order. The two sequences must line
                                 // up, and the columns must be numbered from 1 with no gaps up to
-                                // profileExists.
-                                for (int i = 0; i < profileExists; i++)
+                                // profileColumnCount.
+                                for (int i = 0; i < profileColumnCount; i++)
                                 {
                                     if (!Convert.IsDBNull(rsinfo1.Fields["PROF"+Convert.ToString(i+1)].Value))
                                     {
@@ -715,7 +714,7 @@ namespace RASPLOT
                                             }
                                             rsxselev3.Fields["levee_tf"].Value = "F";
                                             rsxselev3.Fields["len_unit"].Value = strUnits2;    
-                                            rsxselev3.Fields["v_datum"].Value = strHz;                                    
+                                            rsxselev3.Fields["v_datum"].Value = strVDatumCode;                                    
                                             // Copies whatever objectid the new row holds right
                                             // after AddNew into the id column, before the row is
                                             // sent.
@@ -764,7 +763,7 @@ namespace RASPLOT
                                     rsxs2.Fields["strmbed_el"].Value = minChanElev;
                                     rsxs2.Fields["model_id"].Value = strModelID_DB;
                                     rsxs2.Fields["len_unit"].Value = strUnits2;
-                                    rsxs2.Fields["v_datum"].Value = strHz;
+                                    rsxs2.Fields["v_datum"].Value = strVDatumCode;
                                     if (labelText != "")
                                     {
                                         rsxs2.Fields["profxs_txt"].Value = labelText;
@@ -813,7 +812,7 @@ namespace RASPLOT
                                     rsxs2.Fields["strmbed_el"].Value = minChanElev;
                                     rsxs2.Fields["model_id"].Value = strModelID_DB;
                                     rsxs2.Fields["len_unit"].Value = strUnits2;
-                                    rsxs2.Fields["v_datum"].Value = strHz;                                    
+                                    rsxs2.Fields["v_datum"].Value = strVDatumCode;                                    
                                     if (labelText != "")
                                     {
                                         rsxs2.Fields["profxs_txt"].Value = labelText;
@@ -844,7 +843,7 @@ namespace RASPLOT
                                         rsxsstruct4.Fields["hi_chrd_el"].Value = highChord;
                                     }
                                     rsxsstruct4.Fields["len_unit"].Value = strUnits2;
-                                    rsxsstruct4.Fields["v_datum"].Value = strHz;
+                                    rsxsstruct4.Fields["v_datum"].Value = strVDatumCode;
 
                                     rsxsstruct4.UpdateBatch(ADODB.AffectEnum.adAffectAll);
                                 }
@@ -854,13 +853,13 @@ namespace RASPLOT
                     }
                     rsinfo1.Close();                    
                     staOut = -9999;
-                    float backStaout = -9999;
+                    float landmarkElev = -9999;
                     string m_txt = "";
                     string m_orient = "";
                     string m_adjust = "";
-                    string m_undline = "";
-                    sset = "Select * from landmark";
-                    rsinfo1.Open(sset, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);                    
+                    string m_underline = "";
+                    sqlString = "Select * from landmark";
+                    rsinfo1.Open(sqlString, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);                    
                     if (!(rsinfo1.BOF & rsinfo1.EOF))
                     {
                         rsinfo1.MoveFirst();
@@ -868,13 +867,13 @@ namespace RASPLOT
                         {
                             // Incremented for every landmark row, including ones skipped below, so
                             // proflbl_id can have gaps. Like iDB, it runs on across databases.
-                            iStructSeq++;
+                            iLabelSeq++;
                             staOut = -9999;
-                            backStaout = -9999;
+                            landmarkElev = -9999;
                             m_txt = "";
                             m_orient = "";
                             m_adjust = "";
-                            m_undline = "";
+                            m_underline = "";
                             ////For L_profil_Label
                             if (!Convert.IsDBNull(rsinfo1.Fields["cumulativeDistance"].Value))
                             {
@@ -882,7 +881,7 @@ namespace RASPLOT
                             }
                             if (!Convert.IsDBNull(rsinfo1.Fields["elevation"].Value))
                             {
-                                 backStaout= Convert.ToSingle(rsinfo1.Fields["elevation"].Value);
+                                 landmarkElev= Convert.ToSingle(rsinfo1.Fields["elevation"].Value);
                             }
                             if (!Convert.IsDBNull(rsinfo1.Fields["text"].Value))
                             {
@@ -898,18 +897,18 @@ namespace RASPLOT
                             }
                             if (!Convert.IsDBNull(rsinfo1.Fields["underline"].Value))
                             {
-                                m_undline = Convert.ToString(rsinfo1.Fields["underline"].Value);
+                                m_underline = Convert.ToString(rsinfo1.Fields["underline"].Value);
                             }
                             // A label row is written only when station and elevation are both
                             // present and the text is non-empty.
-                            if (staOut != -9999 && backStaout != -9999 && m_txt != "")
+                            if (staOut != -9999 && landmarkElev != -9999 && m_txt != "")
                             {
                                 
                                     rslabel5.AddNew(Type.Missing, Type.Missing);
-                                    rslabel5.Fields["proflbl_id"].Value = iStructSeq.ToString();
+                                    rslabel5.Fields["proflbl_id"].Value = iLabelSeq.ToString();
                                     rslabel5.Fields["wtr_nm"].Value = strStreamName;
                                     rslabel5.Fields["stream_stn"].Value = staOut;
-                                    rslabel5.Fields["elev"].Value = backStaout;
+                                    rslabel5.Fields["elev"].Value = landmarkElev;
                                     rslabel5.Fields["descr"].Value = m_txt;
                                     rslabel5.Fields["orient"].Value = m_orient;
                                     // Single letters are expanded to words. Anything else,
@@ -941,21 +940,21 @@ namespace RASPLOT
                                     rslabel5.Fields["adjusted"].Value = m_adjust;
                                     // Only "T" in any case stays "T". Every other value, including
                                     // empty, becomes "F".
-                                    if (m_undline.ToUpper() == "T")
+                                    if (m_underline.ToUpper() == "T")
                                     {
-                                        m_undline = "T";
+                                        m_underline = "T";
                                     }
-                                    else if (m_undline.ToUpper() == "F")
+                                    else if (m_underline.ToUpper() == "F")
                                     {
-                                        m_undline = "F";
+                                        m_underline = "F";
                                     }
                                     else
                                     {
-                                        m_undline = "F";
+                                        m_underline = "F";
                                     }
-                                    rslabel5.Fields["underline"].Value = m_undline;
+                                    rslabel5.Fields["underline"].Value = m_underline;
                                     rslabel5.Fields["len_unit"].Value = strUnits2;
-                                    rslabel5.Fields["v_datum"].Value = strHz;
+                                    rslabel5.Fields["v_datum"].Value = strVDatumCode;
                                     rslabel5.UpdateBatch(ADODB.AffectEnum.adAffectAll);
                                 
                             }
@@ -979,15 +978,15 @@ namespace RASPLOT
                                 // Parsed with the current culture, as above.
                                 rsbackwater6.Fields["bkwtr_wsel"].Value = Convert.ToSingle(profile1.backwaterElev);
                                 rsbackwater6.Fields["len_unit"].Value = strUnits2;
-                                rsbackwater6.Fields["v_datum"].Value = strHz;
+                                rsbackwater6.Fields["v_datum"].Value = strVDatumCode;
 
                                 rsbackwater6.UpdateBatch(ADODB.AffectEnum.adAffectAll);
                             }
                         }
                     }
 
-                    sset = "Select * from panel";
-                    rsinfo1.Open(sset, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
+                    sqlString = "Select * from panel";
+                    rsinfo1.Open(sqlString, connectionR, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
                     
                     if (!(rsinfo1.BOF & rsinfo1.EOF))
                     {
@@ -1009,7 +1008,7 @@ namespace RASPLOT
                             rspanel8.Fields["h_scale"].Value = rsinfo1.Fields["hscale"].Value;
                             rspanel8.Fields["v_scale"].Value = rsinfo1.Fields["vscale"].Value;
                             rspanel8.Fields["len_unit"].Value = strUnits2;
-                            rspanel8.Fields["v_datum"].Value = strHz;
+                            rspanel8.Fields["v_datum"].Value = strVDatumCode;
                             rspanel8.UpdateBatch(ADODB.AffectEnum.adAffectAll);
                             
                             rsinfo1.MoveNext();
@@ -1045,10 +1044,10 @@ namespace RASPLOT
             // separators.
             inStr = inStr.Replace ("\\","|"); //The final \ will be screened by |, which is not allowed as a file name.
             string output = inStr;
-            string[] inStr2 = inStr.Split(new char[] { '|' });
-            if (inStr2.Length > 1)
+            string[] parts = inStr.Split(new char[] { '|' });
+            if (parts.Length > 1)
             {
-                output = inStr2[inStr2.Length - 1];
+                output = parts[parts.Length - 1];
             }
             return output;
         }

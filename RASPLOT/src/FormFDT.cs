@@ -657,8 +657,8 @@ namespace RASPLOT
 			{
 				string vdatum = comboBoxVDatum.Text;
 				string unit = comboBoxDistanceUnit.Text;
-				bool lwithLevee = checkBoxWithLevee.Checked;
-				FormCrystalReport formCrystalReport = new FormCrystalReport(curDbPath, vdatum, lwithLevee, unit);
+				bool withLevee = checkBoxWithLevee.Checked;
+				FormCrystalReport formCrystalReport = new FormCrystalReport(curDbPath, vdatum, withLevee, unit);
 				formCrystalReport.ShowDialog();
 			}
 		}
@@ -981,7 +981,7 @@ namespace RASPLOT
 			groupBoxFloodway.Left = 10;
 			groupBoxFloodway.Top = groupBoxNotes.Top + groupBoxNotes.Height + 10;
 			groupBoxFloodway.Width = base.Width - 37;
-			groupBoxFloodway.Height = (int)((double)base.Height * 0.48);
+			groupBoxFloodway.Height = (int)(base.Height * 0.48);
 			dataGridViewFloodway.Left = 10;
 			dataGridViewFloodway.Top = 20;
 			dataGridViewFloodway.Width = groupBoxFloodway.Width - 20;

@@ -141,8 +141,8 @@ namespace RASPLOT
                     FileInfo tFileInfo = new FileInfo(destination);
                     // A true result means the file is in use. Only an unlocked file is deleted and
                     // replaced; a locked one is left alone and the user is told.
-                    bool bAvailble = ExtractHecRasProgram.IsFileLocked(tFileInfo);
-                    if (!bAvailble)
+                    bool bLocked = ExtractHecRasProgram.IsFileLocked(tFileInfo);
+                    if (!bLocked)
                     {
                         // Delete comes before Copy because File.Copy without the overwrite flag
                         // throws when the destination exists.
@@ -283,7 +283,7 @@ namespace RASPLOT
         public static bool CheckDatabase(string dbPath, string databaseType)
         {
 
-            bool magicStatus = true;
+            bool allTablesFound = true;
 
             //  Open connection to the database 
             string cString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbPath;
@@ -382,7 +382,7 @@ namespace RASPLOT
             connection = null;
 
             //------------------------------------------
-            // TABLE & FIELD Magic
+            // TABLE & FIELD check
             //------------------------------------------
 
             for (int i = 0; i < tableList.Count; i++)
@@ -392,11 +392,11 @@ namespace RASPLOT
                 tClass = tableList[i];
                 if (tClass.tableStatus == false)
                 {
-                    magicStatus = false;
+                    allTablesFound = false;
                 }
             }
 
-            return magicStatus;
+            return allTablesFound;
 
         }
 
@@ -425,7 +425,7 @@ namespace RASPLOT
         /// </summary>
         public static bool CheckDatabaseForOldRasplot(string dbPath)
         {
-            bool magicStatus = true;
+            bool isOldDatabase = true;
             try
             {
                 //-----------------------------------------
@@ -515,13 +515,13 @@ namespace RASPLOT
                     mTable = tableList[m];
                     if (mTable.tableStatus == false || mTable.fieldStatus == false)
                     {
-                        magicStatus = false;
+                        isOldDatabase = false;
                     }
                 }
 
                 connection = null;
 
-                return magicStatus;
+                return isOldDatabase;
             }
             catch (Exception ex)
             {
