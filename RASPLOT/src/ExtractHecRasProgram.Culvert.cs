@@ -26,18 +26,18 @@ namespace RASPLOT
                 Recordset recordset1 = new Recordset();
                 Recordset recordset2 = new Recordset();
                 Recordset recordset3 = new Recordset();
-                string str2, str3, str4, str5;
-                float num1;
+                string river, reach, struc, bankStruc;
+                float rs;
                 float highchordup;
                 float lowchordup;
                 float highchorddn;
                 float lowchorddn;
                 // Seeds the "previous section" value; -9999 only survives if the very first row in
                 // ID order is a culvert, which the num3 > 1 guard skips.
-                float secno1 = (float)-9999;
+                float secno1 = -9999;
                 // Holds the previous row's struc so pass two can detect the edges of a run of
                 // culvert rows.
-                string str6 = "";
+                string prevStruc = "";
                 str = "Select * From [master] Where struc Like 'Culvert%'";
                 recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
 
@@ -46,10 +46,10 @@ namespace RASPLOT
                     recordset2.MoveFirst();
                     while (!recordset2.EOF)
                     {
-                        str2 = (string)recordset2.Fields["river"].Value;
-                        str3 = (string)recordset2.Fields["reach"].Value;
-                        num1 = (float)recordset2.Fields["rs"].Value;
-                        str4 = (string)recordset2.Fields["struc"].Value;
+                        river = (string)recordset2.Fields["river"].Value;
+                        reach = (string)recordset2.Fields["reach"].Value;
+                        rs = (float)recordset2.Fields["rs"].Value;
+                        struc = (string)recordset2.Fields["struc"].Value;
                         // Chords reset per master row so a culvert with no matching bank rows gets
                         // zeros rather than the previous culvert's values.
                         highchordup = 0.0f;
@@ -60,18 +60,18 @@ namespace RASPLOT
                         // inside the SQL literal. The rs value is formatted with the current
                         // culture, so the match depends on float.ToString giving the same text the
                         // database compares.
-                        str = "Select * From bank Where [river] = '" + str2.Replace("'", "''") + "' And reach = '" + str3.Replace("'", "''") + "' And [rs] = " + num1.ToString() + " And struc Like 'Culvert%'";
+                        str = "Select * From bank Where [river] = '" + river.Replace("'", "''") + "' And reach = '" + reach.Replace("'", "''") + "' And [rs] = " + rs.ToString() + " And struc Like 'Culvert%'";
                         recordset1.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                         if (!recordset1.EOF && !recordset1.BOF)
                         {
                             recordset1.MoveFirst();
                             while (!recordset1.EOF)
                             {
-                                str5 = (string)recordset1.Fields["struc"].Value;
+                                bankStruc = (string)recordset1.Fields["struc"].Value;
                                 // The bank rows for one culvert are told apart only by the "-UP"
                                 // or "-DN" marker in struc; rows with neither are ignored, and if
                                 // several carry the same marker the last non-null value wins.
-                                if (str5.IndexOf("-UP") >= 0)
+                                if (bankStruc.IndexOf("-UP") >= 0)
                                 {
                                     if (!Convert.IsDBNull(recordset1.Fields["highchordelevation"].Value))
                                     {
@@ -83,7 +83,7 @@ namespace RASPLOT
                                         lowchordup = (float)recordset1.Fields["lowchordelevation"].Value;
                                     }
                                 }
-                                else if (str5.IndexOf("-DN") >= 0)
+                                else if (bankStruc.IndexOf("-DN") >= 0)
                                 {
                                     if (!Convert.IsDBNull(recordset1.Fields["highchordelevation"].Value))
                                     {
@@ -130,16 +130,16 @@ namespace RASPLOT
                     while (!recordset2.EOF)
                     {
                         ++num3;
-                        str2 = (string)recordset2.Fields["river"].Value;
-                        str3 = (string)recordset2.Fields["reach"].Value;
-                        num1 = (float)recordset2.Fields["rs"].Value;
-                        if (!Convert.IsDBNull((object)recordset2.Fields["struc"].Value))
+                        river = (string)recordset2.Fields["river"].Value;
+                        reach = (string)recordset2.Fields["reach"].Value;
+                        rs = (float)recordset2.Fields["rs"].Value;
+                        if (!Convert.IsDBNull(recordset2.Fields["struc"].Value))
                         {
-                            str4 = (string)recordset2.Fields["struc"].Value;
+                            struc = (string)recordset2.Fields["struc"].Value;
                         }
                         else
                         {
-                            str4 = "";
+                            struc = "";
                         }
 
                         // Skips the first row, whose "previous" values are only the seeds.
@@ -148,13 +148,13 @@ namespace RASPLOT
                             // Entering a culvert run: the previous section (secno1) is recorded as
                             // secno3 and the culvert's own rs as secno. The same culvert appears
                             // once per profile, so only the first row of the run starts an entry.
-                            if (str4.IndexOf("Culvert") >= 0 & str6 == "")
+                            if (struc.IndexOf("Culvert") >= 0 & prevStruc == "")
                             {
                                 secnoClass = new secnoClass();
                                 secnoClass.secno3 = secno1;
-                                secnoClass.secnoRiver = str2;
-                                secnoClass.secnoReach = str3;
-                                secnoClass.secno = num1;
+                                secnoClass.secnoRiver = river;
+                                secnoClass.secnoReach = reach;
+                                secnoClass.secno = rs;
                             }
 
                             // Leaving a culvert run: the current, non-culvert section becomes
@@ -162,15 +162,15 @@ namespace RASPLOT
                             // is followed by a non-culvert row, so a culvert at the end of the
                             // table is never processed. Two runs back to back with no plain row
                             // between them are read as one.
-                            if (str6.IndexOf("Culvert") >= 0 & str4 == "")
+                            if (prevStruc.IndexOf("Culvert") >= 0 & struc == "")
                             {
-                                secnoClass.secno2 = num1;
+                                secnoClass.secno2 = rs;
                                 secnoClassList.Add(secnoClass);
                             }
                         }
 
-                        secno1 = num1;
-                        str6 = str4;
+                        secno1 = rs;
+                        prevStruc = struc;
                         recordset2.MoveNext();
                     }
                 }
@@ -183,7 +183,7 @@ namespace RASPLOT
                 float[] numArray1 = new float[nProfiles + 1];
                 float[] numArray2 = new float[nProfiles + 1];
                 float num5, num6;
-                string str7;
+                string profColumn;
                 foreach (secnoClass secnoClass1 in secnoClassList)
                 {
                     // numArray1 takes secno2's water levels in profile order. Filling by position
@@ -234,16 +234,16 @@ namespace RASPLOT
                             num4 = Convert.ToInt32(recordset2.Fields["profno"].Value);
                             // Defaults before the flow-type branches: outlet (num6) from secno2's
                             // level, inlet (num5) from secno3's.
-                            num6 = (float)(numArray1[num4]);
-                            num5 = (float)(numArray2[num4]);
-                            if (!Convert.IsDBNull((object)recordset2.Fields["culvertflowtype"].Value))
+                            num6 = numArray1[num4];
+                            num5 = numArray2[num4];
+                            if (!Convert.IsDBNull(recordset2.Fields["culvertflowtype"].Value))
                             {
                                 // Pressure flow: the inlet uses secno3's level. The outlet is
                                 // culvwsout when that is below the downstream low chord; otherwise
                                 // it is the higher of secno2's level and culvwsout.
                                 if ((string)recordset2.Fields["culvertflowtype"].Value == "Pressure Flow")
                                 {
-                                    num5 = (float)(numArray2[num4]);
+                                    num5 = numArray2[num4];
                                     if ((double)(float)recordset2.Fields["culvwsout"].Value < (double)(float)recordset2.Fields["lowchorddn"].Value)
                                     {
                                         num6 = (float)recordset2.Fields["culvwsout"].Value;
@@ -268,13 +268,13 @@ namespace RASPLOT
                                     {
                                         if ((double)(float)recordset2.Fields["highchorddn"].Value >= (double)(float)recordset2.Fields["highchordup"].Value)
                                         {
-                                            num5 = (float)(numArray2[num4]);
-                                            num6 = (float)(numArray2[num4]);
+                                            num5 = numArray2[num4];
+                                            num6 = numArray2[num4];
                                         }
                                         else
                                         {
                                             num6 = numArray2[num4] - (float)recordset2.Fields["highchordup"].Value;
-                                            num5 = (float)(numArray2[num4]);
+                                            num5 = numArray2[num4];
                                             num6 = num6 + (float)recordset2.Fields["highchorddn"].Value;
                                         }
 
@@ -309,13 +309,13 @@ namespace RASPLOT
                                         {
                                             if ((float)recordset2.Fields["highchorddn"].Value >= (float)recordset2.Fields["highchordup"].Value)
                                             {
-                                                num5 = (float)(numArray2[num4]);
-                                                num6 = (float)(numArray2[num4]);
+                                                num5 = numArray2[num4];
+                                                num6 = numArray2[num4];
                                             }
                                             else
                                             {
                                                 num6 = numArray2[num4] - (float)recordset2.Fields["highchordup"].Value;
-                                                num5 = (float)(numArray2[num4]);
+                                                num5 = numArray2[num4];
                                                 num6 += (float)recordset2.Fields["highchorddn"].Value;
                                             }
                                         }
@@ -336,7 +336,7 @@ namespace RASPLOT
                                             num5 = (float)recordset2.Fields["wselev"].Value;
                                             if ((float)recordset2.Fields["lowchorddn"].Value > (double)numArray1[num4])
                                             {
-                                                num6 = (float)(numArray2[num4]) - (float)recordset2.Fields["culvinvelup"].Value + (float)recordset2.Fields["culvinveldn"].Value;
+                                                num6 = numArray2[num4] - (float)recordset2.Fields["culvinvelup"].Value + (float)recordset2.Fields["culvinveldn"].Value;
                                             }
                                             else
                                             {
@@ -351,7 +351,7 @@ namespace RASPLOT
                                 // A null flow type is written back as "Pressure Flow" and handled
                                 // with the same rule as pressure flow above.
                                 recordset2.Fields["culvertflowtype"].Value = "Pressure Flow";
-                                num5 = (float)(numArray2[num4]);
+                                num5 = numArray2[num4];
                                 if ((double)(float)recordset2.Fields["culvwsout"].Value < (double)(float)recordset2.Fields["lowchorddn"].Value)
                                 {
                                     num6 = (float)recordset2.Fields["culvwsout"].Value;
@@ -385,19 +385,19 @@ namespace RASPLOT
                     recordset2.MoveFirst();
                     while (!recordset2.EOF)
                     {
-                        str2 = (string)recordset2.Fields["river"].Value;
-                        str3 = (string)recordset2.Fields["reach"].Value;
-                        num1 = (float)recordset2.Fields["rs"].Value;
-                        if (!Convert.IsDBNull((object)recordset2.Fields["struc"].Value))
+                        river = (string)recordset2.Fields["river"].Value;
+                        reach = (string)recordset2.Fields["reach"].Value;
+                        rs = (float)recordset2.Fields["rs"].Value;
+                        if (!Convert.IsDBNull(recordset2.Fields["struc"].Value))
                         {
-                            str4 = (string)recordset2.Fields["struc"].Value;
+                            struc = (string)recordset2.Fields["struc"].Value;
                         }
                         else
                         {
-                            str4 = "";
+                            struc = "";
                         }
 
-                        if (str4.IndexOf("Culvert") >= 0)
+                        if (struc.IndexOf("Culvert") >= 0)
                         {
                             ++num3;
                             // The names cross over: num6 now holds the inlet value and num5 the
@@ -406,12 +406,12 @@ namespace RASPLOT
                             num5 = (float)recordset2.Fields["finalculvwsout"].Value;
                             // Selects the column for this profile, such as "prof3", in the
                             // [waterelevation] table.
-                            str7 = "prof" + Convert.ToInt32(recordset2.Fields["profno"].Value).ToString();
+                            profColumn = "prof" + Convert.ToInt32(recordset2.Fields["profno"].Value).ToString();
                             // At most nProfiles * 2 rows of one culvert run are written; rows
                             // beyond that in the same run are skipped.
                             if (num3 <= nProfiles * 2)
                             {
-                                str = "Select * From [waterelevation] Where [river] = '" + str2.Replace("'", "''") + "' And [reach] = '" + str3.Replace("'", "''") + "' And [rs] = " + num1.ToString() + " And [struc] Like 'Culvert%'";
+                                str = "Select * From [waterelevation] Where [river] = '" + river.Replace("'", "''") + "' And [reach] = '" + reach.Replace("'", "''") + "' And [rs] = " + rs.ToString() + " And [struc] Like 'Culvert%'";
                                 recordset3.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                                 if (!recordset3.EOF && !recordset3.BOF)
                                 {
@@ -423,11 +423,11 @@ namespace RASPLOT
                                         // -DN row; rows with neither marker are flushed unchanged.
                                         if (((string)recordset3.Fields["struc"].Value).IndexOf("-DN") >= 0)
                                         {
-                                            recordset3.Fields[str7].Value = num5;
+                                            recordset3.Fields[profColumn].Value = num5;
                                         }
-                                        else if (((string)recordset3.Fields["struc"].Value).IndexOf("-UP") >= 0 && str4.IndexOf("-DN") < 0)
+                                        else if (((string)recordset3.Fields["struc"].Value).IndexOf("-UP") >= 0 && struc.IndexOf("-DN") < 0)
                                         {
-                                            recordset3.Fields[str7].Value = num6;
+                                            recordset3.Fields[profColumn].Value = num6;
                                         }
 
                                         recordset3.UpdateBatch(AffectEnum.adAffectAll);
@@ -448,17 +448,17 @@ namespace RASPLOT
 
                 recordset2.Close();
                 connection.Close();
-                connection = (Connection)null;
-                recordset1 = (Recordset)null;
-                recordset2 = (Recordset)null;
-                recordset3 = (Recordset)null;
+                connection = null;
+                recordset1 = null;
+                recordset2 = null;
+                recordset3 = null;
                 return true;
             }
             catch (Exception ex)
             {
                 // Closing the connection also closes the recordsets left open by the failing step.
                 try { connection.Close(); } catch (Exception) { }
-                connection = (Connection)null;
+                connection = null;
                 Program.ShowErrorMessage(ex, "postDataProcess_culvert");
                 return false;
             }

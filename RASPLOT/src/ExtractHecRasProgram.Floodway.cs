@@ -203,9 +203,8 @@ namespace RASPLOT
                 string ffProf = "";
 
                 //Read River Names
-                int upMode = 1, downMode = 2, basicMode = 0;
-                int nTest = nProfiles;
-                if (nTest > 0)
+                int upMode = 1, downMode = 2, totalNodes = 0;
+                if (nProfiles > 0)
                 {
 
                     // Controller arrays are 1-based, so rivers, reaches, nodes and profiles are
@@ -228,30 +227,30 @@ namespace RASPLOT
                             // This first pass only totals the nodes in all reaches, so the
                             // progress bar range matches the one PerformStep per node in the
                             // second pass.
-                            basicMode += nNodes;
+                            totalNodes += nNodes;
                         }
                     }
                 }
 
                 // With no nodes, the range is 0..0 with step 0, so PerformStep never moves the
                 // bar.
-                if (basicMode >= 1)
+                if (totalNodes >= 1)
                 {
                     progressBar.Minimum = 1;
-                    progressBar.Maximum = basicMode;
+                    progressBar.Maximum = totalNodes;
                     progressBar.Step = 1;
                     progressBar.Value = 1;
                 }
                 else
                 {
                     progressBar.Minimum = 0;
-                    progressBar.Maximum = basicMode;
+                    progressBar.Maximum = totalNodes;
                     progressBar.Step = 0;
                     progressBar.Value = 0;
                 }
 
 
-                if (nTest > 0)
+                if (nProfiles > 0)
                 {
 
                     for (i = 1; i <= nRivers; i++)
@@ -298,7 +297,7 @@ namespace RASPLOT
                                 }
 
                                 //Read Profiles
-                                for (m = 1; m <= nTest; m++)
+                                for (m = 1; m <= nProfiles; m++)
                                 {
                                     ffProf = profileNames.GetValue(m).ToString();
                                     arr = new System.Collections.ArrayList();

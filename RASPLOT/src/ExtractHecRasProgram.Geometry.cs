@@ -148,7 +148,7 @@ namespace RASPLOT
                 Program.junctionArrayList = new System.Collections.ArrayList();
                 int iOrder = 0;
 
-                List<pointClass> manningPoints = new List<pointClass>();
+                List<pointClass> reachPoints = new List<pointClass>();
                 connectionStreamClass connectionStreamData;
                 pointClass pointData;
 
@@ -305,14 +305,14 @@ namespace RASPLOT
                             // prevPoint2.
                             if (reachPointTemp.Count > 0)
                             {
-                                manningPoints = new List<pointClass>();
+                                reachPoints = new List<pointClass>();
                                 int ptOrder = 0;
                                 foreach (Point2 point2xy in reachPointTemp)
                                 {
                                     pointData = new pointClass();
                                     pointData.x = point2xy.x;
                                     pointData.y = point2xy.y;
-                                    manningPoints.Add(pointData);
+                                    reachPoints.Add(pointData);
                                     ptOrder++;
 
                                     if (ptOrder > 1)
@@ -344,7 +344,7 @@ namespace RASPLOT
                             connectionStreamData = new connectionStreamClass();
                             connectionStreamData.river = river;
                             connectionStreamData.reach = reach;
-                            connectionStreamData.pointList = manningPoints;
+                            connectionStreamData.pointList = reachPoints;
                             connectionStreamData.selected = false;
                             connectionStreamData.order = iOrder;
                             Program.connectionList.Add(connectionStreamData);
@@ -1049,8 +1049,8 @@ namespace RASPLOT
                         {
                             temp = strLine.Substring(16, strLine.Length - 16).Trim();
                             float prev_countGroundElevationData = Convert.ToSingle(temp);
-                            float prev_previousMaxElevation = -9999;
-                            float prev_previousMinElevation = -9999;
+                            float weirStation = -9999;
+                            float weirElevation = -9999;
                             float num10byFive = prev_countGroundElevationData / 5;
                             int modNumber = Convert.ToInt32(num10byFive);
                             int newSize = 0;
@@ -1086,12 +1086,12 @@ namespace RASPLOT
                                         temp = strLine.Substring(arrayPair, strLine.Length - arrayPair);
                                         if (temp != "")
                                         {
-                                            prev_previousMaxElevation = Convert.ToSingle(temp.Substring(0, 8));
-                                            prev_previousMinElevation = Convert.ToSingle(temp.Substring(8, 8));
+                                            weirStation = Convert.ToSingle(temp.Substring(0, 8));
+                                            weirElevation = Convert.ToSingle(temp.Substring(8, 8));
                                             elevation3DPoint = new Point3();
-                                            elevation3DPoint.x = prev_previousMaxElevation;
-                                            elevation3DPoint.hi = prev_previousMinElevation;
-                                            elevation3DPoint.lo = prev_previousMinElevation;
+                                            elevation3DPoint.x = weirStation;
+                                            elevation3DPoint.hi = weirElevation;
+                                            elevation3DPoint.lo = weirElevation;
                                             lowChordDataList.Add(elevation3DPoint);
                                         }
                                     }
@@ -1667,7 +1667,7 @@ namespace RASPLOT
                             arr = temp.Split(',');
 
                             float expansionCoefficient = Convert.ToSingle(arr[0]);
-                            float contractionCoeficient = Convert.ToSingle(arr[1]);
+                            float contractionCoefficient = Convert.ToSingle(arr[1]);
 
                             // An Exp/Cntr line writes one BANK row with the bare label and marks
                             // both sides written, so the section flush adds no more rows for this

@@ -273,19 +273,19 @@ namespace RASPLOT
                 RASObject.Project_Open(hecRasFile);
                 int numProfiles = 0;
                 Array profileName = null;
-                int nReaches = 0;
+                int nRivers = 0;
                 Array riverName = null;
                 // Model arrays are read from index 1 onward, matching the 1-based river, reach,
                 // node and profile numbers the controller calls take.
                 RASObject.Output_GetProfiles(ref numProfiles, ref profileName);
-                RASObject.Geometry_GetRivers(ref nReaches, ref riverName);
+                RASObject.Geometry_GetRivers(ref nRivers, ref riverName);
                 Array arrReachName = null;
                 Array arrNodeName = null;
                 Array arrNodeType = null;
                 string riverNm = "";
                 int nNode = -9999;
                 string reachNm = "";
-                int numNode = -9999;
+                int nReaches = -9999;
                 string nodeNm = "";
                 string nodeType = "";
                 string profNm = "";
@@ -297,15 +297,15 @@ namespace RASPLOT
                 {
                     // This first walk only adds up the node count so the progress bar maximum is
                     // known before the slower output reads start.
-                    for (int j0 = 1; j0 <= nReaches; j0++)
+                    for (int j0 = 1; j0 <= nRivers; j0++)
                     {
                         riverNm = riverName.GetValue(j0).ToString().Trim();
-                        numNode = 0;
+                        nReaches = 0;
                         arrReachName = null;
-                        // The river index goes in by ref and numNode gets back the number of
-                        // reaches of that river, not a node count.
-                        RASObject.Geometry_GetReaches(ref j0, ref numNode, ref arrReachName);
-                        for (int i0 = 1; i0 <= numNode; i0++)
+                        // The river index goes in by ref and nReaches gets back the number of
+                        // reaches of that river.
+                        RASObject.Geometry_GetReaches(ref j0, ref nReaches, ref arrReachName);
+                        for (int i0 = 1; i0 <= nReaches; i0++)
                         {
                             reachNm = arrReachName.GetValue(i0).ToString().Trim();
                             nNode = 0;
@@ -324,13 +324,13 @@ namespace RASPLOT
                 progressBar.Value = 1;
                 if (numProfiles > 0)
                 {
-                    for (int j = 1; j <= nReaches; j++)
+                    for (int j = 1; j <= nRivers; j++)
                     {
                         riverNm = riverName.GetValue(j).ToString().Trim();
-                        numNode = 0;
+                        nReaches = 0;
                         arrReachName = null;
-                        RASObject.Geometry_GetReaches(ref j, ref numNode, ref arrReachName);
-                        for (int i = 1; i <= numNode; i++)
+                        RASObject.Geometry_GetReaches(ref j, ref nReaches, ref arrReachName);
+                        for (int i = 1; i <= nReaches; i++)
                         {
                             reachNm = arrReachName.GetValue(i).ToString().Trim();
                             nNode = 0;
@@ -404,7 +404,7 @@ namespace RASPLOT
                                                 // variable, so only the upstream position (1) is
                                                 // read and valueAtDnNode stays -9999; a failed read
                                                 // also leaves -9999 because the catch is empty.
-                                                valueAtUpNode = (float)RASObject.Output_NodeOutput(ref j, ref i, ref k0, ref nVarIDUp, ref k, ref varID);
+                                                valueAtUpNode = RASObject.Output_NodeOutput(ref j, ref i, ref k0, ref nVarIDUp, ref k, ref varID);
                                             }
                                             catch
                                             {
@@ -414,7 +414,7 @@ namespace RASPLOT
                                         {
                                             try
                                             {
-                                                valueAtUpNode = (float)RASObject.Output_NodeOutput(ref j, ref i, ref k0, ref nVarIDUp, ref k, ref varID);
+                                                valueAtUpNode = RASObject.Output_NodeOutput(ref j, ref i, ref k0, ref nVarIDUp, ref k, ref varID);
                                             }
                                             catch
                                             {
@@ -425,7 +425,7 @@ namespace RASPLOT
                                                 // bridges, culverts, inline weirs and multiple
                                                 // openings each produce an upstream and a downstream
                                                 // row.
-                                                valueAtDnNode = (float)RASObject.Output_NodeOutput(ref j, ref i, ref k0, ref nVarIDDn, ref k, ref varID);
+                                                valueAtDnNode = RASObject.Output_NodeOutput(ref j, ref i, ref k0, ref nVarIDDn, ref k, ref varID);
                                             }
                                             catch
                                             {

@@ -52,7 +52,7 @@ namespace RASPLOT
                 float curlowChord;
                 float curHighChordMin;
                 float UpDist = 0;
-                float Q;
+                float culvLength;
                 float totalLength;
                 float ChartFlow = 0;
                 float weirFlow;
@@ -67,7 +67,7 @@ namespace RASPLOT
                 float topElev;
                 float t;
                 float r;
-                float area0;
+                float preRise;
                 float curLength;
                 string upOrDown;
                 string culvertShape;
@@ -84,14 +84,14 @@ namespace RASPLOT
                 float averageLength;
                 float distUp;
                 float distDn;
-                float cellDistance;
-                float temp2;
-                float cummulate;
+                float bankCenterStation;
+                float minDistance;
+                float cumulative;
                 string curRiver;
                 string curReach;
                 float curRs;
 
-                float cntTemp2;
+                float topElevDn;
 
 
                 sql = "Select * From [bank] Order By [id]";
@@ -526,7 +526,7 @@ namespace RASPLOT
 
                 // Update Length
                 UpDist = 0;
-                Q = 0;
+                culvLength = 0;
                 upOrDown = "";
                 totalLength = 0;
                 sql = "Select * From [waterelevation] Order By [ID]";
@@ -566,9 +566,9 @@ namespace RASPLOT
                                     UpDist = 0;
 
                                 if (!Convert.IsDBNull(waterRs.Fields["culvlength"].Value))
-                                    Q = (float)waterRs.Fields["culvlength"].Value;
+                                    culvLength = (float)waterRs.Fields["culvlength"].Value;
                                 else
-                                    Q = 0;
+                                    culvLength = 0;
 
                                 upOrDown = (string)waterRs.Fields["struc"].Value;
                                 if (upOrDown.IndexOf("-UP") >= 0)
@@ -579,7 +579,7 @@ namespace RASPLOT
                                 else if (upOrDown.IndexOf("-DN") >= 0)
                                 {
                                     waterRs.Fields["minchel"].Value = waterRs.Fields["culvinveldn"].Value;
-                                    waterRs.Fields["lengthchnl"].Value = totalLength - (Q + UpDist);
+                                    waterRs.Fields["lengthchnl"].Value = totalLength - (culvLength + UpDist);
                                 }
 
                                 waterRs.UpdateBatch(AffectEnum.adAffectAll);
@@ -688,7 +688,7 @@ namespace RASPLOT
                                 numRows = Convert.ToInt32(culvertRs.Fields["numBarrels"].Value);
 
                             topElev = BottomLi + depthBlocked + height;
-                            cntTemp2 = BottomLiMin + depthBlocked + height;
+                            topElevDn = BottomLiMin + depthBlocked + height;
                             if (depthBlocked == 0)
                             {
                                 switch (culvertShape)
@@ -704,7 +704,7 @@ namespace RASPLOT
 
                                         break;
                                     case "Pipe Arch":
-                                        area0 = -9999;
+                                        preRise = -9999;
                                         pa_PreArea = -9999;
                                         if (curUnit == 1)
                                             t = height * 12;
@@ -733,9 +733,9 @@ namespace RASPLOT
                                                 if (i == 1 && t < r)
                                                     sumArea = pa_curArea;
 
-                                                if (area0 != -9999)
+                                                if (preRise != -9999)
                                                 {
-                                                    if (t <= area0)
+                                                    if (t <= preRise)
                                                     {
                                                         sumArea = pa_PreArea;
                                                         break;
@@ -745,15 +745,15 @@ namespace RASPLOT
                                                         sumArea = pa_curArea;
                                                         break;
                                                     }
-                                                    else if (t > area0 && t < r)
+                                                    else if (t > preRise && t < r)
                                                     {
-                                                        sumArea = pa_PreArea + ((pa_curArea - pa_PreArea) / (r - area0) * (t - area0));
+                                                        sumArea = pa_PreArea + ((pa_curArea - pa_PreArea) / (r - preRise) * (t - preRise));
                                                         break;
                                                     }
                                                 }
 
                                                 pipeArchRs.MoveNext();
-                                                area0 = r;
+                                                preRise = r;
                                                 pa_PreArea = pa_curArea;
                                             }
                                             if (sumArea == -9999)
@@ -797,7 +797,7 @@ namespace RASPLOT
                             {
                                 if (weirFlow == 0)
                                 {
-                                    if (elevCulvert >= topElev && elevCulvertOut >= cntTemp2)
+                                    if (elevCulvert >= topElev && elevCulvertOut >= topElevDn)
                                         culvertType = "Pressure Flow";
                                     else if (sumArea != 0)
                                     {
@@ -822,7 +822,7 @@ namespace RASPLOT
 
                             master_rs.Fields["culvertshape"].Value = culvertShape;
                             master_rs.Fields["culvinvelup"].Value = topElev;
-                            master_rs.Fields["culvinveldn"].Value = cntTemp2;
+                            master_rs.Fields["culvinveldn"].Value = topElevDn;
                             master_rs.Fields["culvertflowtype"].Value = culvertType;
                             master_rs.Fields["culvertchart"].Value = ChartFlow;
                             master_rs.Fields["numberofbarrels"].Value = numRows;
@@ -874,7 +874,7 @@ namespace RASPLOT
                 averageLength = -9999;
                 distUp = -9999;
                 distDn = -9999;
-                cellDistance = -9999;
+                bankCenterStation = -9999;
                 curRiver = "";
                 curReach = "";
                 curRs = -9999;
@@ -889,26 +889,26 @@ namespace RASPLOT
                         river = (string)multOpenRs.Fields["river"].Value;
                         reach = (string)multOpenRs.Fields["reach"].Value;
                         rs = (float)multOpenRs.Fields["rs"].Value;
-                        cellDistance = -9999;
+                        bankCenterStation = -9999;
                         sql = "Select * From bank Where [river] = '" + SqlText(river) + "' And [reach] = '" + SqlText(reach) + "' And [rs] = " + rs.ToString();
                         bankRs.Open(sql, DBConn, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                         if (!(bankRs.BOF == true || bankRs.EOF == true))
                         {
                             bankRs.MoveFirst();
                             if (!Convert.IsDBNull(bankRs.Fields["centerstation"].Value))
-                                cellDistance = (float)bankRs.Fields["centerstation"].Value;
+                                bankCenterStation = (float)bankRs.Fields["centerstation"].Value;
                         }
                         bankRs.Close();
 
 
-                        if (cellDistance != -9999)
+                        if (bankCenterStation != -9999)
                         {
                             sql = "Select * From [culvert] Where [river] = '" + SqlText(river) + "' And [reach] = '" + SqlText(reach) + "' And [rs] = " + rs.ToString() + " And [centerlinestation] is not Null";
                             culvertRs.Open(sql, DBConn, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                             if (!(culvertRs.BOF == true || culvertRs.EOF == true))
                             {
                                 pa_curCenterStation = -9999;
-                                temp2 = 9999;
+                                minDistance = 9999;
                                 deckWidth = -9999;
                                 distDn = -9999;
 
@@ -916,9 +916,9 @@ namespace RASPLOT
                                 while (!(culvertRs.EOF == true))
                                 {
                                     pa_curCenterStation = (float)culvertRs.Fields["centerlinestation"].Value;
-                                    if (System.Math.Abs(pa_curCenterStation - cellDistance) <= temp2)
+                                    if (System.Math.Abs(pa_curCenterStation - bankCenterStation) <= minDistance)
                                     {
-                                        temp2 = System.Math.Abs(pa_curCenterStation - cellDistance);
+                                        minDistance = System.Math.Abs(pa_curCenterStation - bankCenterStation);
                                         deckWidth = (float)culvertRs.Fields["deckwidth"].Value;
                                         distDn = (float)culvertRs.Fields["distup"].Value;
                                     }
@@ -981,7 +981,7 @@ namespace RASPLOT
                 waterRs.Open(sql, DBConn, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                 if (!(waterRs.BOF == true || waterRs.EOF == true))
                 {
-                    cummulate = 0;
+                    cumulative = 0;
                     waterRs.MoveFirst();
                     while (!(waterRs.EOF == true))
                     {
@@ -990,9 +990,9 @@ namespace RASPLOT
                         else
                             curLength = 0;
 
-                        waterRs.Fields["cumdist"].Value = cummulate + curLength;
+                        waterRs.Fields["cumdist"].Value = cumulative + curLength;
                         waterRs.UpdateBatch(AffectEnum.adAffectAll);
-                        cummulate += curLength;
+                        cumulative += curLength;
                         waterRs.MoveNext();
                     }
                 }

@@ -174,10 +174,10 @@ namespace RASPLOT
                 // ==============================================================================
                 // Structure chords
                 // ==============================================================================
-                float skyLowChord;
-                float skyHighChord;
-                skyLowChord = -9999;
-                skyHighChord = -9999;
+                float lowChord;
+                float highChord;
+                lowChord = -9999;
+                highChord = -9999;
                 sql = "Select * From [working] Where [struc] is not Null And [struc] <> '' Order By ID";
                 rs.Open(sql, con, CursorTypeEnum.adOpenKeyset, LockTypeEnum.adLockOptimistic, 0);
                 if ((!rs.EOF) && (!rs.BOF))
@@ -193,39 +193,39 @@ namespace RASPLOT
                         //=========
                         if (!Convert.IsDBNull(rs.Fields["lowChord"].Value))
                         {
-                            skyLowChord = (Single)rs.Fields["lowChord"].Value;
+                            lowChord = (Single)rs.Fields["lowChord"].Value;
                             // A zero chord counts as missing, the same as null, so both fall back
                             // to the road table.
-                            if (skyLowChord == 0)
+                            if (lowChord == 0)
                             {
-                                skyLowChord = -9999;
+                                lowChord = -9999;
                             }
                         }
                         else
                         {
-                            skyLowChord = -9999;
+                            lowChord = -9999;
                         }
 
                         // highChord
                         //=========
                         if (!Convert.IsDBNull(rs.Fields["highChord"].Value))
                         {
-                            skyHighChord = (Single)rs.Fields["highChord"].Value;
-                            if (skyHighChord == 0)
+                            highChord = (Single)rs.Fields["highChord"].Value;
+                            if (highChord == 0)
                             {
-                                skyHighChord = -9999;
+                                highChord = -9999;
                             }
                         }
                         else
                         {
-                            skyHighChord = -9999;
+                            highChord = -9999;
                         }
 
                         // ===============================================================================
                         // IF Low Chord is Null
                         // BEGIN
                         // ===============================================================================
-                        if (skyLowChord == -9999)
+                        if (lowChord == -9999)
                         {
                             // ===============================================================================
                             // Get lo from [road] table
@@ -257,7 +257,7 @@ namespace RASPLOT
                         // IF High Chord is Null
                         // BEGIN
                         // ===============================================================================
-                        if (skyHighChord == -9999)
+                        if (highChord == -9999)
                         {
                             // ===============================================================================
                             // Get hi from [road] table
@@ -347,7 +347,7 @@ namespace RASPLOT
                             // not; '*' is the Jet wildcard here.
                             if (nodeName.Length <= 3)
                             {
-                                if (!TestUpperCase(nodeName)) sql = "Update [working] Set [labelletter] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
+                                if (!HasNonUpperAlphanumeric(nodeName)) sql = "Update [working] Set [labelletter] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
                                 else sql = "Update [working] Set [labeltext] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
                             }
                             else sql = "Update [working] Set [labeltext] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
@@ -411,7 +411,7 @@ namespace RASPLOT
         /// Returns true when any character falls outside A–Z and 0–9, including lowercase letters
         /// and spaces. An empty string returns false.
         /// </summary>
-        public static bool TestUpperCase(string curStr)
+        public static bool HasNonUpperAlphanumeric(string curStr)
         {
             int i;
             bool returnStatus = false;

@@ -68,8 +68,8 @@ namespace RASPLOT
             // Jet 4.0 runs only as a 32-bit provider, so this path needs the process to run as
             // x86.
             var connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbPath;
-            object msgBox = System.Reflection.Missing.Value;
-            var rtValue2 = "";
+            object recordsAffected = System.Reflection.Missing.Value;
+            var sql = "";
             var conn2 = new ConnectionClass();
 
             try
@@ -78,18 +78,18 @@ namespace RASPLOT
                 // Both tables are emptied before inserting, so the archive only ever holds the
                 // current run and its profiles. If a later insert fails, the tables stay partly
                 // filled, because no transaction wraps these steps.
-                conn2.Execute("Delete * From profiles", out msgBox, 0);
-                conn2.Execute("Delete * From hecrasInfo", out msgBox, 0);
+                conn2.Execute("Delete * From profiles", out recordsAffected, 0);
+                conn2.Execute("Delete * From hecrasInfo", out recordsAffected, 0);
 
                 // put hec ras related information into archive database
-                rtValue2 = "INSERT INTO hecrasInfo (project, title, version, planFile, planTitle, geometryFile, "
+                sql = "INSERT INTO hecrasInfo (project, title, version, planFile, planTitle, geometryFile, "
                            + "geometryTitle, flowFile, flowTitle, description, unit) "
                            + "VALUES ('" + SqlText(hecrasInfoData.project) + "','" + SqlText(hecrasInfoData.title) + "','"
                            + SqlText(hecrasInfoData.version) + "','" + SqlText(hecrasInfoData.planFile) + "','"
                            + SqlText(hecrasInfoData.planTitle) + "','" + SqlText(hecrasInfoData.geometryFile) + "','" + SqlText(hecrasInfoData.geometryTitle) + "','" + SqlText(hecrasInfoData.flowFile) + "','"
                            + SqlText(hecrasInfoData.flowTitle) + "','" + SqlText(hecrasInfoData.description) + "','" + SqlText(hecrasInfoData.unit)
                            + "')";
-                conn2.Execute(rtValue2, out msgBox, 0);
+                conn2.Execute(sql, out recordsAffected, 0);
 
                 // put profile related information into archive database
                 if (dataGridView.RowCount > 0)
@@ -110,9 +110,9 @@ namespace RASPLOT
                         {
                             frequency = dataGridView[1, i].Value.ToString();
                         }
-                        rtValue2 = "INSERT INTO profiles (profileName, frequency) " +
+                        sql = "INSERT INTO profiles (profileName, frequency) " +
                                    "VALUES ('" + SqlText(profileName) + "','" + SqlText(frequency) + "')";
-                        conn2.Execute(rtValue2, out msgBox, 0);
+                        conn2.Execute(sql, out recordsAffected, 0);
                     }
                 }
 
