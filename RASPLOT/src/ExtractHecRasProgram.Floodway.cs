@@ -16,7 +16,7 @@ namespace RASPLOT
 
         public static int nProfiles = 0;
 
-        public static List<nodeNamkeClass> nodeNameList = new List<nodeNamkeClass>();
+        public static List<nodeNameClass> nodeNameList = new List<nodeNameClass>();
 
         /// <summary>
         /// Tries an exclusive read/write open. Any IOException counts as locked;

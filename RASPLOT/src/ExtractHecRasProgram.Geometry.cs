@@ -210,7 +210,7 @@ namespace RASPLOT
                 Point2 prevPoint2;
                 List<Point2> reachPointTemp = new List<Point2>();
 
-                nodeNameList = new List<nodeNamkeClass>();
+                nodeNameList = new List<nodeNameClass>();
 
                 // Each branch below tests the current strLine in turn, and several branches read
                 // further lines themselves. A branch that reads ahead changes strLine, and the
@@ -227,7 +227,7 @@ namespace RASPLOT
                         if (strLine.Substring(0, 10) == "Node Name=")
                         {
                             // add to node name list
-                            nodeNamkeClass nodeDataName = new nodeNamkeClass();
+                            nodeNameClass nodeDataName = new nodeNameClass();
                             nodeDataName.river = river;
                             nodeDataName.reach = reach;
                             // The node name is tied to the river station of the last section

@@ -654,7 +654,7 @@ namespace RASPLOT
                     //Node name
                     if (nodeNameList.Count > 0)
                     {
-                        foreach (nodeNamkeClass a in nodeNameList)
+                        foreach (nodeNameClass a in nodeNameList)
                         {
                             strsql = "Update [master] Set [nodename] = '" + StrQuoteReplace(a.nodeName ?? "")
                             + "' Where [river] = '" + StrQuoteReplace(a.river ?? "") + "' And [reach] = '" + StrQuoteReplace(a.reach ?? "") + "' And [rs] = " + a.station.ToString(CultureInfo.InvariantCulture);

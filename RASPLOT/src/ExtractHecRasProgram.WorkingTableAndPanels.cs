@@ -325,9 +325,9 @@ namespace RASPLOT
                 // WorkHeader insert end
                 //==============================
                 //==============================
-                // NoteName이 있는지 체크
+                // NodeName이 있는지 체크
                 //==============================
-                if (Program.useNoteNameStatus)
+                if (Program.useNodeNameStatus)
                 {
                     string nodeName = "";
                     sql = "Select * From [master] Where [nodename] is not Null";

@@ -130,7 +130,7 @@ namespace RASPLOT
 		private Label label10;
 		private ToolStripMenuItem editFloodwayTableToolStripMenuItem;
 		private ToolStripMenuItem floodFrequencyToolStripMenuItem;
-		private CheckBox checkBoxUseNoteName;
+		private CheckBox checkBoxUseNodeName;
 		private ToolStripSeparator toolStripSeparator7;
 		private ToolStripMenuItem convertOldRASPLOTDatabaseToolStripMenuItem;
 
@@ -1972,7 +1972,7 @@ namespace RASPLOT
 			}
 
 			curDbPath = "";
-			Program.useNoteNameStatus = checkBoxUseNoteName.Checked;
+			Program.useNodeNameStatus = checkBoxUseNodeName.Checked;
 			bool haveFreqInd = false;
 			if (!(checkDataGridViewProfileData()))
 			{
@@ -3558,7 +3558,7 @@ namespace RASPLOT
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormMain));
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.checkBoxUseNoteName = new System.Windows.Forms.CheckBox();
+			this.checkBoxUseNodeName = new System.Windows.Forms.CheckBox();
 			this.label10 = new System.Windows.Forms.Label();
 			this.comboBoxFloodwayProfiles = new System.Windows.Forms.ComboBox();
 			this.textBoxPlanPath = new System.Windows.Forms.TextBox();
@@ -3640,7 +3640,7 @@ namespace RASPLOT
 			// 
 			// groupBox3
 			// 
-			this.groupBox3.Controls.Add(this.checkBoxUseNoteName);
+			this.groupBox3.Controls.Add(this.checkBoxUseNodeName);
 			this.groupBox3.Controls.Add(this.label10);
 			this.groupBox3.Controls.Add(this.comboBoxFloodwayProfiles);
 			this.groupBox3.Controls.Add(this.textBoxPlanPath);
@@ -3672,15 +3672,15 @@ namespace RASPLOT
 			this.groupBox3.TabStop = false;
 			this.groupBox3.Enter += new System.EventHandler(this.groupBox3_Enter);
 			// 
-			// checkBoxUseNoteName
+			// checkBoxUseNodeName
 			// 
-			this.checkBoxUseNoteName.AutoSize = true;
-			this.checkBoxUseNoteName.Location = new System.Drawing.Point(526, 18);
-			this.checkBoxUseNoteName.Name = "checkBoxUseNoteName";
-			this.checkBoxUseNoteName.Size = new System.Drawing.Size(110, 17);
-			this.checkBoxUseNoteName.TabIndex = 3;
-			this.checkBoxUseNoteName.Text = "Use Node Names";
-			this.checkBoxUseNoteName.UseVisualStyleBackColor = true;
+			this.checkBoxUseNodeName.AutoSize = true;
+			this.checkBoxUseNodeName.Location = new System.Drawing.Point(526, 18);
+			this.checkBoxUseNodeName.Name = "checkBoxUseNodeName";
+			this.checkBoxUseNodeName.Size = new System.Drawing.Size(110, 17);
+			this.checkBoxUseNodeName.TabIndex = 3;
+			this.checkBoxUseNodeName.Text = "Use Node Names";
+			this.checkBoxUseNodeName.UseVisualStyleBackColor = true;
 			// 
 			// label10
 			// 

@@ -96,7 +96,7 @@ namespace RASPLOT
         public static string sysReportPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\report";
         public static string sysCadCommandLine = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         public static string sysHelpFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\help\\RASPLOT_User_Guide.pdf";
-        public static bool useNoteNameStatus = true;
+        public static bool useNodeNameStatus = true;
 
         public static List<frequencyClass> frequencyList = new List<frequencyClass>();
         public static List<ProfileNameClass> profileNameList = new List<ProfileNameClass>();

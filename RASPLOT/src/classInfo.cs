@@ -117,7 +117,7 @@ namespace RASPLOT
     }
 
     // 단면 정보에서 DS, US 정보가 포함되어 있는 Attribute 정보를 옮기기 위한 구조체
-    public struct nodeNamkeClass
+    public struct nodeNameClass
     {
         public string river;
         public string reach;
