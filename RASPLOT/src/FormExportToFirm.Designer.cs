@@ -87,7 +87,7 @@ namespace RASPLOT
             this.buttonExport.TabIndex = 5;
             this.buttonExport.Text = "Export";
             this.buttonExport.UseVisualStyleBackColor = true;
-            this.buttonExport.Click += new System.EventHandler(this.button3_Click);
+            this.buttonExport.Click += new System.EventHandler(this.buttonExport_Click);
             // 
             // listBoxRasplot
             // 
@@ -167,8 +167,8 @@ namespace RASPLOT
             this.Name = "FormExportToFirm";
             this.Text = "Export RASPLOT To FIRM Database";
             this.HelpButtonClicked += new System.ComponentModel.CancelEventHandler(this.FormExportToFirm_HelpButtonClicked);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormExportToFirmDB_FormClosed);
-            this.Load += new System.EventHandler(this.FormExportToFirmDB_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormExportToFirm_FormClosed);
+            this.Load += new System.EventHandler(this.FormExportToFirm_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 

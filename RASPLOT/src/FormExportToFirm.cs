@@ -17,7 +17,7 @@ namespace RASPLOT
         }
 
 
-        private void FormExportToFirmDB_Load(object sender, EventArgs e)
+        private void FormExportToFirm_Load(object sender, EventArgs e)
         {
             new ListBoxItemDragger(listBoxRasplot);
             listBoxRasplot.Items.Clear();
@@ -1082,7 +1082,7 @@ namespace RASPLOT
             mToolTip.SetToolTip(this.button4, "Open RASPLOT Database");
         }
 
-        private void FormExportToFirmDB_FormClosed(object sender, FormClosedEventArgs e)
+        private void FormExportToFirm_FormClosed(object sender, FormClosedEventArgs e)
         {
             // The tooltip is created with the form and disposed when it closes.
             this.mToolTip.Dispose();
@@ -1098,7 +1098,7 @@ namespace RASPLOT
             mToolTip.SetToolTip(this.button1, "Remove RASPLOT Database");
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void buttonExport_Click(object sender, EventArgs e)
         {
             // Export needs a target and at least one source.
             if (textBoxInFile.Text != "" && listBoxRasplot.Items.Count > 0)

@@ -143,7 +143,7 @@ namespace RASPLOT
 			InitializeComponent();
 		}
 
-		private void FormFloodway_Load(object sender, EventArgs e)
+		private void FormFDT_Load(object sender, EventArgs e)
 		{
 			AddButton("?", ButtonClick);
 			comboBoxDistanceUnit.Items.Clear();
@@ -651,7 +651,7 @@ namespace RASPLOT
 		/// The report is opened only after a successful save, so it reads the freshly rebuilt page
 		/// and printtable rows.
 		/// </summary>
-		private void button2_Click(object sender, EventArgs e)
+		private void buttonReport_Click(object sender, EventArgs e)
 		{
 			if (UpdateDatabase())
 			{
@@ -1322,7 +1322,7 @@ namespace RASPLOT
 			this.buttonReport.TabIndex = 9;
 			this.buttonReport.Text = "Generate FDT";
 			this.buttonReport.UseVisualStyleBackColor = true;
-			this.buttonReport.Click += new System.EventHandler(button2_Click);
+			this.buttonReport.Click += new System.EventHandler(buttonReport_Click);
 			this.Column4.HeaderText = "Note Number";
 			this.Column4.Name = "Column4";
 			this.Column3.HeaderText = "Note Text";
@@ -1344,7 +1344,7 @@ namespace RASPLOT
 			base.Name = "FormFDT";
 			this.Text = "FDT Creation Tool ";
 			base.FormClosed += new System.Windows.Forms.FormClosedEventHandler(FormFDT_FormClosed);
-			base.Load += new System.EventHandler(FormFloodway_Load);
+			base.Load += new System.EventHandler(FormFDT_Load);
 			base.Resize += new System.EventHandler(FormFDT_Resize);
 			this.groupBoxNotes.ResumeLayout(false);
 			this.groupBoxNotes.PerformLayout();

@@ -716,10 +716,10 @@ namespace RASPLOT
                 gPoint ptTmp2 = null;
                 float stationMin = 999999f;
                 float stationMax = -999999f;
-                float xsMin = 999999f;
-                float xsMax = -999999f;
-                float ySeries1 = 999999f;
-                float ySeries2 = -999999f;
+                float elevationMin = 999999f;
+                float elevationMax = -999999f;
+                float profileMin = 999999f;
+                float profileMax = -999999f;
 
                 #region "Remove roadway entities"
 
@@ -764,13 +764,13 @@ namespace RASPLOT
                         pt.y = yVal;
                         sLine.VertexList.Add(pt);
 
-                        if (yVal <= xsMin)
+                        if (yVal <= elevationMin)
                         {
-                            xsMin = yVal;
+                            elevationMin = yVal;
                         }
-                        if (yVal >= xsMax)
+                        if (yVal >= elevationMax)
                         {
-                            xsMax = yVal;
+                            elevationMax = yVal;
                         }
                     }
 
@@ -789,26 +789,26 @@ namespace RASPLOT
                     profValues = xsTmp.yVal;
                     // The ±1e8 sentinels are replaced by the first profile value, so the tick
                     // spans the lowest to highest profile at this station.
-                    ySeries1 = 100000000f;
-                    ySeries2 = -100000000f;
+                    profileMin = 100000000f;
+                    profileMax = -100000000f;
                     for (int i = 0; i < numProfiles; i++)
                     {
-                        if (profValues[i] <= ySeries1)
+                        if (profValues[i] <= profileMin)
                         {
-                            ySeries1 = profValues[i];
+                            profileMin = profValues[i];
                         }
-                        if (profValues[i] >= ySeries2)
+                        if (profValues[i] >= profileMax)
                         {
-                            ySeries2 = profValues[i];
+                            profileMax = profValues[i];
                         }
                     }
                     ptTmp1 = new gPoint();
                     ptTmp1.x = xVal;
-                    ptTmp1.y = ySeries1;
+                    ptTmp1.y = profileMin;
 
                     ptTmp2 = new gPoint();
                     ptTmp2.x = xVal;
-                    ptTmp2.y = ySeries2;
+                    ptTmp2.y = profileMax;
 
                     vdPolyline pTmp = new vdPolyline();
                     pTmp.SetUnRegisterDocument(dwgDoc);
@@ -905,12 +905,12 @@ namespace RASPLOT
                     // no panels, the sentinels ±999999 remain as the zoom window.
                     if(stationMin >= panelTmp.box.InsertionPoint.x)
                         stationMin = Convert.ToSingle(panelTmp.box.InsertionPoint.x);
-                    if (xsMin >= panelTmp.box.InsertionPoint.y)
-                        xsMin = Convert.ToSingle(panelTmp.box.InsertionPoint.y);
+                    if (elevationMin >= panelTmp.box.InsertionPoint.y)
+                        elevationMin = Convert.ToSingle(panelTmp.box.InsertionPoint.y);
                     if (stationMax <= panelTmp.box.InsertionPoint.x + panelTmp.box.Width)
                         stationMax = Convert.ToSingle(panelTmp.box.InsertionPoint.x + panelTmp.box.Width);
-                    if (xsMax <= panelTmp.box.InsertionPoint.y + panelTmp.box.Height)
-                        xsMax = Convert.ToSingle(panelTmp.box.InsertionPoint.y + panelTmp.box.Height);
+                    if (elevationMax <= panelTmp.box.InsertionPoint.y + panelTmp.box.Height)
+                        elevationMax = Convert.ToSingle(panelTmp.box.InsertionPoint.y + panelTmp.box.Height);
 
                     bTmp.InsertionPoint = panelTmp.box.InsertionPoint;
                     bTmp.Width = panelTmp.box.Width;
@@ -987,8 +987,8 @@ namespace RASPLOT
 
                 // The window runs from the lowest station and elevation to the highest, in drawing
                 // units. Both elevation bounds are already multiplied by yRatio.
-                dwgDoc.ZoomWindow(new gPoint(stationMin, xsMin),
-                    new gPoint(stationMax, xsMax));
+                dwgDoc.ZoomWindow(new gPoint(stationMin, elevationMin),
+                    new gPoint(stationMax, elevationMax));
 
                 dwgDoc.Redraw(true);
                 dwgDoc.Redraw(true);

@@ -443,7 +443,7 @@ namespace RASPLOT
 					Program.SaveRegistryValue("Software\\VB and VBA Program Settings\\" + regName + "\\" + regSectName1, "FREQUENCY", rtnValue);
 				}
 
-				bool isInValid = false;
+				bool hasInvalidEntry = false;
 				string[] entries = rtnValue.Split(';');
 				string[] fields;
 				foreach (string t in entries)
@@ -451,7 +451,7 @@ namespace RASPLOT
 					fields = t.Split('|');
 					if (fields.Length != 5)
 					{
-						isInValid = true;
+						hasInvalidEntry = true;
 						break;
 					}
 					fData = new frequencyClass();
@@ -465,7 +465,7 @@ namespace RASPLOT
 						Program.frequencyList.Add(fData);
 					}
 				}
-				if (isInValid)
+				if (hasInvalidEntry)
 				{
 					Program.frequencyList.Clear();
 					rtnValue = Program.frequencyDefault;
@@ -476,7 +476,7 @@ namespace RASPLOT
 						fields = t.Split('|');
 						if (fields.Length != 5)
 						{
-							isInValid = true;
+							hasInvalidEntry = true;
 							break;
 						}
 						fData = new frequencyClass();
@@ -1181,9 +1181,9 @@ namespace RASPLOT
 				float x1;
 				int x2;
 				int profileCount = 0;
-				int nuTimes = 0;
-				int nuValue = -9999;
-				int nuValue2 = 0;
+				int encroachLineCount = 0;
+				int profileEncroachMethod = -9999;
+				int lineEntryCount = 0;
 				int j, j2;
 				planData.planFile = planFile;
 				System.IO.StreamReader objReader = new System.IO.StreamReader(planFile);
@@ -1234,18 +1234,18 @@ namespace RASPLOT
 								encroach_method = encroach_method - 1;
 								x1 = encroach_method / 3;
 								x2 = System.Convert.ToInt32(x1);
-								nuTimes = 0;
+								encroachLineCount = 0;
 								if (x2 < 1)
 								{
-									nuTimes = 1;
+									encroachLineCount = 1;
 								}
 								else if (x1 - x2 > 0)
 								{
-									nuTimes = x2 + 1;
+									encroachLineCount = x2 + 1;
 								}
 								else
 								{
-									nuTimes = x2;
+									encroachLineCount = x2;
 								}
 							}
 						}
@@ -1272,15 +1272,15 @@ namespace RASPLOT
 							tempString = tempString.Replace("*", "");
 							encroach_node = System.Convert.ToSingle(tempString);
 							profileCount = 0;
-							nuValue2 = 0;
-							for (j = 1; j <= nuTimes; j++)
+							lineEntryCount = 0;
+							for (j = 1; j <= encroachLineCount; j++)
 							{
 								line = objReader.ReadLine();
-								nuValue2 = 0;
+								lineEntryCount = 0;
 								for (j2 = 0; j2 < 72; j2 = j2 + 24)
 								{
 									profileCount = profileCount + 1;
-									nuValue2 = nuValue2 + 1;
+									lineEntryCount = lineEntryCount + 1;
 									if (profileCount > encroach_count)
 									{
 										break;
@@ -1290,10 +1290,10 @@ namespace RASPLOT
 									{
 										break;
 									}
-									nuValue = -9999;
+									profileEncroachMethod = -9999;
 									if (tempString.Substring(0, 8).Trim() != "")
 									{
-										nuValue = System.Convert.ToInt32(tempString.Substring(0, 8).Trim());
+										profileEncroachMethod = System.Convert.ToInt32(tempString.Substring(0, 8).Trim());
 									}
 									if (tempString.Substring(8, 8).Trim() != "")
 									{
@@ -1303,7 +1303,7 @@ namespace RASPLOT
 									{
 										float surchWS = System.Convert.ToSingle(tempString.Substring(16, 8).Trim());
 									}
-									if (nuValue >= 1)
+									if (profileEncroachMethod >= 1)
 									{
 										if (profileStatus.Count == 1)
 										{
@@ -1358,9 +1358,9 @@ namespace RASPLOT
 				float x1;
 				int x2;
 				int profileCount = 0;
-				int nuTimes = 0;
-				int nuValue = -9999;
-				int nuValue2 = 0;
+				int encroachLineCount = 0;
+				int profileEncroachMethod = -9999;
+				int lineEntryCount = 0;
 				int j, j2;
 				planData.planFile = planFile;
 				System.IO.StreamReader objReader = new System.IO.StreamReader(planFile);
@@ -1404,18 +1404,18 @@ namespace RASPLOT
 								encroach_method = encroach_method - 1;
 								x1 = encroach_method / 3;
 								x2 = System.Convert.ToInt32(x1);
-								nuTimes = 0;
+								encroachLineCount = 0;
 								if (x2 < 1)
 								{
-									nuTimes = 1;
+									encroachLineCount = 1;
 								}
 								else if (x1 - x2 > 0)
 								{
-									nuTimes = x2 + 1;
+									encroachLineCount = x2 + 1;
 								}
 								else
 								{
-									nuTimes = x2;
+									encroachLineCount = x2;
 								}
 							}
 						}
@@ -1442,15 +1442,15 @@ namespace RASPLOT
 							tempString = tempString.Replace("*", "");
 							encroach_node = System.Convert.ToSingle(tempString);
 							profileCount = 0;
-							nuValue2 = 0;
-							for (j = 1; j <= nuTimes; j++)
+							lineEntryCount = 0;
+							for (j = 1; j <= encroachLineCount; j++)
 							{
 								line = objReader.ReadLine();
-								nuValue2 = 0;
+								lineEntryCount = 0;
 								for (j2 = 0; j2 < 72; j2 = j2 + 24)
 								{
 									profileCount = profileCount + 1;
-									nuValue2 = nuValue2 + 1;
+									lineEntryCount = lineEntryCount + 1;
 									if (profileCount > encroach_count)
 									{
 										break;
@@ -1460,10 +1460,10 @@ namespace RASPLOT
 									{
 										break;
 									}
-									nuValue = -9999;
+									profileEncroachMethod = -9999;
 									if (tempString.Substring(0, 8).Trim() != "")
 									{
-										nuValue = System.Convert.ToInt32(tempString.Substring(0, 8).Trim());
+										profileEncroachMethod = System.Convert.ToInt32(tempString.Substring(0, 8).Trim());
 									}
 									if (tempString.Substring(8, 8).Trim() != "")
 									{
@@ -1473,7 +1473,7 @@ namespace RASPLOT
 									{
 										float surchWS = System.Convert.ToSingle(tempString.Substring(16, 8).Trim());
 									}
-									if (nuValue >= 1)
+									if (profileEncroachMethod >= 1)
 									{
 										encroachmentData = new encroachmentClass();
 										encroachmentData.profileNum = profileCount;
@@ -2271,7 +2271,7 @@ namespace RASPLOT
 		{
 			try
 			{
-				workingClass tempW;
+				workingClass workingData;
 				float rs = -9999f;
 				string struc = "";
 				float lengthChnl = -9999f;
@@ -2356,20 +2356,20 @@ namespace RASPLOT
 							{
 								profs[i - 1] = System.Convert.ToSingle(rs1.Fields["prof" + i.ToString()].Value);
 							}
-							tempW = new workingClass();
-							tempW.river = currentRiver;
-							tempW.reach = currentReach;
-							tempW.rs = rs;
-							tempW.struc = struc;
-							tempW.lengthChnl = lengthChnl;
-							tempW.cumdist = cumdist;
-							tempW.minChEl = minChEl;
-							tempW.lowChord = lowChord;
-							tempW.highChord = highChord;
-							tempW.labelLetter = labelLetter;
-							tempW.labelText = labelText;
-							tempW.profiles = profs;
-							workingList.Add(tempW);
+							workingData = new workingClass();
+							workingData.river = currentRiver;
+							workingData.reach = currentReach;
+							workingData.rs = rs;
+							workingData.struc = struc;
+							workingData.lengthChnl = lengthChnl;
+							workingData.cumdist = cumdist;
+							workingData.minChEl = minChEl;
+							workingData.lowChord = lowChord;
+							workingData.highChord = highChord;
+							workingData.labelLetter = labelLetter;
+							workingData.labelText = labelText;
+							workingData.profiles = profs;
+							workingList.Add(workingData);
 							rs1.MoveNext();
 						}
 					}
@@ -2385,51 +2385,51 @@ namespace RASPLOT
 					CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
 				for (int j = 0; j < workingList.Count; j++)
 				{
-					tempW = workingList[j];
+					workingData = workingList[j];
 
 					rs1.AddNew(Type.Missing, Type.Missing);
 
-					rs1.Fields["river"].Value = tempW.river;
-					rs1.Fields["reach"].Value = tempW.reach;
-					rs1.Fields["rs"].Value = tempW.rs;
-					if (tempW.struc != "")
+					rs1.Fields["river"].Value = workingData.river;
+					rs1.Fields["reach"].Value = workingData.reach;
+					rs1.Fields["rs"].Value = workingData.rs;
+					if (workingData.struc != "")
 					{
-						rs1.Fields["struc"].Value = tempW.struc;
+						rs1.Fields["struc"].Value = workingData.struc;
 					}
-					rs1.Fields["lengthChnl"].Value = tempW.lengthChnl;
+					rs1.Fields["lengthChnl"].Value = workingData.lengthChnl;
 					if (j == 0)
 					{
 						rs1.Fields["cumDist"].Value = 0;
 					}
 					else
 					{
-						rs1.Fields["cumDist"].Value = tempCum + tempW.lengthChnl;
-						tempCum = tempCum + tempW.lengthChnl;
+						rs1.Fields["cumDist"].Value = tempCum + workingData.lengthChnl;
+						tempCum = tempCum + workingData.lengthChnl;
 					}
-					if (tempW.minChEl != -9999f)
+					if (workingData.minChEl != -9999f)
 					{
-						minChEl = tempW.minChEl;
+						minChEl = workingData.minChEl;
 					}
 					rs1.Fields["minChEl"].Value = minChEl;
-					if (tempW.lowChord != -9999f)
+					if (workingData.lowChord != -9999f)
 					{
-						rs1.Fields["lowChord"].Value = tempW.lowChord;
+						rs1.Fields["lowChord"].Value = workingData.lowChord;
 					}
-					if (tempW.highChord != -9999f)
+					if (workingData.highChord != -9999f)
 					{
-						rs1.Fields["highChord"].Value = tempW.highChord;
+						rs1.Fields["highChord"].Value = workingData.highChord;
 					}
-					if (tempW.labelLetter != "")
+					if (workingData.labelLetter != "")
 					{
-						rs1.Fields["labelLetter"].Value = tempW.labelLetter;
+						rs1.Fields["labelLetter"].Value = workingData.labelLetter;
 					}
-					if (tempW.labelText != "")
+					if (workingData.labelText != "")
 					{
-						rs1.Fields["labelText"].Value = tempW.labelText;
+						rs1.Fields["labelText"].Value = workingData.labelText;
 					}
 					for (int i = 1; i <= profNum; i++)
 					{
-						rs1.Fields["prof" + i.ToString()].Value = tempW.profiles[i - 1];
+						rs1.Fields["prof" + i.ToString()].Value = workingData.profiles[i - 1];
 					}
 					rs1.UpdateBatch(AffectEnum.adAffectAll);
 				}
@@ -2589,7 +2589,7 @@ namespace RASPLOT
 				string layerName = "";
 				string layerColor = "";
 				string layerLineType = "";
-				ProfileNameClass profileNameR;
+				ProfileNameClass profileNameData;
 				for (int i = 0; i < dataGridViewProfile.RowCount; i++)
 				{
 					string profileName = Convert.ToString(dataGridViewProfile.Rows[i].Cells[0].Value);
@@ -2614,16 +2614,16 @@ namespace RASPLOT
 
 						if (layerName != "")
 						{
-							profileNameR = new ProfileNameClass();
-							profileNameR.profileName = profileName;
-							profileNameR.profileNo = i;
-							profileNameR.frequency = profileFrequency;
-							profileNameR.layerName = layerName;
-							profileNameR.layerColor = layerColor;
-							profileNameR.layerLineType = layerLineType;
-							profileNameR.backwaterElev = backwaterElevation;
-							profileNameR.backwaterText = backwaterText;
-							Program.profileNameList.Add(profileNameR);
+							profileNameData = new ProfileNameClass();
+							profileNameData.profileName = profileName;
+							profileNameData.profileNo = i;
+							profileNameData.frequency = profileFrequency;
+							profileNameData.layerName = layerName;
+							profileNameData.layerColor = layerColor;
+							profileNameData.layerLineType = layerLineType;
+							profileNameData.backwaterElev = backwaterElevation;
+							profileNameData.backwaterText = backwaterText;
+							Program.profileNameList.Add(profileNameData);
 						}
 					}
 				}
@@ -3181,7 +3181,7 @@ namespace RASPLOT
 
 		}
 
-		private void comboBoxPlanPath_SelectedIndexChanged_1(object sender, EventArgs e)
+		private void comboBoxFloodwayPlanFile_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			planFileClass planData;
 			encroachmentClass encroachmentData;
@@ -3724,7 +3724,7 @@ namespace RASPLOT
 			this.comboBoxFloodwayPlanFile.Name = "comboBoxFloodwayPlanFile";
 			this.comboBoxFloodwayPlanFile.Size = new System.Drawing.Size(323, 21);
 			this.comboBoxFloodwayPlanFile.TabIndex = 14;
-			this.comboBoxFloodwayPlanFile.SelectedIndexChanged += new System.EventHandler(this.comboBoxPlanPath_SelectedIndexChanged_1);
+			this.comboBoxFloodwayPlanFile.SelectedIndexChanged += new System.EventHandler(this.comboBoxFloodwayPlanFile_SelectedIndexChanged);
 			this.comboBoxFloodwayPlanFile.MouseHover += new System.EventHandler(this.comboBoxFloodwayPlanFile_MouseHover);
 			// 
 			// label9

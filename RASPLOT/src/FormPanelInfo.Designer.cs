@@ -530,7 +530,7 @@ namespace RASPLOT
             this.buttonDn.Size = new System.Drawing.Size(35, 35);
             this.buttonDn.TabIndex = 22;
             this.buttonDn.UseVisualStyleBackColor = true;
-            this.buttonDn.Click += new System.EventHandler(this.button3_Click);
+            this.buttonDn.Click += new System.EventHandler(this.buttonDn_Click);
             // 
             // buttonUp
             // 
@@ -541,7 +541,7 @@ namespace RASPLOT
             this.buttonUp.Size = new System.Drawing.Size(35, 35);
             this.buttonUp.TabIndex = 21;
             this.buttonUp.UseVisualStyleBackColor = true;
-            this.buttonUp.Click += new System.EventHandler(this.button4_Click);
+            this.buttonUp.Click += new System.EventHandler(this.buttonUp_Click);
             // 
             // buttonRight
             // 
@@ -552,7 +552,7 @@ namespace RASPLOT
             this.buttonRight.Size = new System.Drawing.Size(35, 35);
             this.buttonRight.TabIndex = 20;
             this.buttonRight.UseVisualStyleBackColor = true;
-            this.buttonRight.Click += new System.EventHandler(this.button2_Click);
+            this.buttonRight.Click += new System.EventHandler(this.buttonRight_Click);
             // 
             // buttonLeft
             // 
@@ -563,7 +563,7 @@ namespace RASPLOT
             this.buttonLeft.Size = new System.Drawing.Size(35, 35);
             this.buttonLeft.TabIndex = 19;
             this.buttonLeft.UseVisualStyleBackColor = true;
-            this.buttonLeft.Click += new System.EventHandler(this.button1_Click);
+            this.buttonLeft.Click += new System.EventHandler(this.buttonLeft_Click);
             // 
             // labelCoordinate
             // 

@@ -383,13 +383,13 @@ namespace RASPLOT
                 //---------------------------------------------------------
                 numProfiles = 0;
                 sql = "Select * From [working] Order By [ID]";
-                Recordset tPolygon = new ADODB.Recordset();
-                tPolygon.Open(sql, cn1, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
+                Recordset tWorkingRs = new ADODB.Recordset();
+                tWorkingRs.Open(sql, cn1, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
                 // Every column whose name contains PROF counts as a profile. The columns are then
                 // read by the names Prof1..ProfN, so those names must exist and run consecutively.
-                for (int k = 0; k <= tPolygon.Fields.Count - 1; k++)
+                for (int k = 0; k <= tWorkingRs.Fields.Count - 1; k++)
                 {
-                    if (tPolygon.Fields[k].Name.ToUpper().IndexOf("PROF") >= 0)
+                    if (tWorkingRs.Fields[k].Name.ToUpper().IndexOf("PROF") >= 0)
                     {
                         numProfiles += 1;
                     }
@@ -407,39 +407,39 @@ namespace RASPLOT
                 gPoint hchDn1 = null;
                 gPoint lchUp1 = null;
                 gPoint hchUp1 = null;
-                if (tPolygon.EOF == false && tPolygon.BOF == false)
+                if (tWorkingRs.EOF == false && tWorkingRs.BOF == false)
                 {
-                    tPolygon.MoveFirst();
+                    tWorkingRs.MoveFirst();
 
-                    while (tPolygon.EOF == false)
+                    while (tWorkingRs.EOF == false)
                     {
                         // The cumulative distance is the x of every point of this section and is
                         // not scaled.
-                        x = (float)tPolygon.Fields["cumdist"].Value;
+                        x = (float)tWorkingRs.Fields["cumdist"].Value;
 
-                        if (Convert.IsDBNull(tPolygon.Fields["struc"].Value) == false)
+                        if (Convert.IsDBNull(tWorkingRs.Fields["struc"].Value) == false)
                         {
-                            structType = (string)tPolygon.Fields["struc"].Value;
+                            structType = (string)tWorkingRs.Fields["struc"].Value;
                         }
                         else
                         {
                             structType = "";
                         }
 
-                        z = (float)tPolygon.Fields["minchel"].Value * yRatio;
+                        z = (float)tWorkingRs.Fields["minchel"].Value * yRatio;
 
-                        minChannel = (float)tPolygon.Fields["minchel"].Value;
+                        minChannel = (float)tWorkingRs.Fields["minchel"].Value;
 
                         xsLabelLetter = "";
-                        if (Convert.IsDBNull(tPolygon.Fields["labelletter"].Value) == false)
+                        if (Convert.IsDBNull(tWorkingRs.Fields["labelletter"].Value) == false)
                         {
-                            xsLabelLetter = (string)tPolygon.Fields["labelletter"].Value;
+                            xsLabelLetter = (string)tWorkingRs.Fields["labelletter"].Value;
                         }
 
                         xsLabelText = "";
-                        if (Convert.IsDBNull(tPolygon.Fields["labeltext"].Value) == false)
+                        if (Convert.IsDBNull(tWorkingRs.Fields["labeltext"].Value) == false)
                         {
-                            xsLabelText = (string)tPolygon.Fields["labeltext"].Value;
+                            xsLabelText = (string)tWorkingRs.Fields["labeltext"].Value;
                         }
 
                         xsLabelLetter = xsLabelLetter.Trim();
@@ -461,28 +461,28 @@ namespace RASPLOT
 
                                 // Both chords are needed; otherwise the pair stays incomplete and
                                 // no structure is added.
-                                if (Convert.IsDBNull(tPolygon.Fields["lowchord"].Value) == false && Convert.IsDBNull(tPolygon.Fields["highchord"].Value) == false)
+                                if (Convert.IsDBNull(tWorkingRs.Fields["lowchord"].Value) == false && Convert.IsDBNull(tWorkingRs.Fields["highchord"].Value) == false)
                                 {
                                     lchDn1 = new gPoint();
                                     hchDn1 = new gPoint();
                                     lchDn1.x = x;
-                                    lchDn1.y = (float)tPolygon.Fields["lowchord"].Value * yRatio;
+                                    lchDn1.y = (float)tWorkingRs.Fields["lowchord"].Value * yRatio;
                                     hchDn1.x = x;
-                                    hchDn1.y = (float)tPolygon.Fields["highchord"].Value * yRatio;
+                                    hchDn1.y = (float)tWorkingRs.Fields["highchord"].Value * yRatio;
 
 
                                 }
                             }
                             else if (structType.IndexOf("-UP") >= 0)
                             {
-                                if (Convert.IsDBNull(tPolygon.Fields["lowchord"].Value) == false && Convert.IsDBNull(tPolygon.Fields["highchord"].Value) == false)
+                                if (Convert.IsDBNull(tWorkingRs.Fields["lowchord"].Value) == false && Convert.IsDBNull(tWorkingRs.Fields["highchord"].Value) == false)
                                 {
                                     lchUp1 = new gPoint();
                                     hchUp1 = new gPoint();
                                     lchUp1.x = x;
-                                    lchUp1.y = (float)tPolygon.Fields["lowchord"].Value * yRatio;
+                                    lchUp1.y = (float)tWorkingRs.Fields["lowchord"].Value * yRatio;
                                     hchUp1.x = x;
-                                    hchUp1.y = (float)tPolygon.Fields["highchord"].Value * yRatio;
+                                    hchUp1.y = (float)tWorkingRs.Fields["highchord"].Value * yRatio;
                                 }
 
                                 // A structure is kept only when both the downstream and the
@@ -513,9 +513,9 @@ namespace RASPLOT
 
                         for (int j = 0; j <= numProfiles - 1; j++)
                         {
-                            if (Convert.IsDBNull(tPolygon.Fields["Prof" + (j + 1).ToString()].Value) == false && Convert.ToSingle(tPolygon.Fields["Prof" + (j + 1).ToString()].Value) != (float)-9999)
+                            if (Convert.IsDBNull(tWorkingRs.Fields["Prof" + (j + 1).ToString()].Value) == false && Convert.ToSingle(tWorkingRs.Fields["Prof" + (j + 1).ToString()].Value) != (float)-9999)
                             {
-                                y = Convert.ToSingle(tPolygon.Fields["Prof" + (j + 1).ToString()].Value) * yRatio;
+                                y = Convert.ToSingle(tWorkingRs.Fields["Prof" + (j + 1).ToString()].Value) * yRatio;
                                 allProfs.Add(y);
                             }
                             else
@@ -540,11 +540,11 @@ namespace RASPLOT
                             }
                         }
 
-                        tPolygon.MoveNext();
+                        tWorkingRs.MoveNext();
                     }
                 }
 
-                tPolygon.Close();
+                tWorkingRs.Close();
 
                 cn1.Close();
                 cn1 = null;
@@ -1330,7 +1330,7 @@ namespace RASPLOT
         /// apply or close. The step text must parse as a number, or Convert.ToSingle throws before
         /// anything moves.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonLeft_Click(object sender, EventArgs e)
         {
             float step = 0;
 
@@ -1428,15 +1428,13 @@ namespace RASPLOT
             }
             else
             {
-                // Grid row m is paired with panelList[m]. Rows past panelList's count, such as the
+                // Grid row i is paired with panelList[i]. Rows past panelList's count, such as the
                 // new-row placeholder, are skipped.
                 for (int i = 0; i <= dataGridView1.RowCount - 1; i++)
                 {
-                    int m = i;
-
-                    if (m < panelList.Count)
+                    if (i < panelList.Count)
                     {
-                        int entityId = panelList[m].entId;
+                        int entityId = panelList[i].entId;
 
                         if (entityId >= 0)
                         {
@@ -1492,7 +1490,7 @@ namespace RASPLOT
                                     //Redraw the document
                                     tempDoc.Redraw(true);
 
-                                    this.dataGridView1.Rows[m].Cells[5].Value = tRect.InsertionPoint.x;
+                                    this.dataGridView1.Rows[i].Cells[5].Value = tRect.InsertionPoint.x;
                                 }
                             }
                             catch
@@ -1508,7 +1506,7 @@ namespace RASPLOT
         /// <summary>
         /// Moves panels right (buttonRight); the rules are those of the left move.
         /// </summary>
-        private void button2_Click(object sender, EventArgs e)
+        private void buttonRight_Click(object sender, EventArgs e)
         {
             float step = 0;
 
@@ -1598,11 +1596,9 @@ namespace RASPLOT
             {
                 for (int i = 0; i <= dataGridView1.RowCount - 1; i++)
                 {
-                    int m = i;
-
-                    if (m < panelList.Count)
+                    if (i < panelList.Count)
                     {
-                        int entityId = panelList[m].entId;
+                        int entityId = panelList[i].entId;
 
                         if (entityId >= 0)
                         {
@@ -1657,7 +1653,7 @@ namespace RASPLOT
                                     //Redraw the document
                                     tempDoc.Redraw(true);
 
-                                    this.dataGridView1.Rows[m].Cells[5].Value = tRect.InsertionPoint.x;
+                                    this.dataGridView1.Rows[i].Cells[5].Value = tRect.InsertionPoint.x;
                                 }
 
                             }
@@ -1674,7 +1670,7 @@ namespace RASPLOT
         /// <summary>
         /// Moves panels up (buttonUp). The Y origin in column 6 is written back as an elevation.
         /// </summary>
-        private void button4_Click(object sender, EventArgs e)
+        private void buttonUp_Click(object sender, EventArgs e)
         {
             float step = 0;
 
@@ -1770,9 +1766,7 @@ namespace RASPLOT
 
                                 // This converts from drawing units back to elevation before
                                 // writing column 6, the Y origin. 5500 / 50 gives 110.
-                                float tVal = Convert.ToSingle(tRect.InsertionPoint.y / yRatio);
-
-                                this.dataGridView1.CurrentRow.Cells[6].Value = tVal;
+                                this.dataGridView1.CurrentRow.Cells[6].Value = Convert.ToSingle(tRect.InsertionPoint.y / yRatio);
 
                             }
 
@@ -1788,11 +1782,9 @@ namespace RASPLOT
             {
                 for (int i = 0; i <= dataGridView1.RowCount - 1; i++)
                 {
-                    int m = i;
-
-                    if (m < panelList.Count)
+                    if (i < panelList.Count)
                     {
-                        int entityId = panelList[m].entId;
+                        int entityId = panelList[i].entId;
 
                         if (entityId >= 0)
                         {
@@ -1859,9 +1851,7 @@ namespace RASPLOT
                                     //Redraw the document
                                     tempDoc.Redraw(true);
 
-                                    float tVal = Convert.ToSingle(tRect.InsertionPoint.y / yRatio);
-
-                                    this.dataGridView1.Rows[m].Cells[6].Value = tVal;
+                                    this.dataGridView1.Rows[i].Cells[6].Value = Convert.ToSingle(tRect.InsertionPoint.y / yRatio);
                                 }
 
                             }
@@ -1878,7 +1868,7 @@ namespace RASPLOT
         /// <summary>
         /// Moves panels down (buttonDn); the rules are those of the up move.
         /// </summary>
-        private void button3_Click(object sender, EventArgs e)
+        private void buttonDn_Click(object sender, EventArgs e)
         {
             float step = 0;
 
@@ -1969,9 +1959,7 @@ namespace RASPLOT
 
                                 // The value is divided by yRatio for the same reason as in the up
                                 // move.
-                                float tVal = Convert.ToSingle(tRect.InsertionPoint.y / yRatio);
-
-                                this.dataGridView1.CurrentRow.Cells[6].Value = tVal;
+                                this.dataGridView1.CurrentRow.Cells[6].Value = Convert.ToSingle(tRect.InsertionPoint.y / yRatio);
 
                             }
 
@@ -1987,11 +1975,9 @@ namespace RASPLOT
             {
                 for (int i = 0; i <= dataGridView1.RowCount - 1; i++)
                 {
-                    int m = i;
-
-                    if (m < panelList.Count)
+                    if (i < panelList.Count)
                     {
-                        int entityId = panelList[m].entId;
+                        int entityId = panelList[i].entId;
 
                         if (entityId >= 0)
                         {
@@ -2059,9 +2045,7 @@ namespace RASPLOT
                                     //Redraw the document
                                     tempDoc.Redraw(true);
 
-                                    float tVal = Convert.ToSingle(tRect.InsertionPoint.y / yRatio);
-
-                                    this.dataGridView1.Rows[m].Cells[6].Value = tVal;
+                                    this.dataGridView1.Rows[i].Cells[6].Value = Convert.ToSingle(tRect.InsertionPoint.y / yRatio);
                                 }
 
                             }
