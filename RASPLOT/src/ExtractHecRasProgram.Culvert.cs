@@ -33,7 +33,7 @@ namespace RASPLOT
                 float highchorddn;
                 float lowchorddn;
                 // Seeds the "previous section" value; -9999 only survives if the very first row in
-                // ID order is a culvert, which the num3 > 1 guard skips.
+                // ID order is a culvert, which the rowCount > 1 guard skips.
                 float secno1 = -9999;
                 // Holds the previous row's struc so pass two can detect the edges of a run of
                 // culvert rows.
@@ -113,13 +113,13 @@ namespace RASPLOT
                 }
 
                 recordset2.Close();
-                // num3 counts master rows in pass two; num4 is the profile index used into the
-                // per-profile arrays.
-                int num3, num4;
+                // rowCount counts master rows in pass two; profIndex is the profile index used
+                // into the per-profile arrays.
+                int rowCount, profIndex;
                 List<secnoClass> secnoClassList = new List<secnoClass>();
                 secnoClass secnoClass;
                 secnoClass = new secnoClass();
-                num3 = 0;
+                rowCount = 0;
                 // ID order is relied on to list sections along the reach, so the row before a
                 // culvert run is the upstream neighbour and the row after it the downstream one.
                 str = "Select * From [master] Order By [ID]";
@@ -129,7 +129,7 @@ namespace RASPLOT
                     recordset2.MoveFirst();
                     while (!recordset2.EOF)
                     {
-                        ++num3;
+                        ++rowCount;
                         river = (string)recordset2.Fields["river"].Value;
                         reach = (string)recordset2.Fields["reach"].Value;
                         rs = (float)recordset2.Fields["rs"].Value;
@@ -143,7 +143,7 @@ namespace RASPLOT
                         }
 
                         // Skips the first row, whose "previous" values are only the seeds.
-                        if (num3 > 1)
+                        if (rowCount > 1)
                         {
                             // Entering a culvert run: the previous section (secno1) is recorded as
                             // secno3 and the culvert's own rs as secno. The same culvert appears
@@ -180,62 +180,62 @@ namespace RASPLOT
                 // profno above nProfiles would throw IndexOutOfRange. The arrays are reused across
                 // culverts without clearing, so a section with fewer profiles leaves the previous
                 // culvert's levels in the remaining slots.
-                float[] numArray1 = new float[nProfiles + 1];
-                float[] numArray2 = new float[nProfiles + 1];
-                float num5, num6;
+                float[] dnSectionWs = new float[nProfiles + 1];
+                float[] upSectionWs = new float[nProfiles + 1];
+                float inletWs, outletWs;
                 string profColumn;
                 foreach (secnoClass secnoClass1 in secnoClassList)
                 {
-                    // numArray1 takes secno2's water levels in profile order. Filling by position
+                    // dnSectionWs takes secno2's water levels in profile order. Filling by position
                     // assumes profno runs 1, 2, 3... with no gaps.
                     str = "Select * From [master] Where [river] = '" + secnoClass1.secnoRiver.Replace("'", "''") + "' And [reach] = '" + secnoClass1.secnoReach.Replace("'", "''") + "' And [rs] = " + secnoClass1.secno2.ToString() + " Order By [profno]";
                     recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                     if (!recordset2.EOF && !recordset2.BOF)
                     {
-                        num4 = 0;
+                        profIndex = 0;
                         recordset2.MoveFirst();
                         while (!recordset2.EOF)
                         {
-                            ++num4;
-                            numArray1[num4] = (float)recordset2.Fields["wselev"].Value;
+                            ++profIndex;
+                            dnSectionWs[profIndex] = (float)recordset2.Fields["wselev"].Value;
                             recordset2.MoveNext();
                         }
                     }
 
                     recordset2.Close();
-                    // numArray2 takes secno3's water levels, filled the same way.
+                    // upSectionWs takes secno3's water levels, filled the same way.
                     str = "Select * From [master] Where [river] = '" + secnoClass1.secnoRiver.Replace("'", "''") + "' And [reach] = '" + secnoClass1.secnoReach.Replace("'", "''") + "' And [rs] = " + secnoClass1.secno3.ToString() + " Order By [profno]";
                     recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                     if (!recordset2.EOF && !recordset2.BOF)
                     {
-                        num4 = 0;
+                        profIndex = 0;
                         recordset2.MoveFirst();
                         while (!recordset2.EOF)
                         {
-                            ++num4;
-                            numArray2[num4] = (float)recordset2.Fields["wselev"].Value;
+                            ++profIndex;
+                            upSectionWs[profIndex] = (float)recordset2.Fields["wselev"].Value;
                             recordset2.MoveNext();
                         }
                     }
 
                     recordset2.Close();
-                    num5 = 0.0f;
-                    num6 = 0.0f;
+                    inletWs = 0.0f;
+                    outletWs = 0.0f;
                     str = "Select * From [master] Where [river] = '" + secnoClass1.secnoRiver.Replace("'", "''") + "' And [reach] = '" + secnoClass1.secnoReach.Replace("'", "''") + "' And [rs] = " + secnoClass1.secno.ToString() + " Order By [profno]";
                     recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                     if (!recordset2.EOF && !recordset2.BOF)
                     {
-                        num4 = 0;
+                        profIndex = 0;
                         recordset2.MoveFirst();
                         while (!recordset2.EOF)
                         {
                             // Unlike the two fills above, this lookup uses the stored profno, so
                             // the culvert's rows do not need to be contiguous.
-                            num4 = Convert.ToInt32(recordset2.Fields["profno"].Value);
-                            // Defaults before the flow-type branches: outlet (num6) from secno2's
-                            // level, inlet (num5) from secno3's.
-                            num6 = numArray1[num4];
-                            num5 = numArray2[num4];
+                            profIndex = Convert.ToInt32(recordset2.Fields["profno"].Value);
+                            // Defaults before the flow-type branches: outlet from secno2's level,
+                            // inlet from secno3's.
+                            outletWs = dnSectionWs[profIndex];
+                            inletWs = upSectionWs[profIndex];
                             if (!Convert.IsDBNull(recordset2.Fields["culvertflowtype"].Value))
                             {
                                 // Pressure flow: the inlet uses secno3's level. The outlet is
@@ -243,18 +243,18 @@ namespace RASPLOT
                                 // it is the higher of secno2's level and culvwsout.
                                 if ((string)recordset2.Fields["culvertflowtype"].Value == "Pressure Flow")
                                 {
-                                    num5 = numArray2[num4];
+                                    inletWs = upSectionWs[profIndex];
                                     if ((double)(float)recordset2.Fields["culvwsout"].Value < (double)(float)recordset2.Fields["lowchorddn"].Value)
                                     {
-                                        num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                        outletWs = (float)recordset2.Fields["culvwsout"].Value;
                                     }
-                                    else if ((double)numArray1[num4] > (double)(float)recordset2.Fields["culvwsout"].Value)
+                                    else if ((double)dnSectionWs[profIndex] > (double)(float)recordset2.Fields["culvwsout"].Value)
                                     {
-                                        num6 = numArray1[num4];
+                                        outletWs = dnSectionWs[profIndex];
                                     }
                                     else
                                     {
-                                        num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                        outletWs = (float)recordset2.Fields["culvwsout"].Value;
                                     }
                                 }
                                 else
@@ -268,19 +268,19 @@ namespace RASPLOT
                                     {
                                         if ((double)(float)recordset2.Fields["highchorddn"].Value >= (double)(float)recordset2.Fields["highchordup"].Value)
                                         {
-                                            num5 = numArray2[num4];
-                                            num6 = numArray2[num4];
+                                            inletWs = upSectionWs[profIndex];
+                                            outletWs = upSectionWs[profIndex];
                                         }
                                         else
                                         {
-                                            num6 = numArray2[num4] - (float)recordset2.Fields["highchordup"].Value;
-                                            num5 = numArray2[num4];
-                                            num6 = num6 + (float)recordset2.Fields["highchorddn"].Value;
+                                            outletWs = upSectionWs[profIndex] - (float)recordset2.Fields["highchordup"].Value;
+                                            inletWs = upSectionWs[profIndex];
+                                            outletWs = outletWs + (float)recordset2.Fields["highchorddn"].Value;
                                         }
 
-                                        if (num6 > (double)numArray2[num4])
+                                        if (outletWs > (double)upSectionWs[profIndex])
                                         {
-                                            num6 = numArray2[num4];
+                                            outletWs = upSectionWs[profIndex];
                                         }
                                     }
                                     else
@@ -292,55 +292,55 @@ namespace RASPLOT
                                         {
                                             if ((float)recordset2.Fields["culvwsout"].Value >= (float)recordset2.Fields["lowchorddn"].Value)
                                             {
-                                                num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                                outletWs = (float)recordset2.Fields["culvwsout"].Value;
                                             }
-                                            else if ((double)numArray1[num4] < (float)recordset2.Fields["culvwsout"].Value)
+                                            else if ((double)dnSectionWs[profIndex] < (float)recordset2.Fields["culvwsout"].Value)
                                             {
-                                                num6 = numArray1[num4];
+                                                outletWs = dnSectionWs[profIndex];
                                             }
                                             else
                                             {
-                                                num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                                outletWs = (float)recordset2.Fields["culvwsout"].Value;
                                             }
 
-                                            num5 = (float)recordset2.Fields["culvwsin"].Value;
+                                            inletWs = (float)recordset2.Fields["culvwsin"].Value;
                                         }
-                                        else if ((double)numArray2[num4] >= (float)recordset2.Fields["highchordup"].Value)
+                                        else if ((double)upSectionWs[profIndex] >= (float)recordset2.Fields["highchordup"].Value)
                                         {
                                             if ((float)recordset2.Fields["highchorddn"].Value >= (float)recordset2.Fields["highchordup"].Value)
                                             {
-                                                num5 = numArray2[num4];
-                                                num6 = numArray2[num4];
+                                                inletWs = upSectionWs[profIndex];
+                                                outletWs = upSectionWs[profIndex];
                                             }
                                             else
                                             {
-                                                num6 = numArray2[num4] - (float)recordset2.Fields["highchordup"].Value;
-                                                num5 = numArray2[num4];
-                                                num6 += (float)recordset2.Fields["highchorddn"].Value;
+                                                outletWs = upSectionWs[profIndex] - (float)recordset2.Fields["highchordup"].Value;
+                                                inletWs = upSectionWs[profIndex];
+                                                outletWs += (float)recordset2.Fields["highchorddn"].Value;
                                             }
                                         }
-                                        else if ((double)numArray2[num4] >= (float)recordset2.Fields["lowchordup"].Value)
+                                        else if ((double)upSectionWs[profIndex] >= (float)recordset2.Fields["lowchordup"].Value)
                                         {
-                                            num5 = (float)recordset2.Fields["wselev"].Value;
-                                            if ((float)recordset2.Fields["lowchorddn"].Value > (double)numArray1[num4])
+                                            inletWs = (float)recordset2.Fields["wselev"].Value;
+                                            if ((float)recordset2.Fields["lowchorddn"].Value > (double)dnSectionWs[profIndex])
                                             {
-                                                num6 = (float)recordset2.Fields["lowchorddn"].Value;
+                                                outletWs = (float)recordset2.Fields["lowchorddn"].Value;
                                             }
                                             else
                                             {
-                                                num6 = numArray1[num4];
+                                                outletWs = dnSectionWs[profIndex];
                                             }
                                         }
                                         else
                                         {
-                                            num5 = (float)recordset2.Fields["wselev"].Value;
-                                            if ((float)recordset2.Fields["lowchorddn"].Value > (double)numArray1[num4])
+                                            inletWs = (float)recordset2.Fields["wselev"].Value;
+                                            if ((float)recordset2.Fields["lowchorddn"].Value > (double)dnSectionWs[profIndex])
                                             {
-                                                num6 = numArray2[num4] - (float)recordset2.Fields["culvinvelup"].Value + (float)recordset2.Fields["culvinveldn"].Value;
+                                                outletWs = upSectionWs[profIndex] - (float)recordset2.Fields["culvinvelup"].Value + (float)recordset2.Fields["culvinveldn"].Value;
                                             }
                                             else
                                             {
-                                                num6 = numArray1[num4];
+                                                outletWs = dnSectionWs[profIndex];
                                             }
                                         }
                                     }
@@ -351,23 +351,23 @@ namespace RASPLOT
                                 // A null flow type is written back as "Pressure Flow" and handled
                                 // with the same rule as pressure flow above.
                                 recordset2.Fields["culvertflowtype"].Value = "Pressure Flow";
-                                num5 = numArray2[num4];
+                                inletWs = upSectionWs[profIndex];
                                 if ((double)(float)recordset2.Fields["culvwsout"].Value < (double)(float)recordset2.Fields["lowchorddn"].Value)
                                 {
-                                    num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                    outletWs = (float)recordset2.Fields["culvwsout"].Value;
                                 }
-                                else if ((double)numArray1[num4] > (double)(float)recordset2.Fields["culvwsout"].Value)
+                                else if ((double)dnSectionWs[profIndex] > (double)(float)recordset2.Fields["culvwsout"].Value)
                                 {
-                                    num6 = numArray1[num4];
+                                    outletWs = dnSectionWs[profIndex];
                                 }
                                 else
                                 {
-                                    num6 = (float)recordset2.Fields["culvwsout"].Value;
+                                    outletWs = (float)recordset2.Fields["culvwsout"].Value;
                                 }
                             }
 
-                            recordset2.Fields["finalculvwsin"].Value = num5;
-                            recordset2.Fields["finalculvwsout"].Value = num6;
+                            recordset2.Fields["finalculvwsin"].Value = inletWs;
+                            recordset2.Fields["finalculvwsout"].Value = outletWs;
                             recordset2.UpdateBatch(AffectEnum.adAffectAll);
                             recordset2.MoveNext();
                         }
@@ -375,9 +375,9 @@ namespace RASPLOT
                     recordset2.Close();
 
                 }
-                // num3 is reused here to count consecutive culvert rows and is reset on every
+                // rowCount is reused here to count consecutive culvert rows and is reset on every
                 // non-culvert row.
-                num3 = 0;
+                rowCount = 0;
                 str = "Select * From [master] Order By [ID]";
                 recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                 if (!recordset2.EOF && !recordset2.BOF)
@@ -399,17 +399,15 @@ namespace RASPLOT
 
                         if (struc.IndexOf("Culvert") >= 0)
                         {
-                            ++num3;
-                            // The names cross over: num6 now holds the inlet value and num5 the
-                            // outlet, matching the -UP and -DN writes below.
-                            num6 = (float)recordset2.Fields["finalculvwsin"].Value;
-                            num5 = (float)recordset2.Fields["finalculvwsout"].Value;
+                            ++rowCount;
+                            inletWs = (float)recordset2.Fields["finalculvwsin"].Value;
+                            outletWs = (float)recordset2.Fields["finalculvwsout"].Value;
                             // Selects the column for this profile, such as "prof3", in the
                             // [waterelevation] table.
                             profColumn = "prof" + Convert.ToInt32(recordset2.Fields["profno"].Value).ToString();
                             // At most nProfiles * 2 rows of one culvert run are written; rows
                             // beyond that in the same run are skipped.
-                            if (num3 <= nProfiles * 2)
+                            if (rowCount <= nProfiles * 2)
                             {
                                 str = "Select * From [waterelevation] Where [river] = '" + river.Replace("'", "''") + "' And [reach] = '" + reach.Replace("'", "''") + "' And [rs] = " + rs.ToString() + " And [struc] Like 'Culvert%'";
                                 recordset3.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
@@ -423,11 +421,11 @@ namespace RASPLOT
                                         // -DN row; rows with neither marker are flushed unchanged.
                                         if (((string)recordset3.Fields["struc"].Value).IndexOf("-DN") >= 0)
                                         {
-                                            recordset3.Fields[profColumn].Value = num5;
+                                            recordset3.Fields[profColumn].Value = outletWs;
                                         }
                                         else if (((string)recordset3.Fields["struc"].Value).IndexOf("-UP") >= 0 && struc.IndexOf("-DN") < 0)
                                         {
-                                            recordset3.Fields[profColumn].Value = num6;
+                                            recordset3.Fields[profColumn].Value = inletWs;
                                         }
 
                                         recordset3.UpdateBatch(AffectEnum.adAffectAll);
@@ -439,7 +437,7 @@ namespace RASPLOT
                         }
                         else
                         {
-                            num3 = 0;
+                            rowCount = 0;
                         }
 
                         recordset2.MoveNext();

@@ -39,7 +39,7 @@ namespace RASPLOT
             object missing = System.Reflection.Missing.Value;
             ADODB.Connection myConnection = new ADODB.Connection();
             ADODB.Recordset rs = new ADODB.Recordset();
-            ADODB.Recordset rsRoad = new ADODB.Recordset();
+            ADODB.Recordset rsBank = new ADODB.Recordset();
             ADODB.Recordset rsRoadDeck = new ADODB.Recordset();
             ADODB.Recordset rsCulvert = new ADODB.Recordset();
             ADODB.Recordset rsMultiOpen = new ADODB.Recordset();
@@ -73,9 +73,9 @@ namespace RASPLOT
                 // as soon as it is added, not at the end.
                 rs.Open(mySql, myConnection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                 mySql = "Select * From BANK";
-                // rsRoad is bound to the BANK table, despite its name. Bank stations and structure
+                // rsBank is bound to the BANK table. Bank stations and structure
                 // sides are written through it.
-                rsRoad.Open(mySql, myConnection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                rsBank.Open(mySql, myConnection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                 mySql = "Select * From ROAD";
                 // rsRoadDeck is bound to the ROAD table. It receives deck station, high-chord and
                 // low-chord rows.
@@ -139,7 +139,7 @@ namespace RASPLOT
 
                 float prevDistUp = -9999;
                 float prevDeckWidth = -9999;
-                float maxHiCord = -9999;
+                float dnPointCount = -9999;
                 string culvertNameLabel = "";
 
                 // These shared lists are replaced on every import, so reach lines and junction
@@ -627,42 +627,42 @@ namespace RASPLOT
                                     // write the upstream part of the structure name
                                     if (wroteUp == false)
                                     {
-                                        rsRoad.AddNew(missing, missing);
-                                        rsRoad.Fields["River"].Value = river;
-                                        rsRoad.Fields["Reach"].Value = reach;
-                                        rsRoad.Fields["rs"].Value = currentRs;
-                                        rsRoad.Fields["struc"].Value = culvertNameLabel + "-UP";
-                                        rsRoad.Fields["leftstation"].Value = currentLeftStation;
-                                        rsRoad.Fields["rightstation"].Value = currentRightStation;
-                                        rsRoad.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
-                                        rsRoad.UpdateBatch(AffectEnum.adAffectCurrent);
+                                        rsBank.AddNew(missing, missing);
+                                        rsBank.Fields["River"].Value = river;
+                                        rsBank.Fields["Reach"].Value = reach;
+                                        rsBank.Fields["rs"].Value = currentRs;
+                                        rsBank.Fields["struc"].Value = culvertNameLabel + "-UP";
+                                        rsBank.Fields["leftstation"].Value = currentLeftStation;
+                                        rsBank.Fields["rightstation"].Value = currentRightStation;
+                                        rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
+                                        rsBank.UpdateBatch(AffectEnum.adAffectCurrent);
                                     }
 
                                     // write the downstream part of the structure name
                                     if (wroteDown == false)
                                     {
-                                        rsRoad.AddNew(missing, missing);
-                                        rsRoad.Fields["River"].Value = river;
-                                        rsRoad.Fields["Reach"].Value = reach;
-                                        rsRoad.Fields["rs"].Value = currentRs;
-                                        rsRoad.Fields["struc"].Value = culvertNameLabel + "-DN";
-                                        rsRoad.Fields["leftstation"].Value = currentLeftStation;
-                                        rsRoad.Fields["rightstation"].Value = currentRightStation;
-                                        rsRoad.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
-                                        rsRoad.UpdateBatch(AffectEnum.adAffectCurrent);
+                                        rsBank.AddNew(missing, missing);
+                                        rsBank.Fields["River"].Value = river;
+                                        rsBank.Fields["Reach"].Value = reach;
+                                        rsBank.Fields["rs"].Value = currentRs;
+                                        rsBank.Fields["struc"].Value = culvertNameLabel + "-DN";
+                                        rsBank.Fields["leftstation"].Value = currentLeftStation;
+                                        rsBank.Fields["rightstation"].Value = currentRightStation;
+                                        rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
+                                        rsBank.UpdateBatch(AffectEnum.adAffectCurrent);
                                     }
                                 }
                                 else // when no structures exist
                                 {
-                                    rsRoad.AddNew(missing, missing);
-                                    rsRoad.Fields["River"].Value = river;
-                                    rsRoad.Fields["Reach"].Value = reach;
-                                    rsRoad.Fields["rs"].Value = currentRs;
-                                    rsRoad.Fields["struc"].Value = culvertNameLabel;
-                                    rsRoad.Fields["leftstation"].Value = currentLeftStation;
-                                    rsRoad.Fields["rightstation"].Value = currentRightStation;
-                                    rsRoad.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
-                                    rsRoad.UpdateBatch(AffectEnum.adAffectCurrent);
+                                    rsBank.AddNew(missing, missing);
+                                    rsBank.Fields["River"].Value = river;
+                                    rsBank.Fields["Reach"].Value = reach;
+                                    rsBank.Fields["rs"].Value = currentRs;
+                                    rsBank.Fields["struc"].Value = culvertNameLabel;
+                                    rsBank.Fields["leftstation"].Value = currentLeftStation;
+                                    rsBank.Fields["rightstation"].Value = currentRightStation;
+                                    rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
+                                    rsBank.UpdateBatch(AffectEnum.adAffectCurrent);
                                 }
                             }
 
@@ -987,15 +987,15 @@ namespace RASPLOT
                         if (structType != 1)
                         {
                             wroteUp = true;
-                            rsRoad.AddNew(missing, missing);
-                            rsRoad.Fields["River"].Value = river;
-                            rsRoad.Fields["Reach"].Value = reach;
-                            rsRoad.Fields["rs"].Value = currentRs;
-                            rsRoad.Fields["struc"].Value = culvertNameLabel + "-UP";
-                            rsRoad.Fields["leftstation"].Value = currentLeftStation;
-                            rsRoad.Fields["rightstation"].Value = currentRightStation;
-                            rsRoad.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
-                            rsRoad.UpdateBatch(AffectEnum.adAffectCurrent);
+                            rsBank.AddNew(missing, missing);
+                            rsBank.Fields["River"].Value = river;
+                            rsBank.Fields["Reach"].Value = reach;
+                            rsBank.Fields["rs"].Value = currentRs;
+                            rsBank.Fields["struc"].Value = culvertNameLabel + "-UP";
+                            rsBank.Fields["leftstation"].Value = currentLeftStation;
+                            rsBank.Fields["rightstation"].Value = currentRightStation;
+                            rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
+                            rsBank.UpdateBatch(AffectEnum.adAffectCurrent);
                         }
                     }
 
@@ -1028,15 +1028,15 @@ namespace RASPLOT
                         if (structType != 1)
                         {
                             wroteDown = true;
-                            rsRoad.AddNew(missing, missing);
-                            rsRoad.Fields["River"].Value = river;
-                            rsRoad.Fields["Reach"].Value = reach;
-                            rsRoad.Fields["rs"].Value = currentRs;
-                            rsRoad.Fields["struc"].Value = culvertNameLabel + "-DN";
-                            rsRoad.Fields["leftstation"].Value = currentLeftStation;
-                            rsRoad.Fields["rightstation"].Value = currentRightStation;
-                            rsRoad.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
-                            rsRoad.UpdateBatch(AffectEnum.adAffectCurrent);
+                            rsBank.AddNew(missing, missing);
+                            rsBank.Fields["River"].Value = river;
+                            rsBank.Fields["Reach"].Value = reach;
+                            rsBank.Fields["rs"].Value = currentRs;
+                            rsBank.Fields["struc"].Value = culvertNameLabel + "-DN";
+                            rsBank.Fields["leftstation"].Value = currentLeftStation;
+                            rsBank.Fields["rightstation"].Value = currentRightStation;
+                            rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
+                            rsBank.UpdateBatch(AffectEnum.adAffectCurrent);
                         }
                     }
 
@@ -1181,26 +1181,26 @@ namespace RASPLOT
                             if (culvertNameLabel != "")
                             {
                                 wroteUp = true;
-                                rsRoad.AddNew(missing, missing);
-                                rsRoad.Fields["River"].Value = river;
-                                rsRoad.Fields["Reach"].Value = reach;
-                                rsRoad.Fields["rs"].Value = currentRs;
-                                rsRoad.Fields["struc"].Value = culvertNameLabel + "-UP";
-                                rsRoad.Fields["leftstation"].Value = currentLeftStation;
-                                rsRoad.Fields["rightstation"].Value = currentRightStation;
-                                rsRoad.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
-                                rsRoad.UpdateBatch(AffectEnum.adAffectCurrent);
+                                rsBank.AddNew(missing, missing);
+                                rsBank.Fields["River"].Value = river;
+                                rsBank.Fields["Reach"].Value = reach;
+                                rsBank.Fields["rs"].Value = currentRs;
+                                rsBank.Fields["struc"].Value = culvertNameLabel + "-UP";
+                                rsBank.Fields["leftstation"].Value = currentLeftStation;
+                                rsBank.Fields["rightstation"].Value = currentRightStation;
+                                rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
+                                rsBank.UpdateBatch(AffectEnum.adAffectCurrent);
 
                                 wroteDown = true;
-                                rsRoad.AddNew(missing, missing);
-                                rsRoad.Fields["River"].Value = river;
-                                rsRoad.Fields["Reach"].Value = reach;
-                                rsRoad.Fields["rs"].Value = currentRs;
-                                rsRoad.Fields["struc"].Value = culvertNameLabel + "-DN";
-                                rsRoad.Fields["leftstation"].Value = currentLeftStation;
-                                rsRoad.Fields["rightstation"].Value = currentRightStation;
-                                rsRoad.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
-                                rsRoad.UpdateBatch(AffectEnum.adAffectCurrent);
+                                rsBank.AddNew(missing, missing);
+                                rsBank.Fields["River"].Value = river;
+                                rsBank.Fields["Reach"].Value = reach;
+                                rsBank.Fields["rs"].Value = currentRs;
+                                rsBank.Fields["struc"].Value = culvertNameLabel + "-DN";
+                                rsBank.Fields["leftstation"].Value = currentLeftStation;
+                                rsBank.Fields["rightstation"].Value = currentRightStation;
+                                rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
+                                rsBank.UpdateBatch(AffectEnum.adAffectCurrent);
                             }
                         }
                     }
@@ -1674,15 +1674,15 @@ namespace RASPLOT
                             // section.
                             wroteUp = true;
                             wroteDown = true;
-                            rsRoad.AddNew(missing, missing);
-                            rsRoad.Fields["River"].Value = river;
-                            rsRoad.Fields["Reach"].Value = reach;
-                            rsRoad.Fields["rs"].Value = currentRs;
-                            rsRoad.Fields["struc"].Value = culvertNameLabel;
-                            rsRoad.Fields["leftstation"].Value = currentLeftStation;
-                            rsRoad.Fields["rightstation"].Value = currentRightStation;
-                            rsRoad.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
-                            rsRoad.UpdateBatch(AffectEnum.adAffectCurrent);
+                            rsBank.AddNew(missing, missing);
+                            rsBank.Fields["River"].Value = river;
+                            rsBank.Fields["Reach"].Value = reach;
+                            rsBank.Fields["rs"].Value = currentRs;
+                            rsBank.Fields["struc"].Value = culvertNameLabel;
+                            rsBank.Fields["leftstation"].Value = currentLeftStation;
+                            rsBank.Fields["rightstation"].Value = currentRightStation;
+                            rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
+                            rsBank.UpdateBatch(AffectEnum.adAffectCurrent);
                         }
                     }
 
@@ -1731,9 +1731,9 @@ namespace RASPLOT
                         arr = strLine.Split(',');
                         prevDistUp = -9999;
                         prevDeckWidth = -9999;
-                        maxHiCord = -9999;
-                        int maxLowCord = -9999;
-                        int maxHighCord = -9999;
+                        dnPointCount = -9999;
+                        int numUpPoints = -9999;
+                        int numDnPoints = -9999;
 
 
                         if (arr[0].Trim() != "")
@@ -1754,14 +1754,14 @@ namespace RASPLOT
                         }
                         if (arr[4].Trim() != "")
                         {
-                            maxLowCord = Convert.ToInt32(arr[4]);
+                            numUpPoints = Convert.ToInt32(arr[4]);
                         }
-                        float nlowChord = Convert.ToInt32(arr[4]);
+                        float upPointCount = Convert.ToInt32(arr[4]);
                         if (arr[5].Trim() != "")
                         {
-                            maxHighCord = Convert.ToInt32(arr[5]);
+                            numDnPoints = Convert.ToInt32(arr[5]);
                         }
-                        maxHiCord = Convert.ToInt32(arr[5]);
+                        dnPointCount = Convert.ToInt32(arr[5]);
 
                         if (arr[6].Trim() != "")
                         {
@@ -1825,13 +1825,13 @@ namespace RASPLOT
                             rsCulvert.UpdateBatch(AffectEnum.adAffectCurrent);
                         }
 
-                        float[] stationUp = new float[maxLowCord];
-                        float[] hiUp = new float[maxLowCord];
-                        float[] loUp = new float[maxLowCord];
+                        float[] stationUp = new float[numUpPoints];
+                        float[] hiUp = new float[numUpPoints];
+                        float[] loUp = new float[numUpPoints];
 
-                        float[] stationDn = new float[maxHighCord];
-                        float[] hiDn = new float[maxHighCord];
-                        float[] loDn = new float[maxHighCord];
+                        float[] stationDn = new float[numDnPoints];
+                        float[] hiDn = new float[numDnPoints];
+                        float[] loDn = new float[numDnPoints];
 
                         string valueStation = "";
                         float intvalueStation = 0;
@@ -1847,7 +1847,7 @@ namespace RASPLOT
                         // point count divided by 10, rounded up. Example: 23 points give 2.3,
                         // which rounds to 2, so 3 lines for each of the station, hi and low
                         // blocks.
-                        float num10byFive = nlowChord / 10F;
+                        float num10byFive = upPointCount / 10F;
                         int modNumber = Convert.ToInt32(num10byFive);
                         int newSize = 0;
                         int arrayPair2 = 0;
@@ -1878,7 +1878,7 @@ namespace RASPLOT
                             for (arrayPair = 0; arrayPair <= 80; arrayPair += 8)
                             {
                                 arrayPair2 = arrayPair2 + 1;
-                                if (arrayPair2 > maxLowCord) break;
+                                if (arrayPair2 > numUpPoints) break;
 
                                 // A field cut short by the end of the line takes what is left. An
                                 // empty remainder ends that line's fields, and the point number
@@ -1916,7 +1916,7 @@ namespace RASPLOT
                             for (arrayPair = 0; arrayPair <= 80; arrayPair += 8)
                             {
                                 arrayPair2 = arrayPair2 + 1;
-                                if (arrayPair2 > maxLowCord) break;
+                                if (arrayPair2 > numUpPoints) break;
 
                                 if (arrayPair + 8 <= strLine.Length)
                                     temp = strLine.Substring(arrayPair, 8);
@@ -1948,7 +1948,7 @@ namespace RASPLOT
                             for (arrayPair = 0; arrayPair <= 80; arrayPair += 8)
                             {
                                 arrayPair2 = arrayPair2 + 1;
-                                if (arrayPair2 > maxLowCord) break;
+                                if (arrayPair2 > numUpPoints) break;
 
                                 if (arrayPair + 8 <= strLine.Length)
                                     temp = strLine.Substring(arrayPair, 8);
@@ -1972,7 +1972,7 @@ namespace RASPLOT
                         }
 
                         // read downstream stations data
-                        num10byFive = maxHiCord / 10F;
+                        num10byFive = dnPointCount / 10F;
                         modNumber = Convert.ToInt32(num10byFive);
                         newSize = 0;
                         arrayPair2 = 0;
@@ -1998,7 +1998,7 @@ namespace RASPLOT
                             for (arrayPair = 0; arrayPair <= 80; arrayPair += 8)
                             {
                                 arrayPair2 = arrayPair2 + 1;
-                                if (arrayPair2 > maxHighCord) break;
+                                if (arrayPair2 > numDnPoints) break;
 
                                 if (arrayPair + 8 <= strLine.Length)
                                     temp = strLine.Substring(arrayPair, 8);
@@ -2030,7 +2030,7 @@ namespace RASPLOT
                             for (arrayPair = 0; arrayPair <= 80; arrayPair += 8)
                             {
                                 arrayPair2 = arrayPair2 + 1;
-                                if (arrayPair2 > maxHighCord) break;
+                                if (arrayPair2 > numDnPoints) break;
 
                                 if (arrayPair + 8 <= strLine.Length)
                                     temp = strLine.Substring(arrayPair, 8);
@@ -2062,7 +2062,7 @@ namespace RASPLOT
                             for (arrayPair = 0; arrayPair <= 80; arrayPair += 8)
                             {
                                 arrayPair2 = arrayPair2 + 1;
-                                if (arrayPair2 > maxHighCord) break;
+                                if (arrayPair2 > numDnPoints) break;
 
                                 if (arrayPair + 8 <= strLine.Length)
                                     temp = strLine.Substring(arrayPair, 8);
@@ -2087,7 +2087,7 @@ namespace RASPLOT
 
                         // One ROAD row is written per deck point, -UP then -DN, with seq numbered
                         // from 1 within each side. Slots that were never filled are written as 0.
-                        for (myInt = 0; myInt < maxLowCord; myInt++)
+                        for (myInt = 0; myInt < numUpPoints; myInt++)
                         {
                             rsRoadDeck.AddNew(missing, missing);
                             rsRoadDeck.Fields["River"].Value = river;
@@ -2101,7 +2101,7 @@ namespace RASPLOT
                             rsRoadDeck.UpdateBatch(AffectEnum.adAffectCurrent);
                         }
 
-                        for (myInt = 0; myInt < maxHighCord; myInt++)
+                        for (myInt = 0; myInt < numDnPoints; myInt++)
                         {
                             rsRoadDeck.AddNew(missing, missing);
                             rsRoadDeck.Fields["River"].Value = river;
@@ -2123,7 +2123,7 @@ namespace RASPLOT
                 oFile.Close();
                 oFile = null;
 
-                rsRoad.Close();
+                rsBank.Close();
                 rs.Close();
                 rsCulvert.Close();
                 rsRoadDeck.Close();
@@ -2133,7 +2133,7 @@ namespace RASPLOT
                 rsLateralWeir.Close();
                 myConnection.Close();
 
-                rsRoad = null;
+                rsBank = null;
                 rs = null;
                 rsCulvert = null;
                 rsRoadDeck = null;
@@ -2151,7 +2151,7 @@ namespace RASPLOT
                 // references. Rows already sent by UpdateBatch stay in the database.
                 if (oFile != null) oFile.Close();
                 try { myConnection.Close(); } catch (Exception) { }
-                rsRoad = null;
+                rsBank = null;
                 rs = null;
                 rsCulvert = null;
                 rsRoadDeck = null;

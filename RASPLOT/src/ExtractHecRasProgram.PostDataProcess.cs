@@ -48,13 +48,13 @@ namespace RASPLOT
                 float preChordStation = -9999;
                 float preChordTemp = -9999;
                 string curStructure = "";
-                float curRatioU;
+                float curHighChord;
                 float curlowChord;
                 float curHighChordMin;
                 float UpDist = 0;
                 float culvLength;
                 float totalLength;
-                float ChartFlow = 0;
+                float culvertChart = 0;
                 float weirFlow;
                 float culvQ;
                 float highEnergy;
@@ -72,7 +72,7 @@ namespace RASPLOT
                 string upOrDown;
                 string culvertShape;
                 string culvertType;
-                int numRows;
+                int numBarrels;
                 int i = 0;
                 float BottomLi = 0;
                 float BottomLiMin = 0;
@@ -173,7 +173,7 @@ namespace RASPLOT
                         rightStation = Convert.ToSingle(bankRs.Fields["rightstation"].Value);
                         struc = Convert.ToString(bankRs.Fields["struc"].Value);
                         centerStation = (float)bankRs.Fields["centerstation"].Value;
-                        curRatioU = -9999;
+                        curHighChord = -9999;
                         curlowChord = -9999;
                         string multOptype = "";
 
@@ -308,7 +308,7 @@ namespace RASPLOT
                             sql = "Select * From road Where [river] = '" + SqlText(river) + "' And [reach] = '" + SqlText(reach) + "' And [rs] = " + rs.ToString() + " And [struc] is Null";
 
 
-                        curRatioU = -9999;
+                        curHighChord = -9999;
                         curlowChord = -9999;
                         curHighChordMin = 99999;
                         roadRs.Open(sql, DBConn, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
@@ -333,8 +333,8 @@ namespace RASPLOT
                                 {
                                     if (struc.IndexOf("Bridge") >= 0 || (struc.IndexOf("MultiOpen") >= 0 && multOptype.IndexOf("Bridge") >= 0))
                                     {
-                                        if (UpDist > 1 && centerStation >= preStation && centerStation <= curStation && curRatioU == -9999)
-                                            curRatioU = Interpolate(preStation, curStation, preHi, curHi, centerStation);
+                                        if (UpDist > 1 && centerStation >= preStation && centerStation <= curStation && curHighChord == -9999)
+                                            curHighChord = Interpolate(preStation, curStation, preHi, curHi, centerStation);
 
                                         if (preChordTemp != -9999 && curLo != -9999 && centerStation >= preChordStation && centerStation <= curStation && curlowChord == -9999)
                                             curlowChord = Interpolate(preChordStation, curStation, preChordTemp, curLo, centerStation);
@@ -342,8 +342,8 @@ namespace RASPLOT
                                     }
                                     else if (struc.IndexOf("Culvert") >= 0 || (struc.IndexOf("MultiOpen") >= 0 && multOptype.IndexOf("Culvert") >= 0))
                                     {
-                                        if (UpDist > 1 && centerStation >= preStation && centerStation <= curStation && curRatioU == -9999)
-                                            curRatioU = Interpolate(preStation, curStation, preHi, curHi, centerStation);
+                                        if (UpDist > 1 && centerStation >= preStation && centerStation <= curStation && curHighChord == -9999)
+                                            curHighChord = Interpolate(preStation, curStation, preHi, curHi, centerStation);
                                     }
 
                                     preStation = curStation;
@@ -358,8 +358,8 @@ namespace RASPLOT
                                 else
                                 {
                                     // special case for Inline
-                                    if (UpDist > 1 && centerStation >= preStation && centerStation <= curStation && curRatioU == -9999)
-                                        curRatioU = Interpolate(preStation, curStation, preHi, curHi, centerStation);
+                                    if (UpDist > 1 && centerStation >= preStation && centerStation <= curStation && curHighChord == -9999)
+                                        curHighChord = Interpolate(preStation, curStation, preHi, curHi, centerStation);
 
                                     preStation = curStation;
                                     preHi = curHi;
@@ -374,7 +374,7 @@ namespace RASPLOT
                         {
                             if (struc != "MultiOpen-UP" && struc != "MultiOpen-DN")
                             {
-                                bankRs.Fields["highchordelevation"].Value = curRatioU;
+                                bankRs.Fields["highchordelevation"].Value = curHighChord;
 
                                 if (curlowChord == -9999)
                                 {
@@ -390,7 +390,7 @@ namespace RASPLOT
                             }
                             else
                             {
-                                if (curRatioU == -9999)
+                                if (curHighChord == -9999)
                                 {
                                     if (struc.ToUpper().IndexOf("-UP") != -1)
                                         sql = "Select max(hi) as hiMax From road Where river='" + SqlText(river) + "' And reach='" + SqlText(reach) + "' And rs = " + rs.ToString() + " And struc Like '%-UP' And (hi Is Not Null And hi <> 0) Group By river, reach, rs, struc";
@@ -401,8 +401,8 @@ namespace RASPLOT
                                     if (!(roadRs.BOF == true || roadRs.EOF == true))
                                     {
                                         roadRs.MoveFirst();
-                                        curRatioU = Convert.ToSingle(roadRs.Fields["hiMax"].Value);
-                                        bankRs.Fields["highchordelevation"].Value = curRatioU;
+                                        curHighChord = Convert.ToSingle(roadRs.Fields["hiMax"].Value);
+                                        bankRs.Fields["highchordelevation"].Value = curHighChord;
                                         bankRs.UpdateBatch(AffectEnum.adAffectAll);
                                     }
                                     roadRs.Close();
@@ -411,9 +411,9 @@ namespace RASPLOT
                                 if (curlowChord == -9999)
                                 {
                                     if (struc.ToUpper().IndexOf("-UP") != -1)
-                                        sql = "Select max(lo) as loMax From [road] Where river='" + SqlText(river) + "' And reach='" + SqlText(reach) + "' And rs = " + rs.ToString() + " And struc Like '%-UP' And (lo Is Not Null And lo > 0) And (hi = " + curRatioU.ToString() + ") Group By river, reach, rs, struc";
+                                        sql = "Select max(lo) as loMax From [road] Where river='" + SqlText(river) + "' And reach='" + SqlText(reach) + "' And rs = " + rs.ToString() + " And struc Like '%-UP' And (lo Is Not Null And lo > 0) And (hi = " + curHighChord.ToString() + ") Group By river, reach, rs, struc";
                                     else
-                                        sql = "Select max(lo) as loMax From [road] Where river='" + SqlText(river) + "' And reach='" + SqlText(reach) + "' And rs = " + rs.ToString() + " And struc Like '%-DN' And (lo Is Not Null And lo > 0) And (hi = " + curRatioU.ToString() + ") Group By river, reach, rs, struc";
+                                        sql = "Select max(lo) as loMax From [road] Where river='" + SqlText(river) + "' And reach='" + SqlText(reach) + "' And rs = " + rs.ToString() + " And struc Like '%-DN' And (lo Is Not Null And lo > 0) And (hi = " + curHighChord.ToString() + ") Group By river, reach, rs, struc";
                                     roadRs.Open(sql, DBConn, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
                                     if (!(roadRs.BOF == true || roadRs.EOF == true))
                                     {
@@ -646,7 +646,7 @@ namespace RASPLOT
                             weirFlow = 0;
                             culvQ = 0;
                             height = 0;
-                            ChartFlow = 0;
+                            culvertChart = 0;
                             highEnergy = 0;
                             depthBlocked = 0;
                             elevCulvert = 0;
@@ -656,7 +656,7 @@ namespace RASPLOT
                             culvertShape = "";
                             sumArea = 0;
                             topWidth = 0;
-                            numRows = 0;
+                            numBarrels = 0;
 
                             culvertRs.MoveFirst();
 
@@ -683,9 +683,9 @@ namespace RASPLOT
                             if (!Convert.IsDBNull(culvertRs.Fields["culvertshape"].Value))
                                 culvertShape = (string)culvertRs.Fields["culvertshape"].Value;
                             if (!Convert.IsDBNull(culvertRs.Fields["culvertchart"].Value))
-                                ChartFlow = (float)culvertRs.Fields["culvertchart"].Value;
+                                culvertChart = (float)culvertRs.Fields["culvertchart"].Value;
                             if (!Convert.IsDBNull(culvertRs.Fields["numBarrels"].Value))
-                                numRows = Convert.ToInt32(culvertRs.Fields["numBarrels"].Value);
+                                numBarrels = Convert.ToInt32(culvertRs.Fields["numBarrels"].Value);
 
                             topElev = BottomLi + depthBlocked + height;
                             topElevDn = BottomLiMin + depthBlocked + height;
@@ -694,13 +694,13 @@ namespace RASPLOT
                                 switch (culvertShape)
                                 {
                                     case "Circular":
-                                        sumArea = numRows * (float)(3.1416 * System.Math.Pow(height, 2)) / 4;
+                                        sumArea = numBarrels * (float)(3.1416 * System.Math.Pow(height, 2)) / 4;
                                         break;
                                     case "Box":
-                                        if (ChartFlow == 16 || ChartFlow == 17)
+                                        if (culvertChart == 16 || culvertChart == 17)
                                             break;
                                         else
-                                            sumArea = numRows * height * topWidth;
+                                            sumArea = numBarrels * height * topWidth;
 
                                         break;
                                     case "Pipe Arch":
@@ -766,10 +766,10 @@ namespace RASPLOT
                                         pipeArchRs.Close();
                                         break;
                                     case "Ellipse":
-                                        sumArea = numRows * (float)(3.1416 * height * topWidth) / 4;
+                                        sumArea = numBarrels * (float)(3.1416 * height * topWidth) / 4;
                                         break;
                                     case "Semi-Circle":
-                                        sumArea = numRows * (float)(3.1416 * System.Math.Pow(height, 2)) / 2;
+                                        sumArea = numBarrels * (float)(3.1416 * System.Math.Pow(height, 2)) / 2;
                                         break;
                                     case "Arch":
                                         sumArea = 0;
@@ -824,8 +824,8 @@ namespace RASPLOT
                             master_rs.Fields["culvinvelup"].Value = topElev;
                             master_rs.Fields["culvinveldn"].Value = topElevDn;
                             master_rs.Fields["culvertflowtype"].Value = culvertType;
-                            master_rs.Fields["culvertchart"].Value = ChartFlow;
-                            master_rs.Fields["numberofbarrels"].Value = numRows;
+                            master_rs.Fields["culvertchart"].Value = culvertChart;
+                            master_rs.Fields["numberofbarrels"].Value = numBarrels;
 
                             master_rs.UpdateBatch(AffectEnum.adAffectAll);
 

@@ -91,11 +91,11 @@ namespace RASPLOT
                 con.Execute(sql, out ra, 0);
                 // lateralWeir Structure Type
                 //============================
-                string key;
+                string river;
                 float curRs;
                 float luRs = -9999;
 
-                string rdKey;
+                string reach;
                 int status;
                 List<lateralWeirClass> LateralWeirList = new List<lateralWeirClass>();
                 lateralWeirClass lateralWeirClass;
@@ -103,7 +103,7 @@ namespace RASPLOT
                 float station;
                 float elevation;
 
-                string xsKey = "";
+                string struc = "";
 
                 // insert into working table LateralWeirInfo
                 //===========================================
@@ -114,8 +114,8 @@ namespace RASPLOT
                     rsLateralWeir.MoveFirst();
                     while (!rsLateralWeir.EOF)
                     {
-                        key = (String)rsLateralWeir.Fields["river"].Value;
-                        rdKey = (String)rsLateralWeir.Fields["reach"].Value;
+                        river = (String)rsLateralWeir.Fields["river"].Value;
+                        reach = (String)rsLateralWeir.Fields["reach"].Value;
                         curRs = (Single)rsLateralWeir.Fields["rs"].Value;
                         status = Convert.ToInt32(rsLateralWeir.Fields["status"].Value);
                         type = Convert.ToInt32(rsLateralWeir.Fields["type"].Value);
@@ -123,8 +123,8 @@ namespace RASPLOT
                         elevation = (Single)rsLateralWeir.Fields["elevation"].Value;
 
                         lateralWeirClass = new lateralWeirClass();
-                        lateralWeirClass.river = key;
-                        lateralWeirClass.reach = rdKey;
+                        lateralWeirClass.river = river;
+                        lateralWeirClass.reach = reach;
                         lateralWeirClass.rs = curRs;
                         lateralWeirClass.status = status;
                         lateralWeirClass.type = type;
@@ -147,8 +147,8 @@ namespace RASPLOT
                         rs.MoveFirst();
                         while (!rs.EOF)
                         {
-                            key = (String)rs.Fields["river"].Value;
-                            rdKey = (String)rs.Fields["reach"].Value;
+                            river = (String)rs.Fields["river"].Value;
+                            reach = (String)rs.Fields["reach"].Value;
                             curRs = (Single)rs.Fields["rs"].Value;
                             foreach (lateralWeirClass lc in LateralWeirList)
                             {
@@ -156,7 +156,7 @@ namespace RASPLOT
                                 // and this row's rs labels this row with its type. luRs carries
                                 // across river and reach changes, and it starts at -9999 so the
                                 // first row accepts any station up to its own rs.
-                                if (lc.river == key && lc.reach == rdKey && lc.station >= luRs && lc.station <= curRs)
+                                if (lc.river == river && lc.reach == reach && lc.station >= luRs && lc.station <= curRs)
                                 {
                                     rs.Fields["labeltext"].Value = lc.type.ToString();
                                     rs.UpdateBatch(AffectEnum.adAffectCurrent);
@@ -185,10 +185,10 @@ namespace RASPLOT
                     rs.MoveFirst();
                     while (!rs.EOF)
                     {
-                        key = (String)rs.Fields["river"].Value;
-                        rdKey = (String)rs.Fields["reach"].Value;
+                        river = (String)rs.Fields["river"].Value;
+                        reach = (String)rs.Fields["reach"].Value;
                         curRs = (Single)rs.Fields["rs"].Value;
-                        xsKey = (String)rs.Fields["struc"].Value;
+                        struc = (String)rs.Fields["struc"].Value;
                         // lowChord
                         //=========
                         if (!Convert.IsDBNull(rs.Fields["lowChord"].Value))
@@ -230,13 +230,13 @@ namespace RASPLOT
                             // ===============================================================================
                             // Get lo from [road] table
                             // ===============================================================================
-                            if (xsKey.ToUpper().IndexOf("-UP") != -1)
+                            if (struc.ToUpper().IndexOf("-UP") != -1)
                             {
-                                sql = "Select min(lo) as loMin From [road] Where river='" + EscapeSql(key) + "' And reach='" + EscapeSql(rdKey) + "' And rs = " + curRs.ToString() + " And struc Like '%-UP' And (lo Is Not Null And lo > 0) Group By river, reach, rs, struc";
+                                sql = "Select min(lo) as loMin From [road] Where river='" + EscapeSql(river) + "' And reach='" + EscapeSql(reach) + "' And rs = " + curRs.ToString() + " And struc Like '%-UP' And (lo Is Not Null And lo > 0) Group By river, reach, rs, struc";
                             }
                             else
                             {
-                                sql = "Select min(lo) as loMin From [road] Where river='" + EscapeSql(key) + "' And reach='" + EscapeSql(rdKey) + "' And rs = " + curRs.ToString() + " And struc Like '%-DN' And (lo Is Not Null And lo > 0) Group By river, reach, rs, struc";
+                                sql = "Select min(lo) as loMin From [road] Where river='" + EscapeSql(river) + "' And reach='" + EscapeSql(reach) + "' And rs = " + curRs.ToString() + " And struc Like '%-DN' And (lo Is Not Null And lo > 0) Group By river, reach, rs, struc";
                             }
                             rsRoad.Open(sql, con, CursorTypeEnum.adOpenKeyset, LockTypeEnum.adLockOptimistic, 0);
                             // If no road rows match, the chord stays null or 0 in the working
@@ -262,13 +262,13 @@ namespace RASPLOT
                             // ===============================================================================
                             // Get hi from [road] table
                             // ===============================================================================
-                            if (xsKey.ToUpper().IndexOf("-UP") != -1)
+                            if (struc.ToUpper().IndexOf("-UP") != -1)
                             {
-                                sql = "Select max(hi) as hiMax From road Where river='" + EscapeSql(key) + "' And reach='" + EscapeSql(rdKey) + "' And rs = " + curRs.ToString() + " And struc Like '%-UP' And (hi Is Not Null And hi <> 0) Group By river, reach, rs, struc";
+                                sql = "Select max(hi) as hiMax From road Where river='" + EscapeSql(river) + "' And reach='" + EscapeSql(reach) + "' And rs = " + curRs.ToString() + " And struc Like '%-UP' And (hi Is Not Null And hi <> 0) Group By river, reach, rs, struc";
                             }
                             else
                             {
-                                sql = "Select max(hi) as hiMax From road Where river='" + EscapeSql(key) + "' And reach='" + EscapeSql(rdKey) + "' And rs = " + curRs.ToString() + " And struc Like '%-DN' And (hi Is Not Null And hi <> 0) Group By river, reach, rs, struc";
+                                sql = "Select max(hi) as hiMax From road Where river='" + EscapeSql(river) + "' And reach='" + EscapeSql(reach) + "' And rs = " + curRs.ToString() + " And struc Like '%-DN' And (hi Is Not Null And hi <> 0) Group By river, reach, rs, struc";
                             }
                             rsRoad.Open(sql, con, CursorTypeEnum.adOpenKeyset, LockTypeEnum.adLockOptimistic, 0);
                             if ((!rsRoad.EOF) && (!rsRoad.BOF))
@@ -337,8 +337,8 @@ namespace RASPLOT
                         rsMaster.MoveFirst();
                         while (!rsMaster.EOF)
                         {
-                            key = (String)rsMaster.Fields["river"].Value;
-                            rdKey = (String)rsMaster.Fields["reach"].Value;
+                            river = (String)rsMaster.Fields["river"].Value;
+                            reach = (String)rsMaster.Fields["reach"].Value;
                             curRs = (Single)rsMaster.Fields["rs"].Value;
                             nodeName = (String)rsMaster.Fields["nodename"].Value;
                             // Names of up to three characters made only of A–Z and 0–9 go to
@@ -347,10 +347,10 @@ namespace RASPLOT
                             // not; '*' is the Jet wildcard here.
                             if (nodeName.Length <= 3)
                             {
-                                if (!HasNonUpperAlphanumeric(nodeName)) sql = "Update [working] Set [labelletter] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
-                                else sql = "Update [working] Set [labeltext] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
+                                if (!HasNonUpperAlphanumeric(nodeName)) sql = "Update [working] Set [labelletter] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(river) + "' And [reach] = '" + EscapeSql(reach) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
+                                else sql = "Update [working] Set [labeltext] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(river) + "' And [reach] = '" + EscapeSql(reach) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
                             }
-                            else sql = "Update [working] Set [labeltext] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(key) + "' And [reach] = '" + EscapeSql(rdKey) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
+                            else sql = "Update [working] Set [labeltext] = '" + EscapeSql(nodeName) + "' Where [river] = '" + EscapeSql(river) + "' And [reach] = '" + EscapeSql(reach) + "' And [rs]= " + curRs.ToString() + " And ([struc] Is Null Or [struc] Not Like '*UP')";
                             con.Execute(sql, out ra, 0);
                             rsMaster.MoveNext();
                         }

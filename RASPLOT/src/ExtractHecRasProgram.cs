@@ -70,16 +70,16 @@ namespace RASPLOT
             var connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbPath;
             object recordsAffected = System.Reflection.Missing.Value;
             var sql = "";
-            var conn2 = new ConnectionClass();
+            var conn = new ConnectionClass();
 
             try
             {
-                conn2.Open(connectionString, "", "", 0);
+                conn.Open(connectionString, "", "", 0);
                 // Both tables are emptied before inserting, so the archive only ever holds the
                 // current run and its profiles. If a later insert fails, the tables stay partly
                 // filled, because no transaction wraps these steps.
-                conn2.Execute("Delete * From profiles", out recordsAffected, 0);
-                conn2.Execute("Delete * From hecrasInfo", out recordsAffected, 0);
+                conn.Execute("Delete * From profiles", out recordsAffected, 0);
+                conn.Execute("Delete * From hecrasInfo", out recordsAffected, 0);
 
                 // put hec ras related information into archive database
                 sql = "INSERT INTO hecrasInfo (project, title, version, planFile, planTitle, geometryFile, "
@@ -89,7 +89,7 @@ namespace RASPLOT
                            + SqlText(hecrasInfoData.planTitle) + "','" + SqlText(hecrasInfoData.geometryFile) + "','" + SqlText(hecrasInfoData.geometryTitle) + "','" + SqlText(hecrasInfoData.flowFile) + "','"
                            + SqlText(hecrasInfoData.flowTitle) + "','" + SqlText(hecrasInfoData.description) + "','" + SqlText(hecrasInfoData.unit)
                            + "')";
-                conn2.Execute(sql, out recordsAffected, 0);
+                conn.Execute(sql, out recordsAffected, 0);
 
                 // put profile related information into archive database
                 if (dataGridView.RowCount > 0)
@@ -112,19 +112,19 @@ namespace RASPLOT
                         }
                         sql = "INSERT INTO profiles (profileName, frequency) " +
                                    "VALUES ('" + SqlText(profileName) + "','" + SqlText(frequency) + "')";
-                        conn2.Execute(sql, out recordsAffected, 0);
+                        conn.Execute(sql, out recordsAffected, 0);
                     }
                 }
 
-                conn2.Close();
+                conn.Close();
 
                 return true;
             }
             catch (Exception e)
             {
                 // The connection is closed (if it was opened) and the reference dropped.
-                try { conn2.Close(); } catch (Exception) { }
-                conn2 = null;
+                try { conn.Close(); } catch (Exception) { }
+                conn = null;
                 Program.ShowErrorMessage(e, "setprofiles");
                 return false;
             }
