@@ -33,7 +33,7 @@ namespace RASPLOT
             int color5 = 4;
             int color6 = 6;
 
-            string textSize = "0.4";
+            string lineScale = "0.4";
 
             string penWidth = "";
             // Each flag starts true and stays true only when no loaded profile carries that
@@ -186,8 +186,8 @@ namespace RASPLOT
                 }
                 // The box outline is drawn with 0.8 as its size argument to dxf_line; rows later
                 // change this value per row before drawing their lines.
-                textSize = "0.8";
-                dxf_line(sw, xyList, layerName, color, textSize, "");
+                lineScale = "0.8";
+                dxf_line(sw, xyList, layerName, color, lineScale, "");
 
 
                 textHeight1 = (float)(0.1 * locHScale);
@@ -243,7 +243,7 @@ namespace RASPLOT
 
                 // Row lines pass the empty pen width held in penWidth; layerName selects the
                 // layer.
-                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
+                dxf_line(sw, xyList, layerName, color, lineScale, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
@@ -264,7 +264,7 @@ namespace RASPLOT
                 // Each row sets its own size value before dxf_line; the WS50 row sets it after
                 // building the points but before drawing, so order within a row only matters
                 // relative to the dxf_line call.
-                textSize = "0.2";
+                lineScale = "0.2";
 
                 // The "1%+" in the label is wrapped in double quotes before writing. If the
                 // frequency text lacks "1%+", it is left unchanged.
@@ -295,7 +295,7 @@ namespace RASPLOT
                     xyList[i] = xy;
                 }
 
-                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
+                dxf_line(sw, xyList, layerName, color, lineScale, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
@@ -311,7 +311,7 @@ namespace RASPLOT
 
                 layerName = "WS100";
                 color = color3;
-                textSize = "0.8";
+                lineScale = "0.8";
 
                 textStartX1 = (float)(panelXmax - 1.62 * locHScale);
                 textEndX1 = (float)(panelXmax - 0.2 * locHScale);
@@ -339,7 +339,7 @@ namespace RASPLOT
                     xyList[i] = xy;
                 }
 
-                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
+                dxf_line(sw, xyList, layerName, color, lineScale, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
@@ -381,8 +381,8 @@ namespace RASPLOT
                     xyList[i] = xy;
                 }
 
-                textSize = "0.3";
-                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
+                lineScale = "0.3";
+                dxf_line(sw, xyList, layerName, color, lineScale, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
@@ -397,7 +397,7 @@ namespace RASPLOT
 
                 layerName = "WS25";
                 color = color5;
-                textSize = "0.1";
+                lineScale = "0.1";
 
                 textStartX1 = (float)(panelXmax - 1.62 * locHScale);
                 textEndX1 = (float)(panelXmax - 0.2 * locHScale);
@@ -425,7 +425,7 @@ namespace RASPLOT
                     xyList[i] = xy;
                 }
 
-                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
+                dxf_line(sw, xyList, layerName, color, lineScale, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
@@ -440,7 +440,7 @@ namespace RASPLOT
 
                 layerName = "WS10";
                 color = color6;
-                textSize = "0.4";
+                lineScale = "0.4";
 
                 textStartX1 = (float)(panelXmax - 1.62 * locHScale);
                 textEndX1 = (float)(panelXmax - 0.2 * locHScale);
@@ -468,7 +468,7 @@ namespace RASPLOT
                     xyList[i] = xy;
                 }
 
-                dxf_line(sw, xyList, layerName, color, textSize, penWidth);
+                dxf_line(sw, xyList, layerName, color, lineScale, penWidth);
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);
@@ -513,8 +513,8 @@ namespace RASPLOT
                     xyList[i] = xy;
                 }
 
-                // Stream bed takes its size from the WS10 row, since textSize is not reset here.
-                dxf_line(sw, xyList, layerName, color, textSize, "");
+                // Stream bed takes its line scale from the WS10 row, since lineScale is not reset here.
+                dxf_line(sw, xyList, layerName, color, lineScale, "");
 
                 dxf_convertCoordinates_1(locHScale, locVScale, textStartX1, textY1, 1);
                 dxf_convertCoordinates_2(locHScale, locVScale, textEndX1, textY1, 1);

@@ -29,7 +29,7 @@ namespace RASPLOT
             int color50 = 5;
             int color25 = 4;
             int color20 = 6;
-            string thickness = "0.4";
+            string lineScale = "0.4";
 
             // A level stays "null" (its legend text gets an asterisk) unless at least one profile
             // name carries the same frequency string.
@@ -118,8 +118,8 @@ namespace RASPLOT
                 // panelYmin and scaled by locHScale and locVScale. The box spans 2.9 by 1.9 of
                 // those units.
                 float angle = 0;
-                string blockName = "LEGEND_BOX";
-                int layer = 0;
+                string boxLayer = "LEGEND_BOX";
+                int boxColor = 0;
                 float th = Convert.ToSingle(0.2 * locHScale);
                 List<xyClass> polyline = new List<xyClass>();
                 xyClass xy;
@@ -145,24 +145,24 @@ namespace RASPLOT
                 for (int i = 0; i < polyline.Count; i++)
                 {
                     xy = polyline[i];
-                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, Convert.ToSingle(1.0));
+                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, 1.0f);
                     xy.x = X1;
                     xy.y = Y1;
                     polyline[i] = xy;
                 }
                 // The box border uses 0.8. The first frequency rows then inherit 0.4, set at the
                 // top, until the value is changed again below.
-                thickness = "0.8";
-                dxf_line(sw, polyline, blockName, layer, thickness, "");
+                lineScale = "0.8";
+                dxf_line(sw, polyline, boxLayer, boxColor, lineScale, "");
 
                 th = Convert.ToSingle(0.11 * locHScale);
                 float tx1 = Convert.ToSingle((panelXmax - 2.95 * locHScale));
                 float tx2 = Convert.ToSingle((panelXmax - 1.45 * locHScale));
                 float ty = Convert.ToSingle((panelYmin + 1.75 * locVScale));
-                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
+                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, 1.0f);
                 // Both ends take Y2 for their y value so the title is laid out on a horizontal
                 // baseline between tx1 and tx2.
-                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
+                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, 1.0f);
                 // The last argument differs from the frequency rows ("1" instead of "0"). This is
                 // the only legend text written with it.
                 dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "LEGEND", th.ToString(), "0", "0", "1");
@@ -170,7 +170,7 @@ namespace RASPLOT
                 string blockName_WSE;
                 //FREQUENCY TEXT1
                 blockName_WSE = "WS500";
-                int layer2 = color2;
+                int rowColor = color2;
                 th = Convert.ToSingle(0.095 * locHScale);
                 tx1 = Convert.ToSingle((panelXmax - 1.58 * locHScale));
                 tx2 = Convert.ToSingle((panelXmax - 0.2 * locHScale));
@@ -187,16 +187,16 @@ namespace RASPLOT
                 for (int i = 0; i < polyline.Count; i++)
                 {
                     xy = polyline[i];
-                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, Convert.ToSingle(1.0));
+                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, 1.0f);
                     xy.x = X1;
                     xy.y = Y1;
                     polyline[i] = xy;
                 }
-                // The layer number is taken from the level's color, so each water-surface line
-                // lands on a layer matching its color.
-                dxf_line(sw, polyline, blockName_WSE, layer2, thickness, "");
-                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
-                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
+                // Each water-surface line is drawn in its level's color, on the layer named in
+                // blockName_WSE.
+                dxf_line(sw, polyline, blockName_WSE, rowColor, lineScale, "");
+                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, 1.0f);
+                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, 1.0f);
                 // An asterisk marks a level with no profile data. It ties to the "* DATA NOT
                 // AVAILABLE" footnote written at the end.
                 if (!nullFreq2)
@@ -210,7 +210,7 @@ namespace RASPLOT
 
                 //FREQUENCY TEXT10
                 blockName_WSE = "WS100";
-                layer2 = color10;
+                rowColor = color10;
                 tx1 = Convert.ToSingle((panelXmax - 1.58 * locHScale));
                 tx2 = Convert.ToSingle((panelXmax - 0.2 * locHScale));
                 ty = Convert.ToSingle(panelYmin + 1.45 * locVScale - 0.1 * locVScale / 2);
@@ -224,14 +224,14 @@ namespace RASPLOT
                 for (int i = 0; i < polyline.Count; i++)
                 {
                     xy = polyline[i];
-                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, Convert.ToSingle(1.0));
+                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, 1.0f);
                     xy.x = X1;
                     xy.y = Y1;
                     polyline[i] = xy;
                 }
-                dxf_line(sw, polyline, blockName_WSE, layer2, thickness, "");
-                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
-                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
+                dxf_line(sw, polyline, blockName_WSE, rowColor, lineScale, "");
+                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, 1.0f);
+                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, 1.0f);
                 if (!nullFreq10)
                 {
                     dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency10, th.ToString(), "0", "0", "0");
@@ -243,7 +243,7 @@ namespace RASPLOT
 
                 //FREQUENCY TEXT50
                 blockName_WSE = "WS50";
-                layer2 = color50;
+                rowColor = color50;
                 tx1 = Convert.ToSingle((panelXmax - 1.58 * locHScale));
                 tx2 = Convert.ToSingle((panelXmax - 0.2 * locHScale));
                 ty = Convert.ToSingle(panelYmin + 1.25 * locVScale - 0.1 * locVScale / 2);
@@ -258,14 +258,14 @@ namespace RASPLOT
                 for (int i = 0; i < polyline.Count; i++)
                 {
                     xy = polyline[i];
-                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, Convert.ToSingle(1.0));
+                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, 1.0f);
                     xy.x = X1;
                     xy.y = Y1;
                     polyline[i] = xy;
                 }
-                dxf_line(sw, polyline, blockName_WSE, layer2, thickness, "");
-                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
-                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
+                dxf_line(sw, polyline, blockName_WSE, rowColor, lineScale, "");
+                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, 1.0f);
+                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, 1.0f);
                 if (!nullFreq50)
                 {
                     dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency50, th.ToString(), "0", "0", "0");
@@ -277,7 +277,7 @@ namespace RASPLOT
 
                 //FREQUENCY TEXT25
                 blockName_WSE = "WS25";
-                layer2 = color25;
+                rowColor = color25;
                 tx1 = Convert.ToSingle((panelXmax - 1.58 * locHScale));
                 tx2 = Convert.ToSingle((panelXmax - 0.2 * locHScale));
                 ty = Convert.ToSingle(panelYmin + 1.05 * locVScale - 0.1 * locVScale / 2);
@@ -291,17 +291,17 @@ namespace RASPLOT
                 for (int i = 0; i < polyline.Count; i++)
                 {
                     xy = polyline[i];
-                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, Convert.ToSingle(1.0));
+                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, 1.0f);
                     xy.x = X1;
                     xy.y = Y1;
                     polyline[i] = xy;
                 }
                 // From here on every remaining line is drawn with 0.3, including the 10% row and
                 // the stream bed line.
-                thickness = "0.3";
-                dxf_line(sw, polyline, blockName_WSE, layer2, thickness, "");
-                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
-                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
+                lineScale = "0.3";
+                dxf_line(sw, polyline, blockName_WSE, rowColor, lineScale, "");
+                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, 1.0f);
+                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, 1.0f);
                 if (!nullFreq25)
                 {
                     dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency25, th.ToString(), "0", "0", "0");
@@ -313,7 +313,7 @@ namespace RASPLOT
 
                 //FREQUENCY TEXT20
                 blockName_WSE = "WS10";
-                layer2 = color20;
+                rowColor = color20;
                 tx1 = Convert.ToSingle((panelXmax - 1.58 * locHScale));
                 tx2 = Convert.ToSingle((panelXmax - 0.2 * locHScale));
                 ty = Convert.ToSingle(panelYmin + 0.85 * locVScale - 0.1 * locVScale / 2);
@@ -328,14 +328,14 @@ namespace RASPLOT
                 for (int i = 0; i < polyline.Count; i++)
                 {
                     xy = polyline[i];
-                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, Convert.ToSingle(1.0));
+                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, 1.0f);
                     xy.x = X1;
                     xy.y = Y1;
                     polyline[i] = xy;
                 }
-                dxf_line(sw, polyline, blockName_WSE, layer2, thickness, "");
-                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
-                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
+                dxf_line(sw, polyline, blockName_WSE, rowColor, lineScale, "");
+                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, 1.0f);
+                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, 1.0f);
                 if (!nullFreq20)
                 {
                     dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, frequency20, th.ToString(), "0", "0", "0");
@@ -347,9 +347,9 @@ namespace RASPLOT
 
                 //FREQUENCY stream
                 blockName_WSE = "STREAM";
-                // The stream bed row uses fixed layer 1 and not a frequency color. Layer2 keeps
+                // The stream bed row uses fixed color 1 and not a frequency color. rowColor keeps
                 // this value for the rock block insert below.
-                layer2 = 1;
+                rowColor = 1;
                 tx1 = Convert.ToSingle((panelXmax - 1.58 * locHScale));
                 tx2 = Convert.ToSingle((panelXmax - 0.2 * locHScale));
                 ty = Convert.ToSingle(panelYmin + 0.6 * locVScale - 0.1 * locVScale / 2);
@@ -365,15 +365,15 @@ namespace RASPLOT
                 for (int i = 0; i < polyline.Count; i++)
                 {
                     xy = polyline[i];
-                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, Convert.ToSingle(1.0));
+                    dxf_convertCoordinates_1(locHScale, locVScale, xy.x, xy.y, 1.0f);
                     xy.x = X1;
                     xy.y = Y1;
                     polyline[i] = xy;
                 }
 
-                dxf_line(sw, polyline, blockName_WSE, layer2, thickness, "");
-                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
-                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
+                dxf_line(sw, polyline, blockName_WSE, rowColor, lineScale, "");
+                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, 1.0f);
+                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, 1.0f);
                 dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "STREAM BED", th.ToString(), "0", "0", "0");
 
                 //FREQENCY  ROCK
@@ -383,26 +383,26 @@ namespace RASPLOT
                 // The rock symbol is inserted as a block spanning 2.55 to 0.6 left of panelXmax,
                 // just above the stream bed line at 0.6.
                 ty = Convert.ToSingle(panelYmin + 0.649 * locVScale);
-                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
-                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
-                dxf_insertSection(sw, 7, blockName_WSE, color.ToString(), th, layer2, 0, 0, angle, blockName_WSE, X1, Y1, 0, X2, Y2, 0, "", 0);
+                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, 1.0f);
+                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, 1.0f);
+                dxf_insertSection(sw, 7, blockName_WSE, color.ToString(), th, rowColor, 0, 0, angle, blockName_WSE, X1, Y1, 0, X2, Y2, 0, "", 0);
 
                 //SECTION LOCATION
                 blockName_WSE = "XSEC";
-                layer2 = 6;
+                rowColor = 6;
                 tx1 = Convert.ToSingle((panelXmax - 1.58 * locHScale));
                 tx2 = Convert.ToSingle((panelXmax - 0.2 * locHScale));
                 // The cross-section text and the hexagon share one baseline, 0.25 units above
                 // panelYmin.
                 ty = Convert.ToSingle(panelYmin + 0.35 * locVScale - 0.1 * locVScale);
 
-                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
-                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
+                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, 1.0f);
+                dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, 1.0f);
                 dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "CROSS SECTION LOCATION", th.ToString(), "0", "0", "0");
                 tx1 = Convert.ToSingle((panelXmax - 2.25 * locHScale));
 
                 ty = Convert.ToSingle(panelYmin + 0.35 * locVScale - 0.1 * locVScale);
-                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
+                dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, 1.0f);
                 // The hexagon is centered on the converted point (X1, Y1). Its failure makes the
                 // whole legend report false.
                 if (CreateHexagonLegend(sw, X1, Y1))
@@ -416,8 +416,8 @@ namespace RASPLOT
                         tx1 = Convert.ToSingle((panelXmax - 1.58 * locHScale));
                         tx2 = Convert.ToSingle((panelXmax - 0.2 * locHScale));
                         ty = Convert.ToSingle(panelYmin + 0.2 * locVScale - 0.1 * locVScale);
-                        dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, Convert.ToSingle(1.0));
-                        dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, Convert.ToSingle(1.0));
+                        dxf_convertCoordinates_1(locHScale, locVScale, tx1, ty, 1.0f);
+                        dxf_convertCoordinates_2(locHScale, locVScale, tx2, ty, 1.0f);
                         dxf_textAlignmentLegend(sw, X1, Y2, X2, Y2, "* DATA NOT AVAILABLE", th.ToString(), "0", "0", "0");
                     }
                     return true;
@@ -575,8 +575,8 @@ namespace RASPLOT
                                 // The leader runs from 7 to 8 locVScale above panelYmin at the
                                 // profile's station. The second convert call fills X2/Y2 without
                                 // disturbing X1/Y1.
-                                dxf_convertCoordinates_1(locHScale, locVScale, chain, Convert.ToSingle(panelYmin + (locVScale * 7)), Convert.ToSingle(1.0));
-                                dxf_convertCoordinates_2(locHScale, locVScale, chain, Convert.ToSingle(panelYmin + (locVScale * 8)), Convert.ToSingle(1.0));
+                                dxf_convertCoordinates_1(locHScale, locVScale, chain, Convert.ToSingle(panelYmin + (locVScale * 7)), 1.0f);
+                                dxf_convertCoordinates_2(locHScale, locVScale, chain, Convert.ToSingle(panelYmin + (locVScale * 8)), 1.0f);
 
                                 List<xyClass> polyline = new List<xyClass>();
                                 xyClass xy;
@@ -642,22 +642,22 @@ namespace RASPLOT
                     }
                     if (xMin <= x && xMax >= x)
                     {
-                        dxf_convertCoordinates_1(locHScale, locVScale, x, y, Convert.ToSingle(1.0));
+                        dxf_convertCoordinates_1(locHScale, locVScale, x, y, 1.0f);
                         // These first conversions are always replaced by one of the offset
                         // conversions below, because orientation is either "H" or not.
-                        dxf_convertCoordinates_2(locHScale, locVScale, x, y, Convert.ToSingle(1.0));
+                        dxf_convertCoordinates_2(locHScale, locVScale, x, y, 1.0f);
 
                         if (orientation == "H")
                         {
                             // Horizontal text is lifted by 0.02·vScale above the point. Any other
                             // orientation is moved left by 0.02·hScale.
-                            dxf_convertCoordinates_1(locHScale, locVScale, x, Convert.ToSingle((y + (0.02 * vScale))), Convert.ToSingle(1.0));
-                            dxf_convertCoordinates_2(locHScale, locVScale, x, Convert.ToSingle((y + (0.02 * vScale))), Convert.ToSingle(1.0));
+                            dxf_convertCoordinates_1(locHScale, locVScale, x, Convert.ToSingle((y + (0.02 * vScale))), 1.0f);
+                            dxf_convertCoordinates_2(locHScale, locVScale, x, Convert.ToSingle((y + (0.02 * vScale))), 1.0f);
                         }
                         else
                         {
-                            dxf_convertCoordinates_1(locHScale, locVScale, Convert.ToSingle((x - (0.02 * hScale))), y, Convert.ToSingle(1.0));
-                            dxf_convertCoordinates_2(locHScale, locVScale, Convert.ToSingle((x - (0.02 * hScale))), y, Convert.ToSingle(1.0));
+                            dxf_convertCoordinates_1(locHScale, locVScale, Convert.ToSingle((x - (0.02 * hScale))), y, 1.0f);
+                            dxf_convertCoordinates_2(locHScale, locVScale, Convert.ToSingle((x - (0.02 * hScale))), y, 1.0f);
                         }
                         // Only "V" gets rotated text. Any orientation other than "H" or "V" still
                         // takes the left shift above and the horizontal branch below.
@@ -701,8 +701,8 @@ namespace RASPLOT
                         // when no text was written above.
                         if (underline == false && orientation != "H")
                         {
-                            dxf_convertCoordinates_1(locHScale, locVScale, x, y, Convert.ToSingle(1.0));
-                            dxf_convertCoordinates_2(locHScale, locVScale, x, (y + locVScale), Convert.ToSingle(1.0));
+                            dxf_convertCoordinates_1(locHScale, locVScale, x, y, 1.0f);
+                            dxf_convertCoordinates_2(locHScale, locVScale, x, (y + locVScale), 1.0f);
 
                             List<xyClass> polyline = new List<xyClass>();
                             xyClass xy;

@@ -258,7 +258,7 @@ namespace RASPLOT
                 for (int i = 0; i <= num; i++)
                 {
                     float yNew = panelYmin + vscaleNew * i * vScale;
-                    xx = (float)(panelXmin + 5);
+                    xx = panelXmin + 5;
                     yy = (float)(yNew - 0.105 * locVScale);
                     dxf_convertCoordinates_1(locHScale, locVScale, xx, yy, 1);
 
@@ -280,7 +280,7 @@ namespace RASPLOT
                     // number and titles below it on that side.
                     if (i > 1)
                     {
-                        xx = (float)(panelXmin + panelWidth + 5);
+                        xx = panelXmin + panelWidth + 5;
                         dxf_convertCoordinates_1(locHScale, locVScale, xx, yy, 1);
                         X1 = (float)(X1 + 0.02 * hScale);
                         Y1 = Y1 + textheight / 2;
@@ -350,10 +350,10 @@ namespace RASPLOT
 				else
 					label = "ELEVATION IN FEET (" + verticalDatumStr.Replace("88","").Replace("29","") + ")";
 						
-                xx = (float)(panelXmin - hScale / 2 - textheight / 2);
+                xx = panelXmin - hScale / 2 - textheight / 2;
                 yy = panelYmin;
 				dxf_convertCoordinates_1(locHScale,locVScale,xx,yy,1);
-                yy = (float)(panelYmin + 9 *  locVScale / 2);
+                yy = panelYmin + 9 *  locVScale / 2;
 				dxf_convertCoordinates_2(locHScale,locVScale,xx,yy,1);
 				// X2/Y2 and X1/Y1 are passed in swapped order for the 90-degree titles, so the
 				// text runs upward along the left edge.
@@ -365,10 +365,10 @@ namespace RASPLOT
                 //BOTTOM TITLE
                 textheight = (float)(0.12 * hScale);
                 label = streamDistLabel.ToUpper();
-                xx = (float)(panelXmin);
+                xx = panelXmin;
                 yy = (float)(panelYmin - 0.55 * locVScale);
                 dxf_convertCoordinates_1(locHScale, locVScale, xx, yy, 1);
-                xx = (float)(panelXmin + 13 * hScale / 2);
+                xx = panelXmin + 13 * hScale / 2;
                 yy = (float)(panelYmin - 0.55 * locVScale);
                 dxf_convertCoordinates_2(locHScale, locVScale, xx, yy, 1);
                 dxf_textAlignment(sw, X1, Y1,X2, Y2, label, textheight.ToString(), "0", "1", "0");
@@ -379,7 +379,7 @@ namespace RASPLOT
                 {
                     textheight = (float)(0.08 * hScale);
                     label = "* DATA NOT AVAILABLE";
-                    X1 = (float)(panelXmin);
+                    X1 = panelXmin;
                     yy = (float)(panelYmin - 0.55 * locVScale);
                     dxf_convertCoordinates_1(locHScale, locVScale, xx, yy, 1);
                     xx = (float)(panelXmin + 13 * hScale - hScale * 0.5);
@@ -392,7 +392,7 @@ namespace RASPLOT
                 label = "FEDERAL EMERGENCY MANAGEMENT AGENCY";
                 textheight = (float)(0.12 * hScale);
                 xx = (float)(panelXmin + panelWidth + 0.75 * hScale);
-                yy = (float)(panelYmin);
+                yy = panelYmin;
                 dxf_convertCoordinates_1(locHScale, locVScale, xx, yy, 1);
                 xx = (float)(panelXmin + panelWidth + 0.75 * hScale);
                 yy = (float)(panelYmin + 3.15 * locVScale / 2);
@@ -404,7 +404,7 @@ namespace RASPLOT
                 label = label.ToUpper();
                 textheight = (float)(0.2 * hScale);
                 xx = (float)(panelXmin + panelWidth + 1.1 * hScale);
-                yy = (float)(panelYmin);
+                yy = panelYmin;
                 dxf_convertCoordinates_1(locHScale, locVScale, xx, yy, 1);
                 xx = (float)(panelXmin + panelWidth + 1.1 * hScale);
                 yy = (float)(panelYmin + 3.15 * locVScale / 2);
@@ -415,7 +415,7 @@ namespace RASPLOT
                 label = communityName.ToUpper();
                 textheight = (float)(0.14 * hScale);
                 xx = (float)(panelXmin + panelWidth + 1.35 * hScale);
-                yy = (float)(panelYmin);
+                yy = panelYmin;
                 dxf_convertCoordinates_1(locHScale, locVScale, xx, yy, 1);
                 xx = (float)(panelXmin + panelWidth + 1.35 * hScale);
                 yy = (float)(panelYmin + 3.15 * locVScale / 2);
@@ -493,10 +493,10 @@ namespace RASPLOT
                     }
                     else if (backwaterX2 >= xMin && backwaterX2 > xMax && panelNo == 1)
                     {
-                        X1 = (float)(x);
-                        Y1 = (float)(z);
-                        X2 = (float)(x + panelWidth);
-                        Y2 = (float)(z);
+                        X1 = x;
+                        Y1 = z;
+                        X2 = x + panelWidth;
+                        Y2 = z;
                         bID = 1;
                     }
                     else if (backwaterX2 >= xMin && backwaterX2 <= xMax && panelNo > 1)
@@ -509,10 +509,10 @@ namespace RASPLOT
                     }
                     else if (backwaterX2 >= xMin && backwaterX2 > xMax && panelNo > 1)
                     {
-                        X1 = (float)(x);
-                        Y1 = (float)(z);
-                        X2 = (float)(x + panelWidth);
-                        Y2 = (float)(z);
+                        X1 = x;
+                        Y1 = z;
+                        X2 = x + panelWidth;
+                        Y2 = z;
                         bID = 3;
                     }
 

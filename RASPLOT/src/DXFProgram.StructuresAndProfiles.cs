@@ -22,9 +22,9 @@ namespace RASPLOT
             {
                 string layer = "STRUCTURE";
                 int color = 0;
-                string straight = "0";
+                string style = "0";
                 float textHeight = 0;
-                float curveMag = 0;
+                float angle = 0;
                 int numStrucHatch = 0;
                 // Every label and block below is written with a value that grows with the
                 // horizontal scale. For example, hScale = 50 gives 6.
@@ -81,11 +81,11 @@ namespace RASPLOT
                                 strucdata.vertexList[1].y, 1.0f);
                             // Three blocks are inserted: the deck between the two converted
                             // points, then a BAR block at each end point.
-                            dxf_insertSection(sw, 3, layer, straight, textHeight, color, 0.0f, 0.0f, curveMag,
+                            dxf_insertSection(sw, 3, layer, style, textHeight, color, 0.0f, 0.0f, angle,
                                 "0", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
-                            dxf_insertSection(sw, 7, layer, straight, textHeight, color, 0.0f, 0.0f, curveMag,
+                            dxf_insertSection(sw, 7, layer, style, textHeight, color, 0.0f, 0.0f, angle,
                                 "BAR", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
-                            dxf_insertSection(sw, 7, layer, straight, textHeight, color, 0.0f, 0.0f, curveMag,
+                            dxf_insertSection(sw, 7, layer, style, textHeight, color, 0.0f, 0.0f, angle,
                                 "BAR", X2, Y2, 0.0f, X2, Y2, 0.0f, "", 0);
                         }
                     }
@@ -777,7 +777,7 @@ namespace RASPLOT
 
                 float rockStartPt = 0;
                 bool rockDrawn = false;
-                string straight = "0";
+                string style = "0";
                 float textHeight = 0;
                 float rockAngle = 0;
 
@@ -802,7 +802,7 @@ namespace RASPLOT
                             Y1 = xy1.y;
                             X2 = xy2.x;
                             Y2 = xy2.y;
-                            dxf_insertSection(sw, 7, "ROCK", straight, textHeight, color, 0.0f, 0.0f, rockAngle,
+                            dxf_insertSection(sw, 7, "ROCK", style, textHeight, color, 0.0f, 0.0f, rockAngle,
                                 "ROCK", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
                             rockDrawn = true;
                             break;
@@ -826,7 +826,7 @@ namespace RASPLOT
                             X2 = xy2.x;
                             Y2 = xy2.y;
 
-                            dxf_insertSection(sw, 7, "ROCK", straight, textHeight, color, 0.0f, 0.0f, rockAngle,
+                            dxf_insertSection(sw, 7, "ROCK", style, textHeight, color, 0.0f, 0.0f, rockAngle,
                                 "ROCK", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
                             rockDrawn = true;
                             break;
@@ -847,7 +847,7 @@ namespace RASPLOT
                                 Y1 = xy1.y;
                                 X2 = xy2.x;
                                 Y2 = xy2.y;
-                                dxf_insertSection(sw, 7, "ROCK", straight, textHeight, color, 0.0f, 0.0f, rockAngle,
+                                dxf_insertSection(sw, 7, "ROCK", style, textHeight, color, 0.0f, 0.0f, rockAngle,
                                     "ROCK", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
                                 rockDrawn = true;
                                 break;
@@ -881,7 +881,7 @@ namespace RASPLOT
                                         Y1 = xyLine[ctr4 - 2].y;
                                         X2 = xyLine[ctr4 - 1].x;
                                         Y2 = xyLine[ctr4 - 1].y;
-                                        dxf_insertSection(sw, 7, "ROCK", straight, textHeight, color, 0.0f, 0.0f, rockAngle,
+                                        dxf_insertSection(sw, 7, "ROCK", style, textHeight, color, 0.0f, 0.0f, rockAngle,
                                             "ROCK", X1, Y1, 0.0f, X2, Y2, 0.0f, "", 0);
                                         rockDrawn = true;
                                         break;

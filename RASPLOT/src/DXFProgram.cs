@@ -541,7 +541,7 @@ namespace RASPLOT
                 sqlStr = "Select * From [panel]" + " Order By [ID]";
                 ADODB.Recordset adoPanelRs = new ADODB.Recordset();
                 adoPanelRs.Open(sqlStr, adoConn, ADODB.CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockBatchOptimistic, 0);
-                float orginX = 0, orginX1 = 0, orginY = 0, orginY1 = 0;
+                float originX = 0, originX1 = 0, originY = 0, originY1 = 0;
                 Int32 j1 = 0;
                 String panelBox = "";
                 if (!adoPanelRs.EOF && !adoPanelRs.BOF)
@@ -565,25 +565,25 @@ namespace RASPLOT
                         j3 = (j0 - 1) / 5;
                         if(j3!=0)
                             j3=(Single)(j3*1.5);
-                        orginX = 0;
-                        orginX1 = 0;
-                        orginY = 0;
-                        orginY1 = 0;
+                        originX = 0;
+                        originX1 = 0;
+                        originY = 0;
+                        originY1 = 0;
                         xMin = 0;
                         xMax = 0;
                         yMin = 0;
                         yMax = 0;
 
                         if (!Convert.IsDBNull(adoPanelRs.Fields["OrginX"].Value))
-                            orginX = (float)adoPanelRs.Fields["OrginX"].Value;
+                            originX = (float)adoPanelRs.Fields["OrginX"].Value;
                         // The panel spans 13 horizontal scale units to the right and 9 vertical
                         // units upward. For example, OrginX 0 with hScale 100 gives 1300.
                         if (!Convert.IsDBNull(adoPanelRs.Fields["OrginX"].Value))
-                            orginX1 = (float)adoPanelRs.Fields["OrginX"].Value + 13 * hScale;
+                            originX1 = (float)adoPanelRs.Fields["OrginX"].Value + 13 * hScale;
                         if (!Convert.IsDBNull(adoPanelRs.Fields["OrginY"].Value))
-                            orginY = (float)adoPanelRs.Fields["OrginY"].Value;
+                            originY = (float)adoPanelRs.Fields["OrginY"].Value;
                         if (!Convert.IsDBNull(adoPanelRs.Fields["OrginY"].Value))
-                            orginY1 = (float)adoPanelRs.Fields["OrginY"].Value + 9 * vScale;
+                            originY1 = (float)adoPanelRs.Fields["OrginY"].Value + 9 * vScale;
 
                         if (!Convert.IsDBNull(adoPanelRs.Fields["StartingStation"].Value))
                             xMin = (float)adoPanelRs.Fields["StartingStation"].Value;
@@ -599,10 +599,10 @@ namespace RASPLOT
                             locVScale = Convert.ToSingle(adoPanelRs.Fields["VScale"].Value);
 
                         // remedy error when ch is less than 0 
-                        if (xMin <= orginX)
-                            xMin = orginX;
-                        if (xMax >= orginX1)
-                            xMax = orginX1;
+                        if (xMin <= originX)
+                            xMin = originX;
+                        if (xMax >= originX1)
+                            xMax = originX1;
 
                         // This is the page offset of the panel's grid position. Columns step by
                         // pageHeight + 2, and rows step by pageWidth + 2, both in hScale units.
@@ -612,8 +612,8 @@ namespace RASPLOT
                         // These calls set X1/Y1 and X2/Y2, which are read immediately after. The
                         // box is padded by one scale unit left and below, and by two units right
                         // and one unit above.
-                        dxf_convertCoordinates_1(locHScale, locVScale, orginX - hScale, orginY - vScale, 1);
-                        dxf_convertCoordinates_2(locHScale, locVScale, orginX1 - hScale + 3 * hScale, orginY1 - vScale + 2 * vScale, 1);
+                        dxf_convertCoordinates_1(locHScale, locVScale, originX - hScale, originY - vScale, 1);
+                        dxf_convertCoordinates_2(locHScale, locVScale, originX1 - hScale + 3 * hScale, originY1 - vScale + 2 * vScale, 1);
                         boxClass boxV = new boxClass();
                         boxV.x1 = X1;
                         boxV.y1 = Y1;
@@ -639,10 +639,10 @@ namespace RASPLOT
                         panelClassV.xMax = xMax;
                         panelClassV.yMin = yMin;
                         panelClassV.yMax = yMax;
-                        panelClassV.panelXmin = orginX;
-                        panelClassV.panelXmax = orginX1;
-                        panelClassV.panelYmin = orginY;
-                        panelClassV.panelYmax = orginY1;
+                        panelClassV.panelXmin = originX;
+                        panelClassV.panelXmax = originX1;
+                        panelClassV.panelYmin = originY;
+                        panelClassV.panelYmax = originY1;
                         panelClassV.xMinOs = xMinOs;
                         panelClassV.yMinOs = yMinOs;
                         panelClassV.box = boxV;
@@ -655,8 +655,8 @@ namespace RASPLOT
                         // was found.
                         if (draw100yrNowsStarts && j0 == 1)
                         {
-                            dxf_convertCoordinates_1(locHScale, locVScale, orginX, orginY - vScale, 1);
-                            dxf_convertCoordinates_2(locHScale, locVScale, backwaterX2, (Single)(orginY1 - 0.35 * vScale), 1);
+                            dxf_convertCoordinates_1(locHScale, locVScale, originX, originY - vScale, 1);
+                            dxf_convertCoordinates_2(locHScale, locVScale, backwaterX2, (Single)(originY1 - 0.35 * vScale), 1);
                             backwater.x1 = X1; backwater.x2 = backwaterX2; backwater.y = Y2;
                             backwater.text = backwaterText;
                         }
@@ -705,10 +705,10 @@ namespace RASPLOT
                 {
                     panelClassV = panelList[k0];
                     currentPanelNo = panelClassV.panelNo;
-                    orginX = panelClassV.panelXmin;
-                    orginX1 = panelClassV.panelXmax;
-                    orginY = panelClassV.panelYmin;
-                    orginY1 = panelClassV.panelYmax;
+                    originX = panelClassV.panelXmin;
+                    originX1 = panelClassV.panelXmax;
+                    originY = panelClassV.panelYmin;
+                    originY1 = panelClassV.panelYmax;
 
                     xMin = panelClassV.xMin;
                     xMax = panelClassV.xMax;
@@ -727,12 +727,12 @@ namespace RASPLOT
                     // Each stage runs only if the one before it returned true for this panel. A
                     // false result skips the rest of that panel, but the loop goes on to the next
                     // panel.
-                    if (CreatePanel(s1, orginX, orginX1, orginY, orginY1, hScale, vScale, locHScale, locVScale, currentPanelNo, backwaterX2, backwaterText))
-                    if (CreateLegend(s1, orginX, orginX1, orginY, orginY1, hScale, vScale, locHScale, locVScale, currentPanelNo))
+                    if (CreatePanel(s1, originX, originX1, originY, originY1, hScale, vScale, locHScale, locVScale, currentPanelNo, backwaterX2, backwaterText))
+                    if (CreateLegend(s1, originX, originX1, originY, originY1, hScale, vScale, locHScale, locVScale, currentPanelNo))
                     if (CreateProfiles(s1, hScale, vScale, locHScale, locVScale, currentPanelNo, profileClassList, backWaterObjList))
-                    if (CreateCrossSection(s1, orginX, orginX1, orginY, orginY1, xMin, xMax, hScale, vScale, locHScale, locVScale, currentPanelNo, profileClassList))
-                    if (CreateStructure(s1, orginX, orginX1, orginY, orginY1, xMin, xMax, hScale, vScale, locHScale, locVScale, currentPanelNo, strucClassList))
-                    CreateTextLabel(s1, orginX, orginX1, orginY, orginY1, xMin, xMax, hScale, vScale, locHScale, locVScale, currentPanelNo, profileClassList, landmarkClassList);
+                    if (CreateCrossSection(s1, originX, originX1, originY, originY1, xMin, xMax, hScale, vScale, locHScale, locVScale, currentPanelNo, profileClassList))
+                    if (CreateStructure(s1, originX, originX1, originY, originY1, xMin, xMax, hScale, vScale, locHScale, locVScale, currentPanelNo, strucClassList))
+                    CreateTextLabel(s1, originX, originX1, originY, originY1, xMin, xMax, hScale, vScale, locHScale, locVScale, currentPanelNo, profileClassList, landmarkClassList);
 
                 }//for k0
                 // Closes the last open section and ends the file with EOF.
