@@ -23,9 +23,9 @@ namespace RASPLOT
             {
                 connection.Open(connectionString, "", "", 0);
                 string str = "";
-                Recordset recordset1 = new Recordset();
-                Recordset recordset2 = new Recordset();
-                Recordset recordset3 = new Recordset();
+                Recordset rsBank = new Recordset();
+                Recordset rsMaster = new Recordset();
+                Recordset rsWaterElevation = new Recordset();
                 string river, reach, struc, bankStruc;
                 float rs;
                 float highchordup;
@@ -39,17 +39,17 @@ namespace RASPLOT
                 // culvert rows.
                 string prevStruc = "";
                 str = "Select * From [master] Where struc Like 'Culvert%'";
-                recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                rsMaster.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
 
-                if (!recordset2.EOF && !recordset2.BOF)
+                if (!rsMaster.EOF && !rsMaster.BOF)
                 {
-                    recordset2.MoveFirst();
-                    while (!recordset2.EOF)
+                    rsMaster.MoveFirst();
+                    while (!rsMaster.EOF)
                     {
-                        river = (string)recordset2.Fields["river"].Value;
-                        reach = (string)recordset2.Fields["reach"].Value;
-                        rs = (float)recordset2.Fields["rs"].Value;
-                        struc = (string)recordset2.Fields["struc"].Value;
+                        river = (string)rsMaster.Fields["river"].Value;
+                        reach = (string)rsMaster.Fields["reach"].Value;
+                        rs = (float)rsMaster.Fields["rs"].Value;
+                        struc = (string)rsMaster.Fields["struc"].Value;
                         // Chords reset per master row so a culvert with no matching bank rows gets
                         // zeros rather than the previous culvert's values.
                         highchordup = 0.0f;
@@ -61,58 +61,58 @@ namespace RASPLOT
                         // culture, so the match depends on float.ToString giving the same text the
                         // database compares.
                         str = "Select * From bank Where [river] = '" + river.Replace("'", "''") + "' And reach = '" + reach.Replace("'", "''") + "' And [rs] = " + rs.ToString() + " And struc Like 'Culvert%'";
-                        recordset1.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
-                        if (!recordset1.EOF && !recordset1.BOF)
+                        rsBank.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                        if (!rsBank.EOF && !rsBank.BOF)
                         {
-                            recordset1.MoveFirst();
-                            while (!recordset1.EOF)
+                            rsBank.MoveFirst();
+                            while (!rsBank.EOF)
                             {
-                                bankStruc = (string)recordset1.Fields["struc"].Value;
+                                bankStruc = (string)rsBank.Fields["struc"].Value;
                                 // The bank rows for one culvert are told apart only by the "-UP"
                                 // or "-DN" marker in struc; rows with neither are ignored, and if
                                 // several carry the same marker the last non-null value wins.
                                 if (bankStruc.IndexOf("-UP") >= 0)
                                 {
-                                    if (!Convert.IsDBNull(recordset1.Fields["highchordelevation"].Value))
+                                    if (!Convert.IsDBNull(rsBank.Fields["highchordelevation"].Value))
                                     {
-                                        highchordup = (float)recordset1.Fields["highchordelevation"].Value;
+                                        highchordup = (float)rsBank.Fields["highchordelevation"].Value;
                                     }
 
-                                    if (!Convert.IsDBNull(recordset1.Fields["lowchordelevation"].Value))
+                                    if (!Convert.IsDBNull(rsBank.Fields["lowchordelevation"].Value))
                                     {
-                                        lowchordup = (float)recordset1.Fields["lowchordelevation"].Value;
+                                        lowchordup = (float)rsBank.Fields["lowchordelevation"].Value;
                                     }
                                 }
                                 else if (bankStruc.IndexOf("-DN") >= 0)
                                 {
-                                    if (!Convert.IsDBNull(recordset1.Fields["highchordelevation"].Value))
+                                    if (!Convert.IsDBNull(rsBank.Fields["highchordelevation"].Value))
                                     {
-                                        highchorddn = (float)recordset1.Fields["highchordelevation"].Value;
+                                        highchorddn = (float)rsBank.Fields["highchordelevation"].Value;
                                     }
 
-                                    if (!Convert.IsDBNull(recordset1.Fields["lowchordelevation"].Value))
+                                    if (!Convert.IsDBNull(rsBank.Fields["lowchordelevation"].Value))
                                     {
-                                        lowchorddn = (float)recordset1.Fields["lowchordelevation"].Value;
+                                        lowchorddn = (float)rsBank.Fields["lowchordelevation"].Value;
                                     }
                                 }
 
-                                recordset1.MoveNext();
+                                rsBank.MoveNext();
                             }
                         }
 
-                        recordset1.Close();
-                        recordset2.Fields["highchordup"].Value = highchordup;
-                        recordset2.Fields["lowchordup"].Value = lowchordup;
-                        recordset2.Fields["highchorddn"].Value = highchorddn;
-                        recordset2.Fields["lowchorddn"].Value = lowchorddn;
+                        rsBank.Close();
+                        rsMaster.Fields["highchordup"].Value = highchordup;
+                        rsMaster.Fields["lowchordup"].Value = lowchordup;
+                        rsMaster.Fields["highchorddn"].Value = highchorddn;
+                        rsMaster.Fields["lowchorddn"].Value = lowchorddn;
                         // Batch-optimistic locking holds edits until UpdateBatch, so each row is
                         // flushed before moving on.
-                        recordset2.UpdateBatch(AffectEnum.adAffectAll);
-                        recordset2.MoveNext();
+                        rsMaster.UpdateBatch(AffectEnum.adAffectAll);
+                        rsMaster.MoveNext();
                     }
                 }
 
-                recordset2.Close();
+                rsMaster.Close();
                 // rowCount counts master rows in pass two; profIndex is the profile index used
                 // into the per-profile arrays.
                 int rowCount, profIndex;
@@ -123,19 +123,19 @@ namespace RASPLOT
                 // ID order is relied on to list sections along the reach, so the row before a
                 // culvert run is the upstream neighbour and the row after it the downstream one.
                 str = "Select * From [master] Order By [ID]";
-                recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
-                if (!recordset2.EOF && !recordset2.BOF)
+                rsMaster.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                if (!rsMaster.EOF && !rsMaster.BOF)
                 {
-                    recordset2.MoveFirst();
-                    while (!recordset2.EOF)
+                    rsMaster.MoveFirst();
+                    while (!rsMaster.EOF)
                     {
                         ++rowCount;
-                        river = (string)recordset2.Fields["river"].Value;
-                        reach = (string)recordset2.Fields["reach"].Value;
-                        rs = (float)recordset2.Fields["rs"].Value;
-                        if (!Convert.IsDBNull(recordset2.Fields["struc"].Value))
+                        river = (string)rsMaster.Fields["river"].Value;
+                        reach = (string)rsMaster.Fields["reach"].Value;
+                        rs = (float)rsMaster.Fields["rs"].Value;
+                        if (!Convert.IsDBNull(rsMaster.Fields["struc"].Value))
                         {
-                            struc = (string)recordset2.Fields["struc"].Value;
+                            struc = (string)rsMaster.Fields["struc"].Value;
                         }
                         else
                         {
@@ -171,11 +171,11 @@ namespace RASPLOT
 
                         secno1 = rs;
                         prevStruc = struc;
-                        recordset2.MoveNext();
+                        rsMaster.MoveNext();
                     }
                 }
 
-                recordset2.Close();
+                rsMaster.Close();
                 // Indexed by profno starting at 1, so length nProfiles + 1 leaves slot 0 unused. A
                 // profno above nProfiles would throw IndexOutOfRange. The arrays are reused across
                 // culverts without clearing, so a section with fewer profiles leaves the previous
@@ -189,72 +189,72 @@ namespace RASPLOT
                     // dnSectionWs takes secno2's water levels in profile order. Filling by position
                     // assumes profno runs 1, 2, 3... with no gaps.
                     str = "Select * From [master] Where [river] = '" + secnoClass1.secnoRiver.Replace("'", "''") + "' And [reach] = '" + secnoClass1.secnoReach.Replace("'", "''") + "' And [rs] = " + secnoClass1.secno2.ToString() + " Order By [profno]";
-                    recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
-                    if (!recordset2.EOF && !recordset2.BOF)
+                    rsMaster.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                    if (!rsMaster.EOF && !rsMaster.BOF)
                     {
                         profIndex = 0;
-                        recordset2.MoveFirst();
-                        while (!recordset2.EOF)
+                        rsMaster.MoveFirst();
+                        while (!rsMaster.EOF)
                         {
                             ++profIndex;
-                            dnSectionWs[profIndex] = (float)recordset2.Fields["wselev"].Value;
-                            recordset2.MoveNext();
+                            dnSectionWs[profIndex] = (float)rsMaster.Fields["wselev"].Value;
+                            rsMaster.MoveNext();
                         }
                     }
 
-                    recordset2.Close();
+                    rsMaster.Close();
                     // upSectionWs takes secno3's water levels, filled the same way.
                     str = "Select * From [master] Where [river] = '" + secnoClass1.secnoRiver.Replace("'", "''") + "' And [reach] = '" + secnoClass1.secnoReach.Replace("'", "''") + "' And [rs] = " + secnoClass1.secno3.ToString() + " Order By [profno]";
-                    recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
-                    if (!recordset2.EOF && !recordset2.BOF)
+                    rsMaster.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                    if (!rsMaster.EOF && !rsMaster.BOF)
                     {
                         profIndex = 0;
-                        recordset2.MoveFirst();
-                        while (!recordset2.EOF)
+                        rsMaster.MoveFirst();
+                        while (!rsMaster.EOF)
                         {
                             ++profIndex;
-                            upSectionWs[profIndex] = (float)recordset2.Fields["wselev"].Value;
-                            recordset2.MoveNext();
+                            upSectionWs[profIndex] = (float)rsMaster.Fields["wselev"].Value;
+                            rsMaster.MoveNext();
                         }
                     }
 
-                    recordset2.Close();
+                    rsMaster.Close();
                     inletWs = 0.0f;
                     outletWs = 0.0f;
                     str = "Select * From [master] Where [river] = '" + secnoClass1.secnoRiver.Replace("'", "''") + "' And [reach] = '" + secnoClass1.secnoReach.Replace("'", "''") + "' And [rs] = " + secnoClass1.secno.ToString() + " Order By [profno]";
-                    recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
-                    if (!recordset2.EOF && !recordset2.BOF)
+                    rsMaster.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                    if (!rsMaster.EOF && !rsMaster.BOF)
                     {
                         profIndex = 0;
-                        recordset2.MoveFirst();
-                        while (!recordset2.EOF)
+                        rsMaster.MoveFirst();
+                        while (!rsMaster.EOF)
                         {
                             // Unlike the two fills above, this lookup uses the stored profno, so
                             // the culvert's rows do not need to be contiguous.
-                            profIndex = Convert.ToInt32(recordset2.Fields["profno"].Value);
+                            profIndex = Convert.ToInt32(rsMaster.Fields["profno"].Value);
                             // Defaults before the flow-type branches: outlet from secno2's level,
                             // inlet from secno3's.
                             outletWs = dnSectionWs[profIndex];
                             inletWs = upSectionWs[profIndex];
-                            if (!Convert.IsDBNull(recordset2.Fields["culvertflowtype"].Value))
+                            if (!Convert.IsDBNull(rsMaster.Fields["culvertflowtype"].Value))
                             {
                                 // Pressure flow: the inlet uses secno3's level. The outlet is
                                 // culvwsout when that is below the downstream low chord; otherwise
                                 // it is the higher of secno2's level and culvwsout.
-                                if ((string)recordset2.Fields["culvertflowtype"].Value == "Pressure Flow")
+                                if ((string)rsMaster.Fields["culvertflowtype"].Value == "Pressure Flow")
                                 {
                                     inletWs = upSectionWs[profIndex];
-                                    if ((double)(float)recordset2.Fields["culvwsout"].Value < (double)(float)recordset2.Fields["lowchorddn"].Value)
+                                    if ((double)(float)rsMaster.Fields["culvwsout"].Value < (double)(float)rsMaster.Fields["lowchorddn"].Value)
                                     {
-                                        outletWs = (float)recordset2.Fields["culvwsout"].Value;
+                                        outletWs = (float)rsMaster.Fields["culvwsout"].Value;
                                     }
-                                    else if ((double)dnSectionWs[profIndex] > (double)(float)recordset2.Fields["culvwsout"].Value)
+                                    else if ((double)dnSectionWs[profIndex] > (double)(float)rsMaster.Fields["culvwsout"].Value)
                                     {
                                         outletWs = dnSectionWs[profIndex];
                                     }
                                     else
                                     {
-                                        outletWs = (float)recordset2.Fields["culvwsout"].Value;
+                                        outletWs = (float)rsMaster.Fields["culvwsout"].Value;
                                     }
                                 }
                                 else
@@ -264,18 +264,18 @@ namespace RASPLOT
                                     // difference. For example, a level of 105 with high chords 104
                                     // up and 103 down gives 105 - 104 + 103 = 104. The result is
                                     // then capped at secno3's level.
-                                    if ((string)recordset2.Fields["culvertflowtype"].Value == "Weir Flow")
+                                    if ((string)rsMaster.Fields["culvertflowtype"].Value == "Weir Flow")
                                     {
-                                        if ((double)(float)recordset2.Fields["highchorddn"].Value >= (double)(float)recordset2.Fields["highchordup"].Value)
+                                        if ((double)(float)rsMaster.Fields["highchorddn"].Value >= (double)(float)rsMaster.Fields["highchordup"].Value)
                                         {
                                             inletWs = upSectionWs[profIndex];
                                             outletWs = upSectionWs[profIndex];
                                         }
                                         else
                                         {
-                                            outletWs = upSectionWs[profIndex] - (float)recordset2.Fields["highchordup"].Value;
+                                            outletWs = upSectionWs[profIndex] - (float)rsMaster.Fields["highchordup"].Value;
                                             inletWs = upSectionWs[profIndex];
-                                            outletWs = outletWs + (float)recordset2.Fields["highchorddn"].Value;
+                                            outletWs = outletWs + (float)rsMaster.Fields["highchorddn"].Value;
                                         }
 
                                         if (outletWs > (double)upSectionWs[profIndex])
@@ -288,43 +288,43 @@ namespace RASPLOT
                                         // Low flow: the outlet is culvwsout when that reaches the
                                         // downstream low chord; otherwise it is the lower of
                                         // secno2's level and culvwsout. The inlet is culvwsin.
-                                        if ((string)recordset2.Fields["culvertflowtype"].Value == "Low Flow")
+                                        if ((string)rsMaster.Fields["culvertflowtype"].Value == "Low Flow")
                                         {
-                                            if ((float)recordset2.Fields["culvwsout"].Value >= (float)recordset2.Fields["lowchorddn"].Value)
+                                            if ((float)rsMaster.Fields["culvwsout"].Value >= (float)rsMaster.Fields["lowchorddn"].Value)
                                             {
-                                                outletWs = (float)recordset2.Fields["culvwsout"].Value;
+                                                outletWs = (float)rsMaster.Fields["culvwsout"].Value;
                                             }
-                                            else if ((double)dnSectionWs[profIndex] < (float)recordset2.Fields["culvwsout"].Value)
+                                            else if ((double)dnSectionWs[profIndex] < (float)rsMaster.Fields["culvwsout"].Value)
                                             {
                                                 outletWs = dnSectionWs[profIndex];
                                             }
                                             else
                                             {
-                                                outletWs = (float)recordset2.Fields["culvwsout"].Value;
+                                                outletWs = (float)rsMaster.Fields["culvwsout"].Value;
                                             }
 
-                                            inletWs = (float)recordset2.Fields["culvwsin"].Value;
+                                            inletWs = (float)rsMaster.Fields["culvwsin"].Value;
                                         }
-                                        else if ((double)upSectionWs[profIndex] >= (float)recordset2.Fields["highchordup"].Value)
+                                        else if ((double)upSectionWs[profIndex] >= (float)rsMaster.Fields["highchordup"].Value)
                                         {
-                                            if ((float)recordset2.Fields["highchorddn"].Value >= (float)recordset2.Fields["highchordup"].Value)
+                                            if ((float)rsMaster.Fields["highchorddn"].Value >= (float)rsMaster.Fields["highchordup"].Value)
                                             {
                                                 inletWs = upSectionWs[profIndex];
                                                 outletWs = upSectionWs[profIndex];
                                             }
                                             else
                                             {
-                                                outletWs = upSectionWs[profIndex] - (float)recordset2.Fields["highchordup"].Value;
+                                                outletWs = upSectionWs[profIndex] - (float)rsMaster.Fields["highchordup"].Value;
                                                 inletWs = upSectionWs[profIndex];
-                                                outletWs += (float)recordset2.Fields["highchorddn"].Value;
+                                                outletWs += (float)rsMaster.Fields["highchorddn"].Value;
                                             }
                                         }
-                                        else if ((double)upSectionWs[profIndex] >= (float)recordset2.Fields["lowchordup"].Value)
+                                        else if ((double)upSectionWs[profIndex] >= (float)rsMaster.Fields["lowchordup"].Value)
                                         {
-                                            inletWs = (float)recordset2.Fields["wselev"].Value;
-                                            if ((float)recordset2.Fields["lowchorddn"].Value > (double)dnSectionWs[profIndex])
+                                            inletWs = (float)rsMaster.Fields["wselev"].Value;
+                                            if ((float)rsMaster.Fields["lowchorddn"].Value > (double)dnSectionWs[profIndex])
                                             {
-                                                outletWs = (float)recordset2.Fields["lowchorddn"].Value;
+                                                outletWs = (float)rsMaster.Fields["lowchorddn"].Value;
                                             }
                                             else
                                             {
@@ -333,10 +333,10 @@ namespace RASPLOT
                                         }
                                         else
                                         {
-                                            inletWs = (float)recordset2.Fields["wselev"].Value;
-                                            if ((float)recordset2.Fields["lowchorddn"].Value > (double)dnSectionWs[profIndex])
+                                            inletWs = (float)rsMaster.Fields["wselev"].Value;
+                                            if ((float)rsMaster.Fields["lowchorddn"].Value > (double)dnSectionWs[profIndex])
                                             {
-                                                outletWs = upSectionWs[profIndex] - (float)recordset2.Fields["culvinvelup"].Value + (float)recordset2.Fields["culvinveldn"].Value;
+                                                outletWs = upSectionWs[profIndex] - (float)rsMaster.Fields["culvinvelup"].Value + (float)rsMaster.Fields["culvinveldn"].Value;
                                             }
                                             else
                                             {
@@ -350,47 +350,47 @@ namespace RASPLOT
                             {
                                 // A null flow type is written back as "Pressure Flow" and handled
                                 // with the same rule as pressure flow above.
-                                recordset2.Fields["culvertflowtype"].Value = "Pressure Flow";
+                                rsMaster.Fields["culvertflowtype"].Value = "Pressure Flow";
                                 inletWs = upSectionWs[profIndex];
-                                if ((double)(float)recordset2.Fields["culvwsout"].Value < (double)(float)recordset2.Fields["lowchorddn"].Value)
+                                if ((double)(float)rsMaster.Fields["culvwsout"].Value < (double)(float)rsMaster.Fields["lowchorddn"].Value)
                                 {
-                                    outletWs = (float)recordset2.Fields["culvwsout"].Value;
+                                    outletWs = (float)rsMaster.Fields["culvwsout"].Value;
                                 }
-                                else if ((double)dnSectionWs[profIndex] > (double)(float)recordset2.Fields["culvwsout"].Value)
+                                else if ((double)dnSectionWs[profIndex] > (double)(float)rsMaster.Fields["culvwsout"].Value)
                                 {
                                     outletWs = dnSectionWs[profIndex];
                                 }
                                 else
                                 {
-                                    outletWs = (float)recordset2.Fields["culvwsout"].Value;
+                                    outletWs = (float)rsMaster.Fields["culvwsout"].Value;
                                 }
                             }
 
-                            recordset2.Fields["finalculvwsin"].Value = inletWs;
-                            recordset2.Fields["finalculvwsout"].Value = outletWs;
-                            recordset2.UpdateBatch(AffectEnum.adAffectAll);
-                            recordset2.MoveNext();
+                            rsMaster.Fields["finalculvwsin"].Value = inletWs;
+                            rsMaster.Fields["finalculvwsout"].Value = outletWs;
+                            rsMaster.UpdateBatch(AffectEnum.adAffectAll);
+                            rsMaster.MoveNext();
                         }
                     }
-                    recordset2.Close();
+                    rsMaster.Close();
 
                 }
                 // rowCount is reused here to count consecutive culvert rows and is reset on every
                 // non-culvert row.
                 rowCount = 0;
                 str = "Select * From [master] Order By [ID]";
-                recordset2.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
-                if (!recordset2.EOF && !recordset2.BOF)
+                rsMaster.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                if (!rsMaster.EOF && !rsMaster.BOF)
                 {
-                    recordset2.MoveFirst();
-                    while (!recordset2.EOF)
+                    rsMaster.MoveFirst();
+                    while (!rsMaster.EOF)
                     {
-                        river = (string)recordset2.Fields["river"].Value;
-                        reach = (string)recordset2.Fields["reach"].Value;
-                        rs = (float)recordset2.Fields["rs"].Value;
-                        if (!Convert.IsDBNull(recordset2.Fields["struc"].Value))
+                        river = (string)rsMaster.Fields["river"].Value;
+                        reach = (string)rsMaster.Fields["reach"].Value;
+                        rs = (float)rsMaster.Fields["rs"].Value;
+                        if (!Convert.IsDBNull(rsMaster.Fields["struc"].Value))
                         {
-                            struc = (string)recordset2.Fields["struc"].Value;
+                            struc = (string)rsMaster.Fields["struc"].Value;
                         }
                         else
                         {
@@ -400,39 +400,39 @@ namespace RASPLOT
                         if (struc.IndexOf("Culvert") >= 0)
                         {
                             ++rowCount;
-                            inletWs = (float)recordset2.Fields["finalculvwsin"].Value;
-                            outletWs = (float)recordset2.Fields["finalculvwsout"].Value;
+                            inletWs = (float)rsMaster.Fields["finalculvwsin"].Value;
+                            outletWs = (float)rsMaster.Fields["finalculvwsout"].Value;
                             // Selects the column for this profile, such as "prof3", in the
                             // [waterelevation] table.
-                            profColumn = "prof" + Convert.ToInt32(recordset2.Fields["profno"].Value).ToString();
+                            profColumn = "prof" + Convert.ToInt32(rsMaster.Fields["profno"].Value).ToString();
                             // At most nProfiles * 2 rows of one culvert run are written; rows
                             // beyond that in the same run are skipped.
                             if (rowCount <= nProfiles * 2)
                             {
                                 str = "Select * From [waterelevation] Where [river] = '" + river.Replace("'", "''") + "' And [reach] = '" + reach.Replace("'", "''") + "' And [rs] = " + rs.ToString() + " And [struc] Like 'Culvert%'";
-                                recordset3.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
-                                if (!recordset3.EOF && !recordset3.BOF)
+                                rsWaterElevation.Open(str, connection, CursorTypeEnum.adOpenDynamic, LockTypeEnum.adLockBatchOptimistic, 0);
+                                if (!rsWaterElevation.EOF && !rsWaterElevation.BOF)
                                 {
-                                    recordset3.MoveFirst();
-                                    while (!recordset3.EOF)
+                                    rsWaterElevation.MoveFirst();
+                                    while (!rsWaterElevation.EOF)
                                     {
                                         // The -DN record receives the outlet level and the -UP
                                         // record the inlet level, the latter not from the culvert's
                                         // -DN row; rows with neither marker are flushed unchanged.
-                                        if (((string)recordset3.Fields["struc"].Value).IndexOf("-DN") >= 0)
+                                        if (((string)rsWaterElevation.Fields["struc"].Value).IndexOf("-DN") >= 0)
                                         {
-                                            recordset3.Fields[profColumn].Value = outletWs;
+                                            rsWaterElevation.Fields[profColumn].Value = outletWs;
                                         }
-                                        else if (((string)recordset3.Fields["struc"].Value).IndexOf("-UP") >= 0 && struc.IndexOf("-DN") < 0)
+                                        else if (((string)rsWaterElevation.Fields["struc"].Value).IndexOf("-UP") >= 0 && struc.IndexOf("-DN") < 0)
                                         {
-                                            recordset3.Fields[profColumn].Value = inletWs;
+                                            rsWaterElevation.Fields[profColumn].Value = inletWs;
                                         }
 
-                                        recordset3.UpdateBatch(AffectEnum.adAffectAll);
-                                        recordset3.MoveNext();
+                                        rsWaterElevation.UpdateBatch(AffectEnum.adAffectAll);
+                                        rsWaterElevation.MoveNext();
                                     }
                                 }
-                                recordset3.Close();
+                                rsWaterElevation.Close();
                             }
                         }
                         else
@@ -440,16 +440,16 @@ namespace RASPLOT
                             rowCount = 0;
                         }
 
-                        recordset2.MoveNext();
+                        rsMaster.MoveNext();
                     }
                 }
 
-                recordset2.Close();
+                rsMaster.Close();
                 connection.Close();
                 connection = null;
-                recordset1 = null;
-                recordset2 = null;
-                recordset3 = null;
+                rsBank = null;
+                rsMaster = null;
+                rsWaterElevation = null;
                 return true;
             }
             catch (Exception ex)

@@ -119,7 +119,7 @@ namespace RASPLOT
                 // section flush below uses that to skip the first header.
                 float currentRs = -9999;
 
-                string culvertCurrent = "";
+                string lastStructureLabel = "";
                 int bridgeControl = 0;
                 int xsCount = 0;
                 int culvCount = 0;
@@ -140,7 +140,7 @@ namespace RASPLOT
                 float prevDistUp = -9999;
                 float prevDeckWidth = -9999;
                 float dnPointCount = -9999;
-                string culvertNameLabel = "";
+                string structureLabel = "";
 
                 // These shared lists are replaced on every import, so reach lines and junction
                 // keys from an earlier file do not remain.
@@ -622,7 +622,7 @@ namespace RASPLOT
                             // if not first iteration, write previous data to database
                             if (currentRs != -9999)
                             {
-                                if (culvertNameLabel != "")
+                                if (structureLabel != "")
                                 {
                                     // write the upstream part of the structure name
                                     if (wroteUp == false)
@@ -631,7 +631,7 @@ namespace RASPLOT
                                         rsBank.Fields["River"].Value = river;
                                         rsBank.Fields["Reach"].Value = reach;
                                         rsBank.Fields["rs"].Value = currentRs;
-                                        rsBank.Fields["struc"].Value = culvertNameLabel + "-UP";
+                                        rsBank.Fields["struc"].Value = structureLabel + "-UP";
                                         rsBank.Fields["leftstation"].Value = currentLeftStation;
                                         rsBank.Fields["rightstation"].Value = currentRightStation;
                                         rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
@@ -645,7 +645,7 @@ namespace RASPLOT
                                         rsBank.Fields["River"].Value = river;
                                         rsBank.Fields["Reach"].Value = reach;
                                         rsBank.Fields["rs"].Value = currentRs;
-                                        rsBank.Fields["struc"].Value = culvertNameLabel + "-DN";
+                                        rsBank.Fields["struc"].Value = structureLabel + "-DN";
                                         rsBank.Fields["leftstation"].Value = currentLeftStation;
                                         rsBank.Fields["rightstation"].Value = currentRightStation;
                                         rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
@@ -658,7 +658,7 @@ namespace RASPLOT
                                     rsBank.Fields["River"].Value = river;
                                     rsBank.Fields["Reach"].Value = reach;
                                     rsBank.Fields["rs"].Value = currentRs;
-                                    rsBank.Fields["struc"].Value = culvertNameLabel;
+                                    rsBank.Fields["struc"].Value = structureLabel;
                                     rsBank.Fields["leftstation"].Value = currentLeftStation;
                                     rsBank.Fields["rightstation"].Value = currentRightStation;
                                     rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
@@ -677,7 +677,7 @@ namespace RASPLOT
                             // The previous section's station and structure label are kept. The
                             // next #Sta/Elev block writes the previous profile under these values.
                             lastRs = currentRs;
-                            culvertCurrent = culvertNameLabel;
+                            lastStructureLabel = structureLabel;
 
                             currentStation = -9999;
                             currentNumXs = -9999;
@@ -716,29 +716,29 @@ namespace RASPLOT
                             switch (structType)
                             {
                                 case 1:
-                                    culvertNameLabel = "";
+                                    structureLabel = "";
 
                                     break;
                                 case 2:
-                                    culvertNameLabel = "Culvert";
+                                    structureLabel = "Culvert";
                                     break;
                                 case 3:
-                                    culvertNameLabel = "Bridge";
+                                    structureLabel = "Bridge";
                                     break;
                                 case 4:
-                                    culvertNameLabel = "MultiOpen";
+                                    structureLabel = "MultiOpen";
                                     break;
                                 case 5:
-                                    culvertNameLabel = "InlineWeir";
+                                    structureLabel = "InlineWeir";
                                     break;
                                 default:
-                                    culvertNameLabel = structType.ToString();
+                                    structureLabel = structType.ToString();
                                     break;
                             }
 
                             // The pier flags reset for each new structure, so a later plain
                             // section can copy this structure's profile again.
-                            if (culvertNameLabel != "")
+                            if (structureLabel != "")
                             {
                                 useExpConPierFlag = false;
                                 useExpConPierFlagDn = false;
@@ -798,8 +798,8 @@ namespace RASPLOT
                         // rounds to 2, and since 2.4 - 2 > 0 that makes 3 lines. 13 points give
                         // 2.6, which rounds to 3, and 3 is kept. A count of 0 still reads one
                         // line.
-                        float num10byFive = prev_countGroundElevationData / 5;
-                        int modNumber = Convert.ToInt32(num10byFive);
+                        float unroundedLineCount = prev_countGroundElevationData / 5;
+                        int modNumber = Convert.ToInt32(unroundedLineCount);
                         int newSize = 0;
                         int arrayPair2 = 0;
 
@@ -807,7 +807,7 @@ namespace RASPLOT
                         {
                             newSize = 1;
                         }
-                        else if (num10byFive - modNumber > 0)
+                        else if (unroundedLineCount - modNumber > 0)
                         {
                             newSize = modNumber + 1;
                         }
@@ -883,7 +883,7 @@ namespace RASPLOT
                             }
                         }
                         //write data to database
-                        if (!useExpConPierFlagDn && culvertCurrent != "" && lowChordArrayList.Count > 0)
+                        if (!useExpConPierFlagDn && lastStructureLabel != "" && lowChordArrayList.Count > 0)
                         {
                             foreach (Point3 pWeirTemp in lowChordArrayList)
                             {
@@ -891,14 +891,14 @@ namespace RASPLOT
                                 rs.Fields["River"].Value = river;
                                 rs.Fields["Reach"].Value = reach;
                                 rs.Fields["rs"].Value = lastRs;
-                                rs.Fields["struc"].Value = culvertCurrent + "-UP";
+                                rs.Fields["struc"].Value = lastStructureLabel + "-UP";
                                 rs.Fields["Station"].Value = pWeirTemp.x;
                                 rs.Fields["Elevation"].Value = pWeirTemp.hi;
                                 rs.Fields["seq"].Value = pWeirTemp.lo;
                                 rs.UpdateBatch(AffectEnum.adAffectCurrent); // save data into table
                             }
                         }
-                        if (!useExpConPierFlag && culvertCurrent != "" && lowChordArrayList.Count > 0 && culvertCurrent + "-DN" != "InlineWeir-DN")
+                        if (!useExpConPierFlag && lastStructureLabel != "" && lowChordArrayList.Count > 0 && lastStructureLabel + "-DN" != "InlineWeir-DN")
                         {
                             foreach (Point3 pWeirTemp in elevationsArrayList)
                             {
@@ -906,7 +906,7 @@ namespace RASPLOT
                                 rs.Fields["River"].Value = river;
                                 rs.Fields["Reach"].Value = reach;
                                 rs.Fields["rs"].Value = lastRs;
-                                rs.Fields["struc"].Value = culvertCurrent + "-DN";
+                                rs.Fields["struc"].Value = lastStructureLabel + "-DN";
                                 rs.Fields["Station"].Value = pWeirTemp.x;
                                 rs.Fields["Elevation"].Value = pWeirTemp.hi;
                                 rs.Fields["seq"].Value = pWeirTemp.lo;
@@ -915,7 +915,7 @@ namespace RASPLOT
                         }
                         // Inline weirs get no downstream ground rows, because their deck rows are
                         // written from the "#Inline Weir SE=" block.
-                        if (culvertNameLabel + dnOrUp != "InlineWeir-DN")
+                        if (structureLabel + dnOrUp != "InlineWeir-DN")
                         {
                             foreach (Point3 pWeirTemp in elevationsArrayList)
                             {
@@ -925,11 +925,11 @@ namespace RASPLOT
                                 rs.Fields["rs"].Value = currentRs;
                                 if (dnOrUp == "")
                                 {
-                                    rs.Fields["struc"].Value = culvertNameLabel;
+                                    rs.Fields["struc"].Value = structureLabel;
                                 }
                                 else
                                 {
-                                    rs.Fields["struc"].Value = culvertNameLabel + dnOrUp;
+                                    rs.Fields["struc"].Value = structureLabel + dnOrUp;
                                 }
                                 rs.Fields["Station"].Value = pWeirTemp.x;
                                 rs.Fields["Elevation"].Value = pWeirTemp.hi;
@@ -991,7 +991,7 @@ namespace RASPLOT
                             rsBank.Fields["River"].Value = river;
                             rsBank.Fields["Reach"].Value = reach;
                             rsBank.Fields["rs"].Value = currentRs;
-                            rsBank.Fields["struc"].Value = culvertNameLabel + "-UP";
+                            rsBank.Fields["struc"].Value = structureLabel + "-UP";
                             rsBank.Fields["leftstation"].Value = currentLeftStation;
                             rsBank.Fields["rightstation"].Value = currentRightStation;
                             rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
@@ -1032,7 +1032,7 @@ namespace RASPLOT
                             rsBank.Fields["River"].Value = river;
                             rsBank.Fields["Reach"].Value = reach;
                             rsBank.Fields["rs"].Value = currentRs;
-                            rsBank.Fields["struc"].Value = culvertNameLabel + "-DN";
+                            rsBank.Fields["struc"].Value = structureLabel + "-DN";
                             rsBank.Fields["leftstation"].Value = currentLeftStation;
                             rsBank.Fields["rightstation"].Value = currentRightStation;
                             rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
@@ -1051,8 +1051,8 @@ namespace RASPLOT
                             float prev_countGroundElevationData = Convert.ToSingle(temp);
                             float weirStation = -9999;
                             float weirElevation = -9999;
-                            float num10byFive = prev_countGroundElevationData / 5;
-                            int modNumber = Convert.ToInt32(num10byFive);
+                            float unroundedLineCount = prev_countGroundElevationData / 5;
+                            int modNumber = Convert.ToInt32(unroundedLineCount);
                             int newSize = 0;
                             int arrayPair2 = 0;
 
@@ -1060,7 +1060,7 @@ namespace RASPLOT
                             {
                                 newSize = 1;
                             }
-                            else if (num10byFive - modNumber > 0)
+                            else if (unroundedLineCount - modNumber > 0)
                             {
                                 newSize = modNumber + 1;
                             }
@@ -1106,7 +1106,7 @@ namespace RASPLOT
                                     rsRoadDeck.Fields["River"].Value = river;
                                     rsRoadDeck.Fields["Reach"].Value = reach;
                                     rsRoadDeck.Fields["rs"].Value = currentRs;
-                                    rsRoadDeck.Fields["struc"].Value = culvertNameLabel + "-UP";
+                                    rsRoadDeck.Fields["struc"].Value = structureLabel + "-UP";
                                     rsRoadDeck.Fields["STATION"].Value = pWeirTemp.x;
                                     rsRoadDeck.Fields["HI"].Value = pWeirTemp.hi;
                                     rsRoadDeck.Fields["LO"].Value = pWeirTemp.lo;
@@ -1122,7 +1122,7 @@ namespace RASPLOT
                                     rsRoadDeck.Fields["River"].Value = river;
                                     rsRoadDeck.Fields["Reach"].Value = reach;
                                     rsRoadDeck.Fields["rs"].Value = currentRs;
-                                    rsRoadDeck.Fields["struc"].Value = culvertNameLabel + "-DN";
+                                    rsRoadDeck.Fields["struc"].Value = structureLabel + "-DN";
                                     rsRoadDeck.Fields["STATION"].Value = pWeirTemp.x;
                                     rsRoadDeck.Fields["HI"].Value = pWeirTemp.hi;
                                     rsRoadDeck.Fields["LO"].Value = pWeirTemp.lo;
@@ -1163,7 +1163,7 @@ namespace RASPLOT
                             rsCulvert.Fields["rs"].Value = currentRs;
                             // CULVERT labels use "-Up" and "-Dn" in mixed case, unlike "-UP" and
                             // "-DN" in the other tables.
-                            rsCulvert.Fields["struc"].Value = culvertNameLabel + "-Up";
+                            rsCulvert.Fields["struc"].Value = structureLabel + "-Up";
                             rsCulvert.Fields["distup"].Value = distUpstreamInlineWeir;
                             rsCulvert.Fields["deckwidth"].Value = deckwidthInlineWeir;
                             rsCulvert.UpdateBatch(AffectEnum.adAffectCurrent);
@@ -1172,20 +1172,20 @@ namespace RASPLOT
                             rsCulvert.Fields["River"].Value = river;
                             rsCulvert.Fields["Reach"].Value = reach;
                             rsCulvert.Fields["rs"].Value = currentRs;
-                            rsCulvert.Fields["struc"].Value = culvertNameLabel + "-Dn";
+                            rsCulvert.Fields["struc"].Value = structureLabel + "-Dn";
                             rsCulvert.Fields["distup"].Value = distUpstreamInlineWeir;
                             rsCulvert.Fields["deckwidth"].Value = deckwidthInlineWeir;
                             rsCulvert.UpdateBatch(AffectEnum.adAffectCurrent);
 
 
-                            if (culvertNameLabel != "")
+                            if (structureLabel != "")
                             {
                                 wroteUp = true;
                                 rsBank.AddNew(missing, missing);
                                 rsBank.Fields["River"].Value = river;
                                 rsBank.Fields["Reach"].Value = reach;
                                 rsBank.Fields["rs"].Value = currentRs;
-                                rsBank.Fields["struc"].Value = culvertNameLabel + "-UP";
+                                rsBank.Fields["struc"].Value = structureLabel + "-UP";
                                 rsBank.Fields["leftstation"].Value = currentLeftStation;
                                 rsBank.Fields["rightstation"].Value = currentRightStation;
                                 rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
@@ -1196,7 +1196,7 @@ namespace RASPLOT
                                 rsBank.Fields["River"].Value = river;
                                 rsBank.Fields["Reach"].Value = reach;
                                 rsBank.Fields["rs"].Value = currentRs;
-                                rsBank.Fields["struc"].Value = culvertNameLabel + "-DN";
+                                rsBank.Fields["struc"].Value = structureLabel + "-DN";
                                 rsBank.Fields["leftstation"].Value = currentLeftStation;
                                 rsBank.Fields["rightstation"].Value = currentRightStation;
                                 rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
@@ -1307,7 +1307,7 @@ namespace RASPLOT
                             rsCulvert.Fields["River"].Value = river;
                             rsCulvert.Fields["Reach"].Value = reach;
                             rsCulvert.Fields["rs"].Value = currentRs;
-                            rsCulvert.Fields["struc"].Value = culvertNameLabel + "-Up";
+                            rsCulvert.Fields["struc"].Value = structureLabel + "-Up";
                             // Distance and deck width come from the last deck header read. That
                             // header must come before the culvert in the file, or the -9999
                             // defaults are written.
@@ -1331,7 +1331,7 @@ namespace RASPLOT
                             rsCulvert.Fields["River"].Value = river;
                             rsCulvert.Fields["Reach"].Value = reach;
                             rsCulvert.Fields["rs"].Value = currentRs;
-                            rsCulvert.Fields["struc"].Value = culvertNameLabel + "-Dn";
+                            rsCulvert.Fields["struc"].Value = structureLabel + "-Dn";
                             rsCulvert.Fields["distup"].Value = prevDistUp;
                             rsCulvert.Fields["deckwidth"].Value = prevDeckWidth;
                             rsCulvert.Fields["Rise"].Value = culvertRise;
@@ -1435,8 +1435,8 @@ namespace RASPLOT
                             if (currentConveyance > 0)
                             {
                                 int convLines = Convert.ToInt32(currentConveyance);
-                                float num10byFive = currentConveyance / 5;
-                                int modNumber = Convert.ToInt32(num10byFive);
+                                float unroundedLineCount = currentConveyance / 5;
+                                int modNumber = Convert.ToInt32(unroundedLineCount);
                                 int newSize = 0;
                                 int arrayPair2 = 0;
                                 // The arrays are sized by the truncated count, and points are
@@ -1450,7 +1450,7 @@ namespace RASPLOT
                                 {
                                     newSize = 1;
                                 }
-                                else if (num10byFive - modNumber > 0)
+                                else if (unroundedLineCount - modNumber > 0)
                                 {
                                     newSize = modNumber + 1;
                                 }
@@ -1515,7 +1515,7 @@ namespace RASPLOT
                             rsCulvert.Fields["River"].Value = river;
                             rsCulvert.Fields["Reach"].Value = reach;
                             rsCulvert.Fields["rs"].Value = currentRs;
-                            rsCulvert.Fields["struc"].Value = culvertNameLabel + "-Up";
+                            rsCulvert.Fields["struc"].Value = structureLabel + "-Up";
                             rsCulvert.Fields["distup"].Value = prevDistUp;
                             rsCulvert.Fields["deckwidth"].Value = prevDeckWidth;
                             rsCulvert.Fields["Rise"].Value = culvertRise;
@@ -1534,7 +1534,7 @@ namespace RASPLOT
                             rsCulvert.Fields["River"].Value = river;
                             rsCulvert.Fields["Reach"].Value = reach;
                             rsCulvert.Fields["rs"].Value = currentRs;
-                            rsCulvert.Fields["struc"].Value = culvertNameLabel + "-Dn";
+                            rsCulvert.Fields["struc"].Value = structureLabel + "-Dn";
                             rsCulvert.Fields["distup"].Value = prevDistUp;
                             rsCulvert.Fields["deckwidth"].Value = prevDeckWidth;
                             rsCulvert.Fields["Rise"].Value = culvertRise;
@@ -1678,7 +1678,7 @@ namespace RASPLOT
                             rsBank.Fields["River"].Value = river;
                             rsBank.Fields["Reach"].Value = reach;
                             rsBank.Fields["rs"].Value = currentRs;
-                            rsBank.Fields["struc"].Value = culvertNameLabel;
+                            rsBank.Fields["struc"].Value = structureLabel;
                             rsBank.Fields["leftstation"].Value = currentLeftStation;
                             rsBank.Fields["rightstation"].Value = currentRightStation;
                             rsBank.Fields["centerstation"].Value = (currentRightStation + currentLeftStation) / 2;
@@ -1804,13 +1804,13 @@ namespace RASPLOT
 
                         // Culvert structures get their CULVERT rows from the Culvert= line, so
                         // rows are written here only for other structures.
-                        if (culvertNameLabel != "Culvert")
+                        if (structureLabel != "Culvert")
                         {
                             rsCulvert.AddNew(missing, missing);
                             rsCulvert.Fields["River"].Value = river;
                             rsCulvert.Fields["Reach"].Value = reach;
                             rsCulvert.Fields["rs"].Value = currentRs;
-                            rsCulvert.Fields["struc"].Value = culvertNameLabel + "-Up";
+                            rsCulvert.Fields["struc"].Value = structureLabel + "-Up";
                             rsCulvert.Fields["distup"].Value = prevDistUp;
                             rsCulvert.Fields["deckwidth"].Value = prevDeckWidth;
                             rsCulvert.UpdateBatch(AffectEnum.adAffectCurrent);
@@ -1819,7 +1819,7 @@ namespace RASPLOT
                             rsCulvert.Fields["River"].Value = river;
                             rsCulvert.Fields["Reach"].Value = reach;
                             rsCulvert.Fields["rs"].Value = currentRs;
-                            rsCulvert.Fields["struc"].Value = culvertNameLabel + "-Dn";
+                            rsCulvert.Fields["struc"].Value = structureLabel + "-Dn";
                             rsCulvert.Fields["distup"].Value = prevDistUp;
                             rsCulvert.Fields["deckwidth"].Value = prevDeckWidth;
                             rsCulvert.UpdateBatch(AffectEnum.adAffectCurrent);
@@ -1834,21 +1834,21 @@ namespace RASPLOT
                         float[] loDn = new float[numDnPoints];
 
                         string valueStation = "";
-                        float intvalueStation = 0;
+                        float parsedStation = 0;
 
                         string valueHi = "";
-                        float intvalueHi = 0;
+                        float parsedHi = 0;
 
                         string valueLo = "";
-                        float intvalueLo = 0;
+                        float parsedLo = 0;
 
                         int myInt = 0;
                         // There are ten 8-character fields per line. Lines per block equal the
                         // point count divided by 10, rounded up. Example: 23 points give 2.3,
                         // which rounds to 2, so 3 lines for each of the station, hi and low
                         // blocks.
-                        float num10byFive = upPointCount / 10F;
-                        int modNumber = Convert.ToInt32(num10byFive);
+                        float unroundedLineCount = upPointCount / 10F;
+                        int modNumber = Convert.ToInt32(unroundedLineCount);
                         int newSize = 0;
                         int arrayPair2 = 0;
 
@@ -1856,7 +1856,7 @@ namespace RASPLOT
                         {
                             newSize = 1;
                         }
-                        else if (num10byFive - modNumber > 0)
+                        else if (unroundedLineCount - modNumber > 0)
                         {
                             newSize = modNumber + 1;
                         }
@@ -1866,7 +1866,7 @@ namespace RASPLOT
                         }
 
                         valueStation = "";
-                        intvalueStation = -9999;
+                        parsedStation = -9999;
 
                         // The upstream blocks come in the order stations, high chord, low chord,
                         // each on newSize lines. The downstream blocks then follow with their own
@@ -1900,15 +1900,15 @@ namespace RASPLOT
                                 // chord values are stored as -9999 instead.
                                 if (valueStation != "")
                                 {
-                                    intvalueStation = Convert.ToSingle(valueStation);
+                                    parsedStation = Convert.ToSingle(valueStation);
                                 }
-                                stationUp[arrayPair2 - 1] = intvalueStation;
+                                stationUp[arrayPair2 - 1] = parsedStation;
                             }
 
                         }
                         arrayPair2 = 0;
                         valueHi = "";
-                        intvalueHi = -9999;
+                        parsedHi = -9999;
                         for (sfd = 1; sfd <= newSize; sfd++) // read upstream hi chord data
                         {
                             strLine = oFile.ReadLine();
@@ -1929,18 +1929,18 @@ namespace RASPLOT
                                     break;
                                 }
 
-                                intvalueHi = -9999;
+                                parsedHi = -9999;
                                 valueHi = temp.Substring(0, 8).Trim();
                                 if (valueHi.Trim() != "")
                                 {
-                                    intvalueHi = Convert.ToSingle(valueHi);
+                                    parsedHi = Convert.ToSingle(valueHi);
                                 }
-                                hiUp[arrayPair2 - 1] = intvalueHi;
+                                hiUp[arrayPair2 - 1] = parsedHi;
                             }
                         }
                         arrayPair2 = 0;
                         valueLo = "";
-                        intvalueLo = -9999;
+                        parsedLo = -9999;
                         for (sfd = 1; sfd <= newSize; sfd++) // read upstream low chord data
                         {
                             strLine = oFile.ReadLine();
@@ -1961,28 +1961,28 @@ namespace RASPLOT
                                     break;
                                 }
 
-                                intvalueLo = -9999;
+                                parsedLo = -9999;
                                 valueLo = temp.Substring(0, 8).Trim();
                                 if (valueLo.Trim() != "")
                                 {
-                                    intvalueLo = Convert.ToSingle(valueLo);
+                                    parsedLo = Convert.ToSingle(valueLo);
                                 }
-                                loUp[arrayPair2 - 1] = intvalueLo;
+                                loUp[arrayPair2 - 1] = parsedLo;
                             }
                         }
 
                         // read downstream stations data
-                        num10byFive = dnPointCount / 10F;
-                        modNumber = Convert.ToInt32(num10byFive);
+                        unroundedLineCount = dnPointCount / 10F;
+                        modNumber = Convert.ToInt32(unroundedLineCount);
                         newSize = 0;
                         arrayPair2 = 0;
                         valueStation = "";
-                        intvalueStation = -9999;
+                        parsedStation = -9999;
                         if (modNumber < 1)
                         {
                             newSize = 1;
                         }
-                        else if (num10byFive - modNumber > 0)
+                        else if (unroundedLineCount - modNumber > 0)
                         {
                             newSize = modNumber + 1;
                         }
@@ -2014,15 +2014,15 @@ namespace RASPLOT
                                 valueStation = temp.Substring(0, 8).Trim();
                                 if (valueStation != "")
                                 {
-                                    intvalueStation = Convert.ToSingle(valueStation);
+                                    parsedStation = Convert.ToSingle(valueStation);
                                 }
-                                stationDn[arrayPair2 - 1] = intvalueStation;
+                                stationDn[arrayPair2 - 1] = parsedStation;
                             }
 
                         }
                         arrayPair2 = 0;
                         valueHi = "";
-                        intvalueHi = -9999;
+                        parsedHi = -9999;
                         for (sfd = 1; sfd <= newSize; sfd++) //read downstream hi chord data
                         {
                             strLine = oFile.ReadLine();
@@ -2043,18 +2043,18 @@ namespace RASPLOT
                                     break;
                                 }
 
-                                intvalueHi = -9999;
+                                parsedHi = -9999;
                                 valueHi = temp.Substring(0, 8).Trim();
                                 if (valueHi.Trim() != "")
                                 {
-                                    intvalueHi = Convert.ToSingle(valueHi);
+                                    parsedHi = Convert.ToSingle(valueHi);
                                 }
-                                hiDn[arrayPair2 - 1] = intvalueHi;
+                                hiDn[arrayPair2 - 1] = parsedHi;
                             }
                         }
                         arrayPair2 = 0;
                         valueLo = "";
-                        intvalueLo = -9999;
+                        parsedLo = -9999;
                         for (sfd = 1; sfd <= newSize; sfd++) // read downstream low chord data
                         {
                             strLine = oFile.ReadLine();
@@ -2075,13 +2075,13 @@ namespace RASPLOT
                                     break;
                                 }
 
-                                intvalueLo = -9999;
+                                parsedLo = -9999;
                                 valueLo = temp.Substring(0, 8).Trim();
                                 if (valueLo.Trim() != "")
                                 {
-                                    intvalueLo = Convert.ToSingle(valueLo);
+                                    parsedLo = Convert.ToSingle(valueLo);
                                 }
-                                loDn[arrayPair2 - 1] = intvalueLo;
+                                loDn[arrayPair2 - 1] = parsedLo;
                             }
                         }
 
@@ -2093,7 +2093,7 @@ namespace RASPLOT
                             rsRoadDeck.Fields["River"].Value = river;
                             rsRoadDeck.Fields["Reach"].Value = reach;
                             rsRoadDeck.Fields["rs"].Value = currentRs;
-                            rsRoadDeck.Fields["struc"].Value = culvertNameLabel + "-UP";
+                            rsRoadDeck.Fields["struc"].Value = structureLabel + "-UP";
                             rsRoadDeck.Fields["STATION"].Value = stationUp[myInt];
                             rsRoadDeck.Fields["HI"].Value = hiUp[myInt];
                             rsRoadDeck.Fields["LO"].Value = loUp[myInt];
@@ -2107,7 +2107,7 @@ namespace RASPLOT
                             rsRoadDeck.Fields["River"].Value = river;
                             rsRoadDeck.Fields["Reach"].Value = reach;
                             rsRoadDeck.Fields["rs"].Value = currentRs;
-                            rsRoadDeck.Fields["struc"].Value = culvertNameLabel + "-DN";
+                            rsRoadDeck.Fields["struc"].Value = structureLabel + "-DN";
                             rsRoadDeck.Fields["STATION"].Value = stationDn[myInt];
                             rsRoadDeck.Fields["HI"].Value = hiDn[myInt];
                             rsRoadDeck.Fields["LO"].Value = loDn[myInt];
