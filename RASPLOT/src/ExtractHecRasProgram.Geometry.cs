@@ -799,21 +799,21 @@ namespace RASPLOT
                         // 2.6, which rounds to 3, and 3 is kept. A count of 0 still reads one
                         // line.
                         float unroundedLineCount = prev_countGroundElevationData / 5;
-                        int modNumber = Convert.ToInt32(unroundedLineCount);
+                        int roundedLineCount = Convert.ToInt32(unroundedLineCount);
                         int newSize = 0;
                         int arrayPair2 = 0;
 
-                        if (modNumber < 1)
+                        if (roundedLineCount < 1)
                         {
                             newSize = 1;
                         }
-                        else if (unroundedLineCount - modNumber > 0)
+                        else if (unroundedLineCount - roundedLineCount > 0)
                         {
-                            newSize = modNumber + 1;
+                            newSize = roundedLineCount + 1;
                         }
                         else
                         {
-                            newSize = modNumber;
+                            newSize = roundedLineCount;
                         }
 
                         elevationsArrayList = new ArrayList();
@@ -1052,21 +1052,21 @@ namespace RASPLOT
                             float weirStation = -9999;
                             float weirElevation = -9999;
                             float unroundedLineCount = prev_countGroundElevationData / 5;
-                            int modNumber = Convert.ToInt32(unroundedLineCount);
+                            int roundedLineCount = Convert.ToInt32(unroundedLineCount);
                             int newSize = 0;
                             int arrayPair2 = 0;
 
-                            if (modNumber < 1)
+                            if (roundedLineCount < 1)
                             {
                                 newSize = 1;
                             }
-                            else if (unroundedLineCount - modNumber > 0)
+                            else if (unroundedLineCount - roundedLineCount > 0)
                             {
-                                newSize = modNumber + 1;
+                                newSize = roundedLineCount + 1;
                             }
                             else
                             {
-                                newSize = modNumber;
+                                newSize = roundedLineCount;
                             }
 
                             if (prev_countGroundElevationData > 0)
@@ -1436,7 +1436,7 @@ namespace RASPLOT
                             {
                                 int convLines = Convert.ToInt32(currentConveyance);
                                 float unroundedLineCount = currentConveyance / 5;
-                                int modNumber = Convert.ToInt32(unroundedLineCount);
+                                int roundedLineCount = Convert.ToInt32(unroundedLineCount);
                                 int newSize = 0;
                                 int arrayPair2 = 0;
                                 // The arrays are sized by the truncated count, and points are
@@ -1446,17 +1446,17 @@ namespace RASPLOT
                                 float stationtmp = -9999;
                                 float elevationtmp = -9999;
 
-                                if (modNumber < 1)
+                                if (roundedLineCount < 1)
                                 {
                                     newSize = 1;
                                 }
-                                else if (unroundedLineCount - modNumber > 0)
+                                else if (unroundedLineCount - roundedLineCount > 0)
                                 {
-                                    newSize = modNumber + 1;
+                                    newSize = roundedLineCount + 1;
                                 }
                                 else
                                 {
-                                    newSize = modNumber;
+                                    newSize = roundedLineCount;
                                 }
                                 if (newSize > 0)
                                 {
@@ -1848,21 +1848,21 @@ namespace RASPLOT
                         // which rounds to 2, so 3 lines for each of the station, hi and low
                         // blocks.
                         float unroundedLineCount = upPointCount / 10F;
-                        int modNumber = Convert.ToInt32(unroundedLineCount);
+                        int roundedLineCount = Convert.ToInt32(unroundedLineCount);
                         int newSize = 0;
                         int arrayPair2 = 0;
 
-                        if (modNumber < 1)
+                        if (roundedLineCount < 1)
                         {
                             newSize = 1;
                         }
-                        else if (unroundedLineCount - modNumber > 0)
+                        else if (unroundedLineCount - roundedLineCount > 0)
                         {
-                            newSize = modNumber + 1;
+                            newSize = roundedLineCount + 1;
                         }
                         else
                         {
-                            newSize = modNumber;
+                            newSize = roundedLineCount;
                         }
 
                         valueStation = "";
@@ -1973,22 +1973,22 @@ namespace RASPLOT
 
                         // read downstream stations data
                         unroundedLineCount = dnPointCount / 10F;
-                        modNumber = Convert.ToInt32(unroundedLineCount);
+                        roundedLineCount = Convert.ToInt32(unroundedLineCount);
                         newSize = 0;
                         arrayPair2 = 0;
                         valueStation = "";
                         parsedStation = -9999;
-                        if (modNumber < 1)
+                        if (roundedLineCount < 1)
                         {
                             newSize = 1;
                         }
-                        else if (unroundedLineCount - modNumber > 0)
+                        else if (unroundedLineCount - roundedLineCount > 0)
                         {
-                            newSize = modNumber + 1;
+                            newSize = roundedLineCount + 1;
                         }
                         else
                         {
-                            newSize = modNumber;
+                            newSize = roundedLineCount;
                         }
 
                         for (sfd = 1; sfd <= newSize; sfd++)
